@@ -1,0 +1,9 @@
+namespace VnaApplication.ViewModel.Commands
+{
+    /// <summary>
+    /// Soft key with no behavior beyond CommandBase.
+    /// </summary>
+    public class SetLayoutCommandViewModel : CommandBase
+    {
+    }
+}
