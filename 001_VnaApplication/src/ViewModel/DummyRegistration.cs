@@ -1,14 +1,14 @@
 using System.Windows.Threading;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using VnaApplication.Services;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.Services.VnaApiWrapper;
 using VnaApplication.View;
 using VnaApplication.View.Common;
 using VnaApplication.ViewModel.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
 using VnaApplication.Services.ViewInterfaces;
 using VnaApplication.Services.ViewServices;
 using VnaApplication.ViewModel.Common;

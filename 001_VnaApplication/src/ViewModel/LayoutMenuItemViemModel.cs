@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.ServiceLocation;
+using Unity;
+using CommonServiceLocator;
 using Rendalor.GUI.Tools.DockingSystem.ViewModel;
 using VnaApplication.ViewModel.Messages;
 using VnaApplication.ViewModel.Commands;

@@ -12,8 +12,8 @@ using VnaApplication.ViewModel.Localization;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.ServiceLocation;
+using Unity;
+using CommonServiceLocator;
 using VnaApplication.Model;
 
 namespace VnaApplication.ViewModel

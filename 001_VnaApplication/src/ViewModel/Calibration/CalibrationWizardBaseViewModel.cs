@@ -1,5 +1,5 @@
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 using Telerik.Windows.Controls;
 using VnaApplication.Model;
 using GalaSoft.MvvmLight.Command;
@@ -28,7 +28,7 @@ namespace VnaApplication.ViewModel.Calibration
         private static State _State = ViewModelLocator.Instance.State;
         private CalibrationState _CalibrationState = ViewModelLocator.Instance.CalibrationState;
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public abstract string GetMethodId();
 

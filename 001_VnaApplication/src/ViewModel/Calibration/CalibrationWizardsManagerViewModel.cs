@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows;
 using VnaApplication.Model;
 using VnaApplication.Model.Calibration;
@@ -53,7 +53,7 @@ namespace VnaApplication.ViewModel.Calibration
 
         private CalibrationWizardBaseViewModel _CurrentCalibrationWizardVm;
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public CalibrationWizardBaseViewModel CurrentCalibrationWizardVm
         {

@@ -7,7 +7,7 @@ namespace VnaApplication.ViewModel.Calibration
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using VnaApplication.Model;
     using VnaApplication.Services.View.Interfaces;
@@ -27,7 +27,7 @@ namespace VnaApplication.ViewModel.Calibration
         public TranslatedItem CloseLabel { get; set; } = new TranslatedItem(() => Resources.CLOSE);
 
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public ObservableCollection<uint> PortItems { get; set; } = new ObservableCollection<uint>();
 

@@ -8,7 +8,7 @@ namespace VnaApplication.ViewModel.Calibration
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using Model;
     using Model.VnaStateTypes;
@@ -82,7 +82,7 @@ namespace VnaApplication.ViewModel.Calibration
         public TranslatedItem TRLOptionsLabel { get; set; } = new TranslatedItem(() => Resources.TRL_OPTIONS);
 
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public string PropertyPath { get; private set; }
 

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using VnaApplication.Services.View.Interfaces;
 using VnaApplication.ViewModel.Calibration;
 
@@ -7,7 +7,7 @@ namespace VnaApplication.ViewModel.Commands
     public class DefineStandardCommandViewModel : SelectedKitCommandViewModel
     {
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         protected override void OnClickCommand()
         {

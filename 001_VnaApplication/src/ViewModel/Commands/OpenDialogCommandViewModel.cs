@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 using VnaApplication.Model;
 using VnaApplication.Services.View.Interfaces;
 using VnaApplication.Services.VnaApiInterface;
@@ -100,6 +100,6 @@ namespace VnaApplication.ViewModel.Commands
 
 
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Windows.Input;
 using System.Xml.Linq;
@@ -10,7 +10,7 @@ namespace VnaApplication.ViewModel.Commands
     public class SpecifyStdCommandViewModel : SelectedKitCommandViewModel
     {
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public ICommand OpenDialogCommand { get; private set; }
 

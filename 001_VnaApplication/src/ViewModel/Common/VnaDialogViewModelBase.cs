@@ -28,8 +28,8 @@ namespace VnaApplication.ViewModel.Common
             }));
         }
 
-        [Microsoft.Practices.Unity.Dependency]
-        protected IWindowService WindowService
+        [Unity.Dependency]
+        public IWindowService WindowService
         {
             get { return _WindowService; }
             // Subscribes on every assignment and never unsubscribes, so assigning twice wires the

@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -95,7 +95,7 @@ namespace VnaApplication.ViewModel.ConnectionManager
 
         private IWindowService _WindowService;
         [Dependency]
-        protected IWindowService WindowService
+        public IWindowService WindowService
         {
             get { return _WindowService; }
             set

@@ -9,7 +9,7 @@ using VnaApplication.ViewModel.Commands;
 using System.Windows;
 
 using Microsoft.Win32;
-using Microsoft.Practices.Unity;
+using Unity;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Messages;
 using VnaApplication.ViewModel.ConnectionManager.MessageDialog;
@@ -36,7 +36,7 @@ namespace VnaApplication.ViewModel.ConnectionManager
         protected string _AttachedDevice;
         protected bool _onInit = true;
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
         public CONNECTION_UPDATE_REASON UpdateReason { get; set; }
         public List<InstrumentRecord> Instruments { get; set; } = new List<InstrumentRecord>();

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace VnaApplication.ViewModel.DataEntryBar
 {

@@ -5,7 +5,7 @@ using VnaApplication.Services.View.Interfaces;
 using VnaApplication.View;
 using VnaApplication.ViewModel.Commands;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using log4net;
 
 namespace VnaApplication.ViewModel.DataEntryBar
@@ -25,7 +25,7 @@ namespace VnaApplication.ViewModel.DataEntryBar
         /// The window service, injected from the the instance
         /// </summary>
         [Dependency]
-        protected IWindowService WindowService { get; set; }
+        public IWindowService WindowService { get; set; }
 
 
         #region PropertyCmd

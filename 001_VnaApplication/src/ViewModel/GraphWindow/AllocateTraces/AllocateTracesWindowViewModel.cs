@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
-using Microsoft.Practices.Unity;
+using Unity;
 using Telerik.Windows.Data;
 using VnaApplication.Model;
 using VnaApplication.Services.View.Interfaces;
