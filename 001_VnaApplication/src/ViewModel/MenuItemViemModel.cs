@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Telerik.Windows.Input;
 using log4net;
 using GalaSoft.MvvmLight;
 using VnaApplication.Model;

@@ -15,7 +15,6 @@ using Arction.Wpf.SemibindableCharting;
 using System.Collections.ObjectModel;
 using Arction.Wpf.SemibindableCharting.SeriesSmith;
 using GUI.Tools.Common;
-using Arction.Wpf.SemibindableCharting.XYZDataSets;
 using Arction.Wpf.SemibindableCharting.Axes;
 using Arction.Wpf.SemibindableCharting.Titles;
 using Arction.Wpf.SemibindableCharting.Views.ViewSmith;

@@ -9,7 +9,6 @@ namespace VnaApplication.ViewModel.Commands {
   using Telerik.Windows.Data;
   using Telerik.Windows.Controls;
   using Telerik.Windows.Controls.Docking;
-  using Telerik.Windows.Controls.Charting;
   using Telerik.Windows.Controls.ChartView;
   using Arction.Wpf.SemibindableCharting;
   using Arction.Wpf.SemibindableCharting.Axes;
