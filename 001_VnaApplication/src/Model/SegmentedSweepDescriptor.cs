@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace VnaApplication.Model
 {
 	using VnaStateTypes;
-	using static Services.VnaApiInterface;
+	using Services.VnaApiInterface;
 
     public class SegmentedSweepDescriptor : IScpiParam, IComparable, IEqualityComparer<SegmentedSweepDescriptor>
     {

@@ -6,7 +6,7 @@ using Telerik.Windows.Data;
 
 namespace VnaApplication.Model
 {
-    using static Services.VnaApiInterface;
+    using Services.VnaApiInterface;
 
     public class TraceData
     {

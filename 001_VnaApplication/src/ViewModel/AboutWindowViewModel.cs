@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using GalaSoft.MvvmLight;
-using VnaApplication.Annotations;
-using VnaApplication.Controller;
-using VnaApplication.Messaging;
 using VnaApplication.Model;
 using VnaApplication.Services.ViewServices;
 using VnaApplication.Services.VnaApiInterface;

@@ -9,7 +9,6 @@ using VnaApplication.View;
 using VnaApplication.View.Common;
 using VnaApplication.ViewModel.Messages;
 using Unity;
-using VnaApplication.Services.ViewInterfaces;
 using VnaApplication.Services.ViewServices;
 using VnaApplication.ViewModel.Common;
 

@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Unity;
 using CommonServiceLocator;
-using Rendalor.GUI.Tools.DockingSystem.ViewModel;
 using VnaApplication.ViewModel.Messages;
 using VnaApplication.ViewModel.Commands;
 

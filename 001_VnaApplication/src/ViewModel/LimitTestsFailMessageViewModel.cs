@@ -3,10 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using VnaApplication.ViewModel.Common;
-using VnaApplication.DataModel;
-using VnaApplication.Logic;
-using VnaApplication.ViewServices;
-using VnaApplication.ViewInterfaces;
 using VnaApplication.ViewModel.Messages;
 using VnaApplication.ViewModel.Localization;
 using GalaSoft.MvvmLight;

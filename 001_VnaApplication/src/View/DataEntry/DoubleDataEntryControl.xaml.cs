@@ -2,10 +2,6 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.ViewModel;
-using VnaApplication.ViewServices;
-using VnaApplication.Utils;
-using VnaApplication.ViewModel.MarkerWindow;
-using VnaApplication.Messages;
 using VnaApplication.Model;
 using VnaApplication.ViewModel.DataEntryBar;
 

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using System.Windows.Media.TextFormatting;
 using VnaApplication.ViewModel;
-using VnaApplication.ViewServices;
 using VnaApplication.Model;
 using System.Windows;
 using VnaApplication.ViewModel.DataEntryBar;

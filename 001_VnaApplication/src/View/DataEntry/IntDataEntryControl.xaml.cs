@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using VnaApplication.ViewModel;
-using VnaApplication.Utils;
 using VnaApplication.ViewModel.DataEntryBar;
 
 namespace VnaApplication.View.DataEntry

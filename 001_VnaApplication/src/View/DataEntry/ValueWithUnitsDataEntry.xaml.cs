@@ -1,10 +1,6 @@
 using System.Windows.Controls;
 using GalaSoft.MvvmLight;
 using VnaApplication.ViewModel;
-using VnaApplication.ViewServices;
-using VnaApplication.Utils;
-using VnaApplication.ViewModel.MarkerWindow;
-using VnaApplication.Messages;
 using VnaApplication.Model;
 using VnaApplication.ViewModel.DataEntryBar;
 

@@ -14,7 +14,6 @@ using Arction.Wpf.SemibindableCharting.Axes;
 using Arction.Wpf.SemibindableCharting.Delegates;
 using Arction.Wpf.SemibindableCharting.EventMarkers;
 using Arction.Wpf.SemibindableCharting.SeriesPolar;
-using GUI.Tools.Extensions;
 using VnaApplication.ViewModel.GraphWindow;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.Model;
@@ -25,7 +24,7 @@ namespace VnaApplication.View.GraphWindow
     /// <summary>
     /// Interaction logic for PolarChartControl.xaml
     /// </summary>
-    public partial class PolarChartControl : UserControl, VnaApplication.ViewModel.GraphWindow.IGraphCoordianteConverter
+    public partial class PolarChartControl : UserControl, IGraphCoordianteConverter
     {
         #region Fields
 

@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using GUI.Tools;
-using GUI.Tools.Common;
 using GUI.Tools.Converters;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.Windows;
 using System.Windows.Annotations;
 using System.Windows.Controls;
 using VnaApplication.Model;
-using VnaApplication.ViewModel.Graph;
 using VnaApplication.ViewModel.GraphWindow;
-using VnaApplication.ViewModel.Rectangular;
 
 namespace VnaApplication.View.GraphWindow
 {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
-using VnaApplication.View.Calibration;
 using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.Localization;
 

@@ -10,7 +10,7 @@ using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.Localization;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using static VnaApplication.Model.VnaStateTypes;
+using VnaApplication.Model.VnaStateTypes;
 using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.ViewModel.Messages;
 using GalaSoft.MvvmLight.Command;
@@ -324,7 +324,7 @@ namespace VnaApplication.ViewModel.Calibration
                 _lossCompensationTestTable = value;
                 // Every element must be a LossCompensation. A null value throws here, so the table
                 // stays a snapshot of state that later edits are compared against.
-                LossCompensationTable = new ObservableCollection<LossCompensationEntryViewModel>(value.Select((e) => new LossCompensationEntryViewModel((VnaStateTypes.LossCompensation)e)));
+                LossCompensationTable = new ObservableCollection<LossCompensationEntryViewModel>(value.Select((e) => new LossCompensationEntryViewModel((LossCompensation)e)));
             }
         }
 
@@ -351,7 +351,7 @@ namespace VnaApplication.ViewModel.Calibration
                 _powerSensorTestTable = value;
                 // Every element must be a PowerSensor. This list is the baseline used by
                 // IsPowerSensorTableChange.
-                PowerSensorTable = new ObservableCollection<PowerSensorEntryViewModel>(value.Select((e) => new PowerSensorEntryViewModel((VnaStateTypes.PowerSensor)e)));
+                PowerSensorTable = new ObservableCollection<PowerSensorEntryViewModel>(value.Select((e) => new PowerSensorEntryViewModel((PowerSensor)e)));
             }
         }
 

@@ -2,7 +2,6 @@ using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.Messages;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
-using VnaApplication.ViewModel.Services.ViewManager;
 using GalaSoft.MvvmLight;
 using VnaApplication.ViewModel.Localization;
 

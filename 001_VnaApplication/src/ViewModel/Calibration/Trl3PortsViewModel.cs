@@ -1,7 +1,5 @@
 using GalaSoft.MvvmLight;
 using VnaApplication.Model;
-using VnaApplication.Model.Services.CalWizard;
-using VnaApplication.Model.VnaConstants;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.Properties;
 using VnaApplication.ViewModel.Commands;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using VnaApplication.Model;
 using VnaApplication.Model.Calibration;
-using VnaApplication.Services.ViewInterfaces;
 using VnaApplication.ViewModel.Messages;
 
 namespace VnaApplication.ViewModel.Commands

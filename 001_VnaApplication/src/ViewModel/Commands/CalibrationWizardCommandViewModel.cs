@@ -1,5 +1,4 @@
 using System.Xml.Linq;
-using VnaApplication.Services.XmlElementConverter;
 using VnaApplication.ViewModel.Calibration;
 
 namespace VnaApplication.ViewModel.Commands

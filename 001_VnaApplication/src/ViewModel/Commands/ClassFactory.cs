@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using VnaApplication.Model;
 using VnaApplication.Model.Calibration;
-using VnaApplication.Services.FileManager;
-using VnaApplication.Services.Logger;
 using VnaApplication.ViewModel.Calibration;
 using VnaApplication.ViewModel.Common;
 

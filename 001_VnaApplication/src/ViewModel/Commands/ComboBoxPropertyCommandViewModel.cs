@@ -12,7 +12,6 @@ namespace VnaApplication.ViewModel.Commands {
   using Telerik.Windows.Controls.ChartView;
   using Arction.Wpf.SemibindableCharting;
   using Arction.Wpf.SemibindableCharting.Axes;
-  using Torridity.XmlConfigurationParser;
   using Services.VnaApiInterface;
   using VnaApplication.ViewModel;
   using VnaApplication.ViewModel.Messages;

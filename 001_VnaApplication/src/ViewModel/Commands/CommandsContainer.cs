@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 
 using VnaApplication.Model;
-using VnaApplication.Services.Logger;
 using VnaApplication.ViewModel.Commands;
 using VnaApplication.ViewModel.Localization;
 

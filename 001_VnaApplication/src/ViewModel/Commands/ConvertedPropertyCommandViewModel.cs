@@ -2,7 +2,6 @@ namespace VnaApplication.ViewModel.Commands {
   using System;
   using GalaSoft.MvvmLight;
   using Telerik.Windows.Data;
-  using Torridity.XmlConfigurationParser;
   using Services.VnaApiInterface;
   using GUI.Tools;
   using VnaApplication.Services.VnaApiWrapper;

@@ -6,7 +6,6 @@ using VnaApplication.Model;
 using VnaApplication.ViewModel.ConnectionManager;
 using VnaApplication.ViewModel.Localization;
 using VnaApplication.Services.VnaApiInterface;
-using VnaApplication.Services.ViewInterfaces;
 using VnaApplication.Services.View.Interfaces;
 using VnaApplication.ViewModel.Messages;
 using log4net;

@@ -1,8 +1,6 @@
 using GalaSoft.MvvmLight.CommandWpf;
 using VnaApplication.Model;
-using VnaApplication.Services.Logger;
 using VnaApplication.ViewModel.Localization;
-using VnaApplication.Services.XmlElementConverter;
 
 using static System.Reflection.MethodInfo;
 using VnaApplication.ViewModel.Common;

@@ -10,10 +10,7 @@ using VnaApplication.ViewModel.Calibration;
 using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.ConnectionManager;
 using VnaApplication.ViewModel.Intrfaces;
-using VnaApplication.ViewModel.Mix;
-using VnaApplication.ViewModel.Services;
 using VnaApplication.ViewModel.Messages;
-using VnaApplication.ViewModel.Microwave;
 using VnaApplication.ViewModel.PopupWindows;
 
 

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Xml.Linq;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using GUI.Tools.ExtensionMethods;
 using VnaApplication.Model;
 using VnaApplication.Model.UndoRedo;
 using VnaApplication.Properties;

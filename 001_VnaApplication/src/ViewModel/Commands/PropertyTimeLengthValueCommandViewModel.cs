@@ -1,7 +1,6 @@
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
-using Torridity.XmlConfigurationParser;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Common;
 using VnaApplication.Model.VnaStateTypes;

@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using Unity;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Messages;
-using VnaApplication.ViewModel.ConnectionManager.MessageDialog;
 using System.Windows.Threading;
 using VnaApplication.Services.View.Interfaces;
 using GUI.Tools;

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using VnaApplication.Model;
 using VnaApplication.Services.VnaApiInterface;
-using VnaApplication.ViewModel.Charts;
 using VnaApplication.ViewModel.Messages;
 
 namespace VnaApplication.ViewModel.ConnectionManager

@@ -8,7 +8,6 @@ using log4net;
 using VnaApplication.Model;
 using VnaApplication.ViewModel.Commands;
 using VnaApplication.ViewModel.DataEntryBar;
-using VnaApplication.ViewModel.Charts;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.CommandWpf;
 

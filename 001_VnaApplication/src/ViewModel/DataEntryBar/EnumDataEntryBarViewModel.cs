@@ -8,7 +8,6 @@ using System.Windows.Input;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.ViewModel.Commands;
-using VnaApplication.ViewModel.Interfaces;
 
 namespace VnaApplication.ViewModel.DataEntryBar
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Input;
 using VnaApplication.ViewModel.Commands;
-using VnaApplication.ViewModel.Interfaces;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.Model;
 

@@ -8,7 +8,6 @@ using VnaApplication.Model;
 using VnaApplication.Properties;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Common;
-using VnaApplication.ViewModelLocator;
 
 namespace VnaApplication.ViewModel.GraphWindow
 {
@@ -40,7 +39,7 @@ namespace VnaApplication.ViewModel.GraphWindow
         public LimitTestDataLineViewModel(String path, GraphWindowViewModel graphWIndow, int trace, int lineId)
               : this()
         {
-            var state = ViewModelLocator.ViewModelLocator.Instance.State;
+            var state = ViewModelLocator.Instance.State;
 
             // Every item of the state list must be a LimitDisplayPointStruct; any other type
             // throws on the cast.
@@ -70,7 +69,7 @@ namespace VnaApplication.ViewModel.GraphWindow
         {
             _GraphWindow = graphWindow;
             TraceId = traceId;
-            var state = ViewModelLocator.ViewModelLocator.Instance.State;
+            var state = ViewModelLocator.Instance.State;
 
             var lines = GetLines("state.Channel.Trace.LimitDisplayLines[]",
                                 "state.Channel.Trace.NumLimitDisplayLines",
@@ -114,7 +113,7 @@ namespace VnaApplication.ViewModel.GraphWindow
 
         private List<LimitTestDataLineViewModel> GetLines(String displayLinesPath, String numberOfDisplayLinesPath, String isDisplayLinesEnabledPath, String isTestEnabledPath)
         {
-            var state = ViewModelLocator.ViewModelLocator.Instance.State;
+            var state = ViewModelLocator.Instance.State;
             var lines = new List<LimitTestDataLineViewModel>();
 
             var isDisplayEnabled = (bool)state.GetItem(isDisplayLinesEnabledPath, _GraphWindow.ChannelNumber, TraceId);
@@ -169,7 +168,7 @@ namespace VnaApplication.ViewModel.GraphWindow
             return String.Format("({0}, {1})", StimulusIndex, RealValue);
         }
 
-        State _state = ViewModelLocator.ViewModelLocator.Instance.State;
+        State _state = ViewModelLocator.Instance.State;
         GraphWindowViewModel _GraphWindow;
         public LimitTestPointData(GraphWindowViewModel graphWindow, LimitDisplayPointStruct limitDisplayPointStruct)
             : this(graphWindow, limitDisplayPointStruct.Index, limitDisplayPointStruct.Y)

@@ -5,10 +5,7 @@ using System.Windows.Media;
 using VnaApplication.Model;
 using VnaApplication.Properties;
 using VnaApplication.Services;
-using VnaApplication.Services.ViewInterfaces;
 using VnaApplication.Services.ViewServices;
-using VnaApplication.ViewModel.Controls;
-using VnaApplication.ViewModel.DataLine;
 using VnaApplication.ViewModel.Localization;
 
 namespace VnaApplication.ViewModel.GraphWindow

@@ -4,12 +4,9 @@ using System.Linq;
 using VnaApplication.Model;
 using VnaApplication.Properties;
 using VnaApplication.Services.VnaApiInterface;
-using VnaApplication.Services.ViewInterfaces.GraphWindow;
 using VnaApplication.Services.VnaApiWrapper;
 using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.Localization;
-using VnaApplication.ViewServices;
-using VnaApplication.ViewServices.Localization;
 
 namespace VnaApplication.ViewModel.GraphWindow
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Input;
 using Telerik.Windows.Data;
-using VnaApplication.Converters;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.Services.VnaApiInterface;
@@ -16,6 +15,7 @@ using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.GraphWindow.Markers;
 using VnaApplication.ViewModel.GraphWindow.SweepTypeStates;
 using VnaApplication.ViewModel.Messages;
+using VnaApplication.ViewModel.Markers;
 
 namespace VnaApplication.ViewModel.GraphWindow
 {

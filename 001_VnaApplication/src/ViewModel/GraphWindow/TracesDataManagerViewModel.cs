@@ -7,7 +7,6 @@ using Telerik.Windows.Data;
 using VnaApplication.Model;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Messages;
-using VnaApplication.ViewModel.VnaApiRemoteClient;
 
 namespace VnaApplication.ViewModel.GraphWindow
 {

@@ -8,7 +8,6 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Telerik.Windows.Controls.ChartView;
-using Trace = VnaApplication.Model.Trace;
 using VnaApplication.ViewModel.Messages;
 using GalaSoft.MvvmLight.CommandWpf;
 using VnaApplication.Model;

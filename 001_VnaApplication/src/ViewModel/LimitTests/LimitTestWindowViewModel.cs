@@ -7,10 +7,7 @@ using System.Linq;
 using VnaApplication.Model;
 using VnaApplication.Properties;
 using VnaApplication.ViewModel.Common;
-using VnaApplication.ViewModel.Controls;
 using VnaApplication.ViewModel.Localization;
-using VnaApplication.ViewModel.MultiTrace.Channels;
-using VnaApplication.ViewModel.MultiTrace.Traces;
 
 namespace VnaApplication.ViewModel.LimitTests
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using VnaApplication.Properties;
-using static VnaApplication.Model.VnaStateTypes;
+using VnaApplication.Model.VnaStateTypes;
 
 namespace VnaApplication.ViewModel.LimitTests
 {

@@ -1,4 +1,5 @@
 using VnaApplication.Properties;
+using VnaApplication.ViewModel.GraphWindow;
 
 namespace VnaApplication.ViewModel.Markers
 {

@@ -5,10 +5,8 @@ using GalaSoft.MvvmLight;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.ViewModel.Messages;
-using VnaApplication.ViewModel.Services.MenuNavigation;
 using VnaApplication.ViewModel.Commands;
 using VnaApplication.ViewModel.Localization;
-using VnaApplication.ViewModel.Services.ViewManager;
 
 namespace VnaApplication.ViewModel.Commands.EnableExpressionHandler
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.ViewModel.Common;
 using VnaApplication.ViewModel.Messages;
-using VnaApplication.ViewModel.OcxControls;
 
 namespace VnaApplication.ViewModel.GraphWindow.LimitTests
 {

@@ -123,7 +123,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
 
     }
 
-    public interface ISweepStateHandler
+    public interface ISweepStateHandler : ISweepState
     {
         GraphWindowViewModel GraphWindowViewModel { get; }
 
@@ -140,5 +140,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
         ValueWithUnits GetStartItemFromState();
 
         ValueWithUnits GetStopItemFromState();
+
+        void RefreshSweep();
     }
 }
