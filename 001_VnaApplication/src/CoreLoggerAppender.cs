@@ -21,20 +21,20 @@ namespace VnaApplication
             switch (loggingEvent.Level.DisplayName)
             {
                 case "FATAL":
-                    logLevel = TRACE_SEVERITY.TRACE_CRITICAL;
+                    logLevel = TRACE_SEVERITY.Critical;
                     break;
                 case "ERROR":
-                    logLevel = TRACE_SEVERITY.TRACE_ERROR;
+                    logLevel = TRACE_SEVERITY.Error;
                     break;
                 case "WARN":
-                    // WARN is sent as progress, not as an error.
-                    logLevel = TRACE_SEVERITY.TRACE_PROGRESS;
+                    // WARN is sent as a warning, not as an error.
+                    logLevel = TRACE_SEVERITY.Warning;
                     break;
                 case "INFO":
-                    logLevel = TRACE_SEVERITY.TRACE_INFO;
+                    logLevel = TRACE_SEVERITY.Info;
                     break;
                 case "DEBUG":
-                    logLevel = TRACE_SEVERITY.TRACE_VERBOSE;
+                    logLevel = TRACE_SEVERITY.Verbose;
                     break;
                 default:
                     // Any level name other than these five throws.

@@ -59,7 +59,7 @@ namespace VnaApplication
             }         
          
             // Default layout
-            LoadLayout( DISPLAY_LAYOUT.SINGLE );
+            LoadLayout( DISPLAY_LAYOUT.D1 );
 
             // Cleanup runs on Closing, before the window is torn down, so view models can still
             // release what they hold.
@@ -227,51 +227,51 @@ namespace VnaApplication
 
             switch( newLayout )
             {
-                case DISPLAY_LAYOUT.SINGLE:
+                case DISPLAY_LAYOUT.D1:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1 );
-                case DISPLAY_LAYOUT.DUAL_HORIZONTAL:
+                case DISPLAY_LAYOUT.D1_2:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1_2 );
-                case DISPLAY_LAYOUT.DUAL_VERTICAL:
+                case DISPLAY_LAYOUT.D12:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12 );
-                case DISPLAY_LAYOUT.TRIPLE_HORIZONTAL:
+                case DISPLAY_LAYOUT.D1_2_3:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1_2_3 );
-                case DISPLAY_LAYOUT.QUAD_HORIZONTAL:
+                case DISPLAY_LAYOUT.D12_34:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12_34 );
-                case DISPLAY_LAYOUT.THREE__QUAD_HORIZONTAL:
+                case DISPLAY_LAYOUT.D12_34_56:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12_34_56 );
-                case DISPLAY_LAYOUT.DOUBLE_TRIPLE_HORIZENTAL:
+                case DISPLAY_LAYOUT.D1_1_2:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1_1_2 );
-                case DISPLAY_LAYOUT.TRIPLE_VERTICAL:
+                case DISPLAY_LAYOUT.D112:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D112 );
-                case DISPLAY_LAYOUT.QUAD_LOWER_LEFT:
+                case DISPLAY_LAYOUT.D12_33:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12_33 );
-                case DISPLAY_LAYOUT.QUAD_RIGHT:
+                case DISPLAY_LAYOUT.D13_23:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D13_23 );
-                case DISPLAY_LAYOUT.QUAD:
+                case DISPLAY_LAYOUT.D123:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D123 );
-                case DISPLAY_LAYOUT.EIGHT:
+                case DISPLAY_LAYOUT.D1234_5678:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1234_5678 );
-                case DISPLAY_LAYOUT.SIX:
+                case DISPLAY_LAYOUT.D123_456:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D123_456 );
-                case DISPLAY_LAYOUT.NINE:
+                case DISPLAY_LAYOUT.D123_456_789:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D123_456_789 );
-                case DISPLAY_LAYOUT.QUAD_UPPER_LEFT:
+                case DISPLAY_LAYOUT.D11_23:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D11_23 );
-                case DISPLAY_LAYOUT.DOUBLE_TRIPLE_VERTICAL: 
+                case DISPLAY_LAYOUT.D12_13: 
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12_13 );
-                case DISPLAY_LAYOUT.FOUR_QUADRANTS:  
+                case DISPLAY_LAYOUT.D1234:  
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1234 );
-                case DISPLAY_LAYOUT.QUAD_VERTICAL:
+                case DISPLAY_LAYOUT.D1_2_3_4:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1_2_3_4 );
-                case DISPLAY_LAYOUT.THREE_QUAD:
+                case DISPLAY_LAYOUT.D12_34_56_78:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D12_34_56_78 );                
-                case DISPLAY_LAYOUT.FOUR_QUADS_BLOCK_UPPER_LEFT:
+                case DISPLAY_LAYOUT.D1234__9ABC:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1234__9ABC );
-                case DISPLAY_LAYOUT.FOUR_QUADS_BLOCK_UPPER_RIGHT:
+                case DISPLAY_LAYOUT.D1234__DEFG:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D1234__DEFG );
-                case DISPLAY_LAYOUT.FOUR_QUADS_BLOCK_LOWER_RIGHT:
+                case DISPLAY_LAYOUT.D123__ABC:
                     return GenerateStreamFromString( VnaApplication.Properties.Resources.D123__ABC );
-                case DISPLAY_LAYOUT.REDRAW_GRAPH_WINDOWS:
+                case DISPLAY_LAYOUT.USER_DEFINED:
                     break;
                 default:
                     break;

@@ -80,7 +80,7 @@ namespace VnaApplication.Design
             }
             // Only channel 0, trace 0 is fed, with points 0 to NumberOfPoints - 1, so 0 to 100 by
             // default.
-            _IVnaApiCallback.PageUpdate( 0, 0, 0, NumberOfPoints - 1, data, DisplayDataType.Formatted );
+            _IVnaApiCallback.PageUpdate( 0, 0, 0, NumberOfPoints - 1, data, DisplayDataType.DATA );
         }
 
         private void SetFrequecies()
@@ -124,17 +124,17 @@ namespace VnaApplication.Design
 
                     for( int ch = 0; ch < 16; ++ch )
                     {
-                        FrequencyStruct start = new FrequencyStruct() { unit = FrequencyUnitsEnum.Hz, value = ch * 100 };
+                        FrequencyStruct start = new FrequencyStruct() { unit = FrequencyUnitsEnum.HZ, value = ch * 100 };
                         // Each channel gets its own 99 Hz band, for example channel 2 runs from
                         // 200 to 299 Hz with its center at 249.5 Hz.
-                        FrequencyStruct stop = new FrequencyStruct() { unit = FrequencyUnitsEnum.Hz, value = ch * 100 + 99 };
-                        FrequencyStruct span = new FrequencyStruct() { unit = FrequencyUnitsEnum.Hz, value = stop.value - start.value };
-                        FrequencyStruct center = new FrequencyStruct() { unit = FrequencyUnitsEnum.Hz, value = span.value / 2 + start.value };
+                        FrequencyStruct stop = new FrequencyStruct() { unit = FrequencyUnitsEnum.HZ, value = ch * 100 + 99 };
+                        FrequencyStruct span = new FrequencyStruct() { unit = FrequencyUnitsEnum.HZ, value = stop.value - start.value };
+                        FrequencyStruct center = new FrequencyStruct() { unit = FrequencyUnitsEnum.HZ, value = span.value / 2 + start.value };
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.StimulusSettings.FrequencySettings.Start", ch, null, start, null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.StimulusSettings.FrequencySettings.Stop", ch, null, stop, null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.StimulusSettings.FrequencySettings.Span", ch, null, span, null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.StimulusSettings.FrequencySettings.Center", ch, null, center, null, null );
-                        _IVnaApiCallback.PropertyUpdate( "state.Channel.SweepDelay", ch, null, new TimeStruct { unit = TimeUnitsEnum.Seconds, value = 10 }, null, null );
+                        _IVnaApiCallback.PropertyUpdate( "state.Channel.SweepDelay", ch, null, new TimeStruct { unit = TimeUnitsEnum.SEC, value = 10 }, null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.GraphWindow[].WindowTitle", ch, null, string.Format( "Channel {0}", ch + 1 ), null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.EnableChannelTitleDisplay", ch, null, true, null, null );
                         _IVnaApiCallback.PropertyUpdate( "state.Channel.NumberOfTraces", ch, null, 16, null, null );
@@ -142,8 +142,8 @@ namespace VnaApplication.Design
                         for( int tr = 0; tr < 16; ++tr )
                         {
                             _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.MeasurementParameter", ch, tr, MeasurementParameter.S21, null, null );
-                            _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.DataFormat", ch, tr, TRACE_DATA_FORMAT.LOG_MAG, null, null );
-                            _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.MemoryOperation", ch, tr, MEMORY_OPERATION.OP_NONE, null, null );
+                            _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.DataFormat", ch, tr, TRACE_DATA_FORMAT.MLOGarithmic, null, null );
+                            _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.MemoryOperation", ch, tr, MEMORY_OPERATION.NORMal, null, null );
 
                             _IVnaApiCallback.PropertyUpdate( "state.Channel.Trace.ActiveMarkerIndex", ch, tr, 1, null, null );
 

@@ -215,7 +215,7 @@ namespace VnaApplication.Model
         {
             var state = ViewModelLocator.Instance.State;
             var sweepType = state.GetSweepType(channel);
-            if (sweepType == SweepType.POWER)
+            if (sweepType == SweepType.POWer)
             {
                 var powerSweepSpan =
                     (VnaStateTypes.ValueWithUnits) state.GetItemOrDefault("state.Channel.StimulusSettings.PowerSettings.Span", channel);

@@ -33,13 +33,13 @@ namespace VnaApplication.Model
         /// <summary>
         /// Log formats use dB for S-parameters, which are ratios, and dBm for the others. Linear
         /// formats use unitless for S-parameters and W for the others. For example, MLOG on S21
-        /// gives dB and MLOG on Z11 gives dBm.
+        /// gives dB and MLOG on R1 gives dBm.
         /// </summary>
         private void CalculateMesurmentUnits()
         {            
             var isSParam = IsMeasurementSParam();
             // Any phase format other than degree maps to radians.
-            var phaseUnit = TracePhaseFormat == TRACE_PHASE_FORMAT.TRACE_PHASE_FORMAT_DEGREE ? MeasurementUnit.Angle_deg_Value : MeasurementUnit.Angle_rad_Value;
+            var phaseUnit = TracePhaseFormat == TRACE_PHASE_FORMAT.DEGrees ? MeasurementUnit.Angle_deg_Value : MeasurementUnit.Angle_rad_Value;
             var powerDbUnit = isSParam ? MeasurementUnit.Power_dB_Value : MeasurementUnit.Power_dBm_Value;
             // Despite its name, this holds the linear unit: unitless for S-parameters and W
             // otherwise. MLIN, REAL and IMAGINARY use it.
@@ -47,67 +47,67 @@ namespace VnaApplication.Model
         
             switch (TraceDataFormat)
             {
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_MLOG:
+                case TRACE_DATA_FORMAT.MLOGarithmic:
                     PrimaryValueUnit = powerDbUnit;
                     // Single-value formats mark the secondary unit as not applicable. Passing that
                     // unit to ConvertMeasurementUnitToValueWithUnits throws.
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_PHASE:
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_EXPANDEDPHASE:
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_POSITIVEPHASE:                                                            
+                case TRACE_DATA_FORMAT.PHASe:
+                case TRACE_DATA_FORMAT.UPHase:
+                case TRACE_DATA_FORMAT.PPHase:                                                            
                     PrimaryValueUnit = phaseUnit;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_GROUPDELAY:
+                case TRACE_DATA_FORMAT.GDELay:
                     PrimaryValueUnit = MeasurementUnit.Time_Value;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SMITHLIN:
+                case TRACE_DATA_FORMAT.SLINear:
                     PrimaryValueUnit = MeasurementUnit.UnitLess_Value;
                     SecondaryValueUnit = phaseUnit;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SMITHLOG:
+                case TRACE_DATA_FORMAT.SLOGarithmic:
                     PrimaryValueUnit = powerDbUnit;
                     SecondaryValueUnit = phaseUnit;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SMITHREALIMAG:
+                case TRACE_DATA_FORMAT.SCOMplex:
                     PrimaryValueUnit = MeasurementUnit.UnitLess_Value;
                     SecondaryValueUnit = MeasurementUnit.UnitLess_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SMITH:
+                case TRACE_DATA_FORMAT.SMITh:
                     PrimaryValueUnit = MeasurementUnit.Resistance_Ohm;
                     SecondaryValueUnit = MeasurementUnit.Resistance_Ohm;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SMITHADMITTANCE:                    
+                case TRACE_DATA_FORMAT.SADMittance:                    
                     PrimaryValueUnit = MeasurementUnit.Conductance_Sm;
                     SecondaryValueUnit = MeasurementUnit.Conductance_Sm;                    
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_POLARLIN:                                        
+                case TRACE_DATA_FORMAT.PLINear:                                        
                     PrimaryValueUnit = MeasurementUnit.UnitLess_Value;
                     SecondaryValueUnit = phaseUnit;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_POLARLOG:    
+                case TRACE_DATA_FORMAT.PLOGarithmic:    
                     PrimaryValueUnit = powerDbUnit;
                     SecondaryValueUnit = phaseUnit;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_POLAR:
+                case TRACE_DATA_FORMAT.POLar:
                     PrimaryValueUnit = MeasurementUnit.UnitLess_Value;
                     SecondaryValueUnit = MeasurementUnit.UnitLess_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_MLIN:
+                case TRACE_DATA_FORMAT.MLINear:
                     PrimaryValueUnit = powerDbmUnit;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_SWR:
+                case TRACE_DATA_FORMAT.SWR:
                     PrimaryValueUnit = MeasurementUnit.UnitLess_Value;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_REAL:
+                case TRACE_DATA_FORMAT.REAL:
                     PrimaryValueUnit = powerDbmUnit;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
-                case TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_IMAGINARY:
+                case TRACE_DATA_FORMAT.IMAGinary:
                     PrimaryValueUnit = powerDbmUnit;
                     SecondaryValueUnit = MeasurementUnit.Angle_not_applicable_Value;
                     break;
@@ -130,8 +130,8 @@ namespace VnaApplication.Model
         }
 
         /// <summary>
-        /// A and B are grouped with the S-parameters, so they get dB or unitless. NA, Z and Y
-        /// parameters get dBm or W. Any other value throws.
+        /// A and B are grouped with the S-parameters, so they get dB or unitless. Sparam, Test,
+        /// Referece, C, D and R1-R4 get dBm or W. Any other value throws.
         /// </summary>
         private bool IsMeasurementSParam()
         {
@@ -156,15 +156,15 @@ namespace VnaApplication.Model
                 case MeasurementParameter.S43:
                 case MeasurementParameter.S44:
                     return true;
-                case MeasurementParameter.NA:
-                case MeasurementParameter.Z11:
-                case MeasurementParameter.Z12:
-                case MeasurementParameter.Z21:
-                case MeasurementParameter.Z22:
-                case MeasurementParameter.Y11:
-                case MeasurementParameter.Y12:
-                case MeasurementParameter.Y21:
-                case MeasurementParameter.Y22:
+                case MeasurementParameter.Sparam:
+                case MeasurementParameter.Test:
+                case MeasurementParameter.Referece:
+                case MeasurementParameter.C:
+                case MeasurementParameter.D:
+                case MeasurementParameter.R1:
+                case MeasurementParameter.R2:
+                case MeasurementParameter.R3:
+                case MeasurementParameter.R4:
                     return false;
                 default:
                     throw new NotSupportedException($"This {MeasurementParameter} Not supported");

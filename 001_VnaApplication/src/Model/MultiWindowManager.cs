@@ -364,9 +364,9 @@ namespace VnaApplication.Model
             String formatString;
             // Only PHASE shows the degree or radian choice. Other phase formats use the translated
             // enum name.
-            if (format == TRACE_DATA_FORMAT.TRACE_DATA_FORMAT_PHASE)
+            if (format == TRACE_DATA_FORMAT.PHASe)
                 formatString =
-                    phase == TRACE_PHASE_FORMAT.TRACE_PHASE_FORMAT_DEGREE
+                    phase == TRACE_PHASE_FORMAT.DEGrees
                         ? string.Format(Properties.Resources.PHASE_FORMAT, Properties.Resources.DEG)
                         : string.Format(Properties.Resources.PHASE_FORMAT, Properties.Resources.RAD);
             else
@@ -386,7 +386,7 @@ namespace VnaApplication.Model
         {
             var displayLayout = (DISPLAY_LAYOUT)_State.GetItem("state.SplitToChannelsDisplayLayout");
             var displayLayout2 = (DISPLAY_LAYOUT)_State.GetItem("state.SplitToTacesDisplayLayout");
-            DISPLAY_LAYOUT displayLayoutToSend = DISPLAY_LAYOUT.DISPLAY_LAYOUT_D1;
+            DISPLAY_LAYOUT displayLayoutToSend = DISPLAY_LAYOUT.D1;
             if (displayLayout == DISPLAY_LAYOUT.USER_DEFINED && displayLayout2 == DISPLAY_LAYOUT.USER_DEFINED)
             {
                _log.Warn("No way to undo USER_DEFINED layout");

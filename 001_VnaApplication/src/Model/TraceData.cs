@@ -54,7 +54,7 @@ namespace VnaApplication.Model
             // Keeps both the time and length series; only the one for the chosen unit becomes
             // stimulus points.
             TimeDomainStimulusValues = tdStimulusValues;
-            var measurementValues = (updateByDisplayUnit == TIME_DOMAIN_DISPLAY_UNITS.RANGE_UNITS_TIME)
+            var measurementValues = (updateByDisplayUnit == TIME_DOMAIN_DISPLAY_UNITS.TIME)
                 ? tdStimulusValues.TimeDomainValues
                 : tdStimulusValues.LengthDomainValues;
 

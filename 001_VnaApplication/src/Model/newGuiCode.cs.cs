@@ -364,7 +364,7 @@ public class State	{
 
     public ValueWithUnits GetStopStimulsValue(int channel)
     {
-        if (GetSweepType(channel) == SweepType.POWER_SWEEP)
+        if (GetSweepType(channel) == SweepType.POWer)
         {
             return (PowerDbm)GetItem("state.Channel.StimulusSettings.PowerSettings.Stop", channel);
         }
@@ -381,7 +381,7 @@ public class State	{
         {
             var v = GetItemOrDefault("state.Channel.SweepType", channel);
             // A missing sweep type reads as LINEAR_FREQ.
-            return (v != null ? (SweepType)v : SweepType.LINEAR_FREQ);
+            return (v != null ? (SweepType)v : SweepType.LINear);
         }
     }
 
@@ -446,11 +446,11 @@ public class State	{
             val = value;
         else if (value.GetType().IsEnum)
         {
-            // An undefined enum value throws, except for STANDARD_TYPE, which maps to UNKNOWN.
+            // An undefined enum value throws, except for STANDARD_TYPE, which maps to NONE.
             if (Enum.IsDefined(value.GetType(), value) == false)
             {
                 if (value.GetType() == typeof(STANDARD_TYPE))
-                    val = STANDARD_TYPE.UNKNOWN;  // this is when CUSTOM is reported we convert it to unkonw.
+                    val = STANDARD_TYPE.NONE;  // this is when CUSTOM is reported we convert it to unkonw.
                 else
                     throw new ArgumentOutOfRangeException(value.GetType().Name, value, $"enum {value.GetType().Name} value ({value}) is out of range");
 
@@ -542,15 +542,15 @@ public class State	{
         try
         {
 
-            // Types other than Formatted and Memory are ignored.
+            // Types other than DATA and MEM are ignored.
             switch (displayDataType)
             {
-                case DisplayDataType.Formatted:
+                case DisplayDataType.DATA:
                     var t = ChannelsData[channelNumber].TracesFormatedData[traceNumber];
                     t.PageUpdate(startIndex, stopIndex, data);
                     break;
 
-                case DisplayDataType.Memory:
+                case DisplayDataType.MEM:
                     var m = ChannelsData[channelNumber].TracesFormatedMemory[traceNumber];
                     m.PageUpdate(startIndex, stopIndex, data);
                     break;

@@ -28,7 +28,7 @@ namespace VnaApplication.ViewModel
         private object _apiLocker = new object();
         public bool IsVnaInitilized = false;
 
-        private EnumViewModel _TraceSeverity = new EnumViewModel(TRACE_SEVERITY.TRACE_SEVERITY_DEBUG, true);
+        private EnumViewModel _TraceSeverity = new EnumViewModel(TRACE_SEVERITY.Verbose, true);
         public bool UseDispatcher { get; set; } = true;
 
         public ApiCallbacksHandler()
@@ -109,7 +109,7 @@ namespace VnaApplication.ViewModel
                   {
                       string scpiCommand = @"DISPlay:WINDow{0}:SPLit";
                       var CommandObj = new ScpiCommand(string.Format(scpiCommand, e.Channel + 1));
-                      CommandObj.SetParameter(DISPLAY_LAYOUT.DISPLAY_LAYOUT_GRID);
+                      CommandObj.SetParameter(DISPLAY_LAYOUT.D1234);
                       CommandObj.Send(true, true, false).Forget();
                   }
               });
@@ -152,9 +152,9 @@ namespace VnaApplication.ViewModel
         public void VnaSetDebugSeverity(LOG_SEVERITY logSeverity)
         {
             Hierarchy hierarchy = (Hierarchy)LogManager.GetRepository();
-            // Only LOG_NORMAL maps to Warn; every other severity turns on Debug for the root
+            // Only LOG_WARNING maps to Warn; every other severity turns on Debug for the root
             // logger. RaiseConfigurationChanged tells appenders about the new level.
-            hierarchy.Root.Level = logSeverity == LOG_SEVERITY.LOG_NORMAL ? log4net.Core.Level.Warn : log4net.Core.Level.Debug;
+            hierarchy.Root.Level = logSeverity == LOG_SEVERITY.LOG_WARNING ? log4net.Core.Level.Warn : log4net.Core.Level.Debug;
             hierarchy.RaiseConfigurationChanged(EventArgs.Empty);
             _vnaApi.VnaSetDebugTraceSeverity(LogSeverity2TraceSeverity(logSeverity));
             PropertyUpdate("GuiState.LogSeverity", null, null, logSeverity, null, null);
@@ -163,12 +163,12 @@ namespace VnaApplication.ViewModel
         LOG_SEVERITY TraceSeverity2LogSeverity(TRACE_SEVERITY traceSeverity)
         {
             // Only INFO maps to normal logging; every other trace severity is treated as debug.
-            return traceSeverity == TRACE_SEVERITY.TRACE_SEVERITY_INFO ? LOG_SEVERITY.LOG_NORMAL : LOG_SEVERITY.LOG_DEBUG;
+            return traceSeverity == TRACE_SEVERITY.Info ? LOG_SEVERITY.LOG_WARNING : LOG_SEVERITY.LOG_ERROR;
         }
 
         TRACE_SEVERITY LogSeverity2TraceSeverity(LOG_SEVERITY logSeverity)
         {
-            return logSeverity == LOG_SEVERITY.LOG_NORMAL ? TRACE_SEVERITY.TRACE_SEVERITY_INFO : TRACE_SEVERITY.TRACE_SEVERITY_DEBUG;
+            return logSeverity == LOG_SEVERITY.LOG_WARNING ? TRACE_SEVERITY.Info : TRACE_SEVERITY.Verbose;
         }
 
         public void VnaDebugTrace(TRACE_SEVERITY severity, string funcName, string message)

@@ -111,10 +111,10 @@ namespace VnaApplication.ViewModel
             // UpdateTcalIcon checks the discovery manager's connection itself, so it does not
             // depend on IsTcalAvilable, which is set only afterwards.
             MessengerInstance.Register<PropertyPathMessage>(this, "state.TcalIsTemperatureStable", e => UpdateTcalIcon());
-            IsTcalAvilable = ViewModelLocator.Instance.TcalDiscoveryManager.Instruments.Any(e => e.ConnectionStatus == ConnectionStatus.Connected);
+            IsTcalAvilable = ViewModelLocator.Instance.TcalDiscoveryManager.Instruments.Any(e => e.ConnectionStatus == ConnectionStatus.Available);
             // Availability is recomputed from the instrument list carried by the message, and the
             // icon is refreshed in the same handler so the two stay in step.
-            MessengerInstance.Register<TcalDiscoveryMessage>(this, (msg) => { IsTcalAvilable = msg.DiscoverdInstruments.Any(e => e.ConnectionStatus == ConnectionStatus.Connected); UpdateTcalIcon(); });
+            MessengerInstance.Register<TcalDiscoveryMessage>(this, (msg) => { IsTcalAvilable = msg.DiscoverdInstruments.Any(e => e.ConnectionStatus == ConnectionStatus.Available); UpdateTcalIcon(); });
 
             // The bias-tee icon is fixed; only BiasTeeStatus changes with the state.
             BiasTeeIcon = "/Resources/Graphics/t_status_bias_tee.png";
@@ -329,7 +329,7 @@ namespace VnaApplication.ViewModel
         {
             // With the internal reference the lock flag is ignored; the lock state matters only
             // for an external source.
-            if (referenceClockSource == ReferenceClockSource.Internal)
+            if (referenceClockSource == ReferenceClockSource.INT)
             {
                 ExternalReferenceLockString.UpdateCallback = () => Resources.INSTRUMET_STATUSBAR_REFERENCE_INT;
                 ExternalReferenceLockIcon = "/Resources/Graphics/t_status_ref_internal.png";
@@ -549,19 +549,19 @@ namespace VnaApplication.ViewModel
             // Sources not listed leave the previous text and icon in place.
             switch (value)
             {
-                case TriggerSource.TriggerExt:
+                case TriggerSource.EXTernal:
                     TriggerString.UpdateCallback = () => Resources.INSTRUMET_STATUSBAR_TRIGGER_EXT;
                     TriggerIcon = "/Resources/Graphics/t_status_trig_external.png";
                     break;
-                case TriggerSource.TriggerGui:
+                case TriggerSource.MANual:
                     TriggerString.UpdateCallback = () => Resources.INSTRUMET_STATUSBAR_TRIGGER_GUI;
                     TriggerIcon = "/Resources/Graphics/t_status_trig_gui.png";
                     break;
-                case TriggerSource.TriggerScpi:
+                case TriggerSource.BUS:
                     TriggerString.UpdateCallback = () => Resources.INSTRUMET_STATUSBAR_TRIGGER_SCPI;
                     TriggerIcon = "/Resources/Graphics/t_status_trig_scpi.png";
                     break;
-                case TriggerSource.TriggerInt:
+                case TriggerSource.INTernal:
                     TriggerString.UpdateCallback = () => Resources.INSTRUMET_STATUSBAR_TRIGGER_INT;
                     TriggerIcon = "/Resources/Graphics/t_status_trig_internal.png";
                     break;

@@ -46,11 +46,11 @@ namespace VnaApplication.ViewModel
         {
             switch (type)
             {
-                case DISPLAY_COLOR_SCHEME.BLACK_ON_WHITE:
+                case DISPLAY_COLOR_SCHEME.NORMal:
                     Brush = new SolidColorBrush(BaseMediaColor);
                     break;
 
-                case DISPLAY_COLOR_SCHEME.WHITE_ON_BLACK:
+                case DISPLAY_COLOR_SCHEME.INVert:
                     Brush = new SolidColorBrush(InvertMediaColor);
                     break;
 

@@ -208,12 +208,12 @@ namespace VnaApplication.ViewModel
 
         /// <summary>
         /// Fired when the user finishes dragging the layout by hand; it marks the layout on the
-        /// instrument as CUSTOM and does not wait for the reply.
+        /// instrument as USER_DEFINED and does not wait for the reply.
         /// </summary>
         public RelayCommand LayoutChangeEndedCommand { get; private set; } = new RelayCommand(() => 
         {
             ScpiCommand stateCmd = new ScpiCommand(":DISP:SPL");
-            stateCmd.SetParameter(DISPLAY_LAYOUT.CUSTOM);
+            stateCmd.SetParameter(DISPLAY_LAYOUT.USER_DEFINED);
             stateCmd.Send().Forget();
         });
 
@@ -327,7 +327,7 @@ namespace VnaApplication.ViewModel
             // has taken the single-window layout; a send failure surfaces here and leaves
             // IsInitilized false.
             ScpiCommand stateCmd = new ScpiCommand(":DISP:SPL");
-            stateCmd.SetParameter(DISPLAY_LAYOUT.ONE);
+            stateCmd.SetParameter(DISPLAY_LAYOUT.D1);
             stateCmd.Send().Wait();
             // Set last, after every state value has been read and every subscription registered.
             locator.State.IsInitilized = true;

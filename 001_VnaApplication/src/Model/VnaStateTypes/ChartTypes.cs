@@ -16,28 +16,28 @@ namespace VnaApplication.Model.VnaStateTypes
         {
             switch (dataFormat)
             {
-                case TRACE_DATA_FORMAT.DATA_FORMAT_MLOG:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_PHASE:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_GDELAY:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SLIN:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SLOG:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SCOMPLEX:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SMITH_R:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_REAL:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_IMAG:
+                case TRACE_DATA_FORMAT.MLOGarithmic:
+                case TRACE_DATA_FORMAT.PHASe:
+                case TRACE_DATA_FORMAT.GDELay:
+                case TRACE_DATA_FORMAT.MLINear:
+                case TRACE_DATA_FORMAT.SWR:
+                case TRACE_DATA_FORMAT.UPHase:
+                case TRACE_DATA_FORMAT.PPHase:
+                case TRACE_DATA_FORMAT.REAL:
+                case TRACE_DATA_FORMAT.IMAGinary:
                     // These are the scalar formats, plotted against stimulus on a rectangular
                     // chart.
                     return ChartType.Rectangular;
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SWR:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_IMPEDANCE:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_ADMITTANCE:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SADMIT:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_SPLITC:
+                case TRACE_DATA_FORMAT.SLINear:
+                case TRACE_DATA_FORMAT.SMITh:
+                case TRACE_DATA_FORMAT.SLOGarithmic:
+                case TRACE_DATA_FORMAT.SADMittance:
+                case TRACE_DATA_FORMAT.SCOMplex:
                     // These formats are drawn on a Smith chart.
                     return ChartType.Smith;
-                case TRACE_DATA_FORMAT.DATA_FORMAT_PLINR:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_PLOGR:
-                case TRACE_DATA_FORMAT.DATA_FORMAT_POLAR:
+                case TRACE_DATA_FORMAT.PLINear:
+                case TRACE_DATA_FORMAT.PLOGarithmic:
+                case TRACE_DATA_FORMAT.POLar:
                     // These formats are drawn on a polar chart.
                     return ChartType.Polar;
                 default:

@@ -21,7 +21,7 @@ namespace VnaApplication.Model.VnaStateTypes
             // Starts at PowerDbm.Min, which is -200 dBm.
             PowerLevel = (PowerDbm)new PowerDbm().Min;
             Delay = new Time(0, Time.Units.MS);
-            Mode = SweepGeneration.STEPPED;
+            Mode = SweepGeneration.STEPped;
             SegmentTime = new Time(0, Time.Units.SEC);
         }
 

@@ -13,8 +13,8 @@ namespace VnaApplication.Model.VnaStateTypes
         /// </summary>
         public static ValueWithUnits ValueToTimeOrLength(double value, TIME_DOMAIN_DISPLAY_UNITS _displayUnits)
         {
-            // Any display unit other than TDISP_TIME takes the length branch.
-            if (_displayUnits == TIME_DOMAIN_DISPLAY_UNITS.TDISP_TIME)
+            // Any display unit other than TIME takes the length branch.
+            if (_displayUnits == TIME_DOMAIN_DISPLAY_UNITS.TIME)
                 return new Time(value, Time.Units.SEC).Normalize;
             else
                 return new Length(value, Length.Units.M).Normalize;

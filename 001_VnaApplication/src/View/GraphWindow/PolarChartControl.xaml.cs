@@ -101,9 +101,9 @@ namespace VnaApplication.View.GraphWindow
             viewModel.DisplayColorChanged += (o, scheme) =>
             {
                 Color newColor;
-                if (scheme.Value == DISPLAY_COLOR_SCHEME.DISPLAY_COLOR_SCHEME_NORMAL)
+                if (scheme.Value == DISPLAY_COLOR_SCHEME.NORMal)
                     newColor = GraphWindowViewModel.ChartGridLinesColor.BaseMediaColor;
-                else if (scheme.Value == DISPLAY_COLOR_SCHEME.DISPLAY_COLOR_SCHEME_INVERTED)
+                else if (scheme.Value == DISPLAY_COLOR_SCHEME.INVert)
                     newColor = GraphWindowViewModel.ChartGridLinesColor.InvertMediaColor;
                 else
                     throw new NotSupportedException(string.Format("This Color Scheme {0}, Not supported", scheme));

@@ -211,7 +211,7 @@ namespace VnaApplication.ViewModel.Calibration
             LoadFileCommand = new RelayCommand(() =>
             {
                 // Thru standards load two-port files, and every other type loads one-port files.
-                string filter = DialogProperties[TYPE].Property == STANDARD_TYPE.eSTD_TYPE_THRU ? Properties.Resources.FILTER_S2P : Properties.Resources.FILTER_S1P;
+                string filter = DialogProperties[TYPE].Property == STANDARD_TYPE.THRU ? Properties.Resources.FILTER_S2P : Properties.Resources.FILTER_S1P;
                 var result = WindowService.ShowLoadFileDialog(filter, out string selectedFile);
                 // A cancelled or dismissed dialog returns false or null, and either case leaves
                 // the file field unchanged.
@@ -322,13 +322,13 @@ namespace VnaApplication.ViewModel.Calibration
             // would compute visibility from the previous file state.
             EventHandler setDisplayProperties = (s, e) =>
             {
-                DialogProperties[IS_OPEN_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.eSTD_TYPE_OPEN
+                DialogProperties[IS_OPEN_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.OPEN
                                                              && (DialogProperties[IS_FILE_EMPTY].Property);
 
-                DialogProperties[IS_SHORT_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.eSTD_TYPE_SHORT
+                DialogProperties[IS_SHORT_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.SHORt
                                                               && (DialogProperties[IS_FILE_EMPTY].Property);
 
-                DialogProperties[IS_ARBITRARY_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.eSTD_TYPE_USER
+                DialogProperties[IS_ARBITRARY_VISIBLE].Property = DialogProperties[TYPE].Property == STANDARD_TYPE.ARBI
                                                                   && (DialogProperties[IS_FILE_EMPTY].Property);
             };
 

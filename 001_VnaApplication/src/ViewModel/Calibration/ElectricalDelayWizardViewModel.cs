@@ -59,23 +59,23 @@ namespace VnaApplication.ViewModel.Calibration
             AddProperty(IS_COAX, new DialogPropertyViewModel(), false);
 
             // convert to waveguid
-            DialogProperties[IS_WAVEGUID].Property = DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_WAVEGUIDE;
+            DialogProperties[IS_WAVEGUID].Property = DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.WAV;
 
             // convert to coax
-            DialogProperties[IS_COAX].Property = DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_COAXIAL;
+            DialogProperties[IS_COAX].Property = DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.COAX;
 
             // Only the flag being set true changes the medium; the flag being cleared is ignored,
             // so the radio pair cannot leave MEDIA without a value.
             DialogProperties[IS_WAVEGUID].PropertyValueChanged += (s, e) =>
             {
                 if (DialogProperties[IS_WAVEGUID].Property)
-                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_WAVEGUIDE);
+                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.WAV);
             };
 
             DialogProperties[IS_COAX].PropertyValueChanged += (s, e) =>
             {
                 if (DialogProperties[IS_COAX].Property)
-                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_COAXIAL);
+                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.COAX);
             };
 
             EventHandler handlerCalculateLengthFromTime = (s, e) =>
@@ -139,8 +139,8 @@ namespace VnaApplication.ViewModel.Calibration
                 // is still building the properties.
                 if (DialogProperties.ContainsKey(IS_COAX) && DialogProperties.ContainsKey(IS_WAVEGUID))
                 {
-                    DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_COAXIAL;
-                    DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.ELECTRICAL_DELAY_MEDIUM_WAVEGUIDE;
+                    DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.COAX;
+                    DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.WAV;
                 }
             }), false);
             AddProperty(CUTOFF_FREQUENCY, new DialogPropertyWithUnitsViewModel<Frequency>("state.Channel.CalibrationState.ElectricalDelayWGC", ":CALC{ch}:CORR:EDEL:WGC"), false);

@@ -158,8 +158,8 @@ namespace VnaApplication.ViewModel.Calibration
                         {
                             // Both flags are recomputed from the same value, so at most one of
                             // them is true; a medium other than coax or waveguide clears both.
-                            DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumCoax;
-                            DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumWgc;
+                            DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.COAX;
+                            DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.WAV;
                         }
                     }), false);
 
@@ -202,24 +202,24 @@ namespace VnaApplication.ViewModel.Calibration
             // run while these properties did not exist yet.
             var isWaveguideProperty = DialogProperties[IS_WAVEGUID];
             isWaveguideProperty.Property =
-                DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumWgc;
+                DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.WAV;
 
             var isCoaxProperty = DialogProperties[IS_COAX];
             isCoaxProperty.Property =
-                DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumCoax;
+                DialogProperties[MEDIA].Property == ELECTRICAL_DELAY_MEDIUM.COAX;
 
             DialogProperties[IS_WAVEGUID].PropertyValueChanged += (s, e) =>
             {
                 // Only the true transition writes the medium. Without this check, the radio button
                 // being unchecked would also push a medium and undo the user's choice.
                 if (DialogProperties[IS_WAVEGUID].Property)
-                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumWgc);
+                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.WAV);
             };
 
             DialogProperties[IS_COAX].PropertyValueChanged += (s, e) =>
             {
                 if (DialogProperties[IS_COAX].Property)
-                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.ElectricalDelayMediumCoax);
+                    DialogProperties[MEDIA].SetAndUpdateProperty(ELECTRICAL_DELAY_MEDIUM.COAX);
             };
 
         }

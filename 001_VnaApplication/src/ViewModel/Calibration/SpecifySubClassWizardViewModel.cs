@@ -471,7 +471,7 @@ namespace VnaApplication.ViewModel.Calibration
                         this.OpenItems.Add(item);
                         this.ReflectItems.Add(item);
                         break;
-                    case STANDARD_TYPE.SHORT:
+                    case STANDARD_TYPE.SHORt:
                         this.ShortItems.Add(item);
                         this.ReflectItems.Add(item);
                         break;
@@ -481,8 +481,8 @@ namespace VnaApplication.ViewModel.Calibration
                     case STANDARD_TYPE.THRU:
                         this.ThruItems.Add(item);
                         break;
-                    // TTR3 and unknown types join no list but still go into the lookup by ID.
-                    case STANDARD_TYPE.TTR3:
+                    // ARBI and unknown types join no list but still go into the lookup by ID.
+                    case STANDARD_TYPE.ARBI:
                         break;
                     default:
                         break;

@@ -87,7 +87,7 @@ namespace VnaApplication.ViewModel.Commands {
 
     private void CurrentValuePhaseOffset(double value) {
       // The flag only affects the switch to degrees and is cleared after one use.
-      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEG) {
+      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEGrees) {
         if (_NeedToConvert) value = MathCalculations.RadianToDegree(value);
         _NeedToConvert = false;
         _CurrentValue = new AngleDeg(value, AngleDeg.Units.Deg);
@@ -103,7 +103,7 @@ namespace VnaApplication.ViewModel.Commands {
 
     private void UpdatePhaseOffset() {
       // The instrument always receives degrees; a radian value is converted back before sending.
-      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEG) ScpiCommand.SetParameter(SendValue); else ScpiCommand.SetParameter(MathCalculations.RadianToDegree(((AngleRad)SendValue).Value));
+      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEGrees) ScpiCommand.SetParameter(SendValue); else ScpiCommand.SetParameter(MathCalculations.RadianToDegree(((AngleRad)SendValue).Value));
     }
 
     private void RegisterPhaseOffset() {

@@ -29,8 +29,8 @@ namespace VnaApplication.ViewModel.Commands
             var multiScreenLayoutNames = Enum.GetNames(typeof(DISPLAY_LAYOUT));
             foreach (var layoutName in multiScreenLayoutNames)
             {
-                // Advanced is left out, so it never gets a child button.
-                if (layoutName == DISPLAY_LAYOUT.Advanced.ToString()) continue;
+                // USER_DEFINED is left out, so it never gets a child button.
+                if (layoutName == DISPLAY_LAYOUT.USER_DEFINED.ToString()) continue;
                 var cmd = ViewModelLocator.GenerateCommandByKey("LayoutPropertyItem") as LayoutPropertyItemViewModel;
 
                 // Each child sends "<template> <layout>", and its undo resends the template with

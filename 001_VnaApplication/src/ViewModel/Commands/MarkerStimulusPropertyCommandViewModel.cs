@@ -60,13 +60,13 @@ namespace VnaApplication.ViewModel.Commands
                 CurrentValue = state.GetMarkerPoint(channelId, traceId, markerId).StimulusValue;
 
                 var deltaMarkerMode = (ValueModes)state.GetItem("state.Channel.Trace.marker.Mode", Key.ChannelId, Key.TraceId, Key.MarkerNumber);
-                // In reference mode the value shown is relative to the reference marker, e.g. 2
+                // In delta mode (ON) the value shown is relative to the reference marker, e.g. 2
                 // GHz minus a 1.5 GHz reference shows 0.5 GHz; marker 9 always shows its absolute
                 // value.
-                if (deltaMarkerMode == ValueModes.Reference && Key.MarkerNumber != 9)
+                if (deltaMarkerMode == ValueModes.ON && Key.MarkerNumber != 9)
                 {
-                    VnaStateTypes.MarkerPoint marker1 = state.GetRefernceMarkerPoint(channelId, traceId);
-                    VnaStateTypes.ValueWithUnits value = (VnaStateTypes.ValueWithUnits)CurrentValue;
+                    Model.VnaStateTypes.MarkerPoint marker1 = state.GetRefernceMarkerPoint(channelId, traceId);
+                    Model.VnaStateTypes.ValueWithUnits value = (Model.VnaStateTypes.ValueWithUnits)CurrentValue;
                     value -= marker1.StimulusValue;
                     CurrentValue = value;
                 }

@@ -70,7 +70,7 @@ namespace VnaApplication.ViewModel.Commands {
             var traceSplit = (DISPLAY_LAYOUT)state.GetItem("state.SplitToTacesDisplayLayout");
             var channelSplit = (DISPLAY_LAYOUT)state.GetItem("state.SplitToChannelsDisplayLayout");
             // With a single window, maximizing is still allowed when both layouts are D1.
-            IsEnabled = _MultiWindowManager.NumberOfWindows > 1 || (channelSplit == DISPLAY_LAYOUT.DISPLAY_LAYOUT_D1 && traceSplit == DISPLAY_LAYOUT.DISPLAY_LAYOUT_D1);
+            IsEnabled = _MultiWindowManager.NumberOfWindows > 1 || (channelSplit == DISPLAY_LAYOUT.D1 && traceSplit == DISPLAY_LAYOUT.D1);
           } else {
             IsEnabled = _MultiWindowManager.NumberOfWindows > 1;
           }

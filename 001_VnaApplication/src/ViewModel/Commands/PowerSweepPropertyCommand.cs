@@ -57,7 +57,7 @@ namespace VnaApplication.ViewModel.Commands {
     private void UpdateTooltip() {
       // The power tooltip resource key is "POWER_<name>_T_P"; otherwise the normal tooltip format
       // is used.
-      TitleToolTip.UpdateCallback = () => SweepType == SweepType.POWER ? Properties.Resources.ResourceManager.GetString(string.Format("POWER_{0}_T_P", CommandName)) :
+      TitleToolTip.UpdateCallback = () => SweepType == SweepType.POWer ? Properties.Resources.ResourceManager.GetString(string.Format("POWER_{0}_T_P", CommandName)) :
         Properties.Resources.ResourceManager.GetString(string.Format(TOOL_TIP_FORMAT, CommandName));
       UpdateDisplayValue();
     }
@@ -65,12 +65,12 @@ namespace VnaApplication.ViewModel.Commands {
     public PropertyCommandViewModel ActiveChild {
       get {
         switch (SweepType) {
-          case SweepType.LIN_FREQ:
-          case SweepType.LOG_FREQ:
-          case SweepType.SEGMENT_FREQ:
+          case SweepType.LINear:
+          case SweepType.LOGarithmic:
+          case SweepType.SEGMent:
             // All three frequency sweep types share one child; any other sweep type throws.
             return Children["COMMAND_FREQUENCY"] as PropertyCommandViewModel;
-          case SweepType.POWER:
+          case SweepType.POWer:
             return Children["COMMAND_POWER"] as PropertyCommandViewModel;
           default:
             throw new System.NotSupportedException(string.Format("No handler for SweepType({0})", SweepType));

@@ -50,7 +50,7 @@ namespace VnaApplication.ViewModel.Commands
             _CurrentValue = new Time((double)value).Normalize;
             ((Time)_CurrentValue).DefaultUnit = Time.Units.SEC;
             break;
-          case TIME_DOMAIN_DISPLAY_UNITS.LENGTH:
+          case TIME_DOMAIN_DISPLAY_UNITS.LENGth:
             _CurrentValue = new Length((double)value, Length.Units.M).Normalize;
             ((Length)_CurrentValue).DefaultUnit = Length.Units.M;
             break;

@@ -76,40 +76,40 @@ namespace VnaApplication.ViewModel.Commands
             {
                 switch (YAxisLabelType)
                 {
-                    case MeasurementUnit.Degree:
+                    case MeasurementUnit.Angle_deg_Value:
                         // Angles also set DefaultUnit so that display keeps the chosen unit and
                         // does not switch to another angle unit.
                         _CurrentValue = new AngleDeg((double)value, AngleDeg.Units.Deg);
                         ((AngleDeg)_CurrentValue).DefaultUnit = AngleDeg.Units.Deg;
                         break;
-                    case MeasurementUnit.Radian:
+                    case MeasurementUnit.Angle_rad_Value:
                         _CurrentValue = new AngleRad((double)value, AngleRad.Units.Rad);
                         ((AngleRad)_CurrentValue).DefaultUnit = AngleRad.Units.Rad;
                         break;
-                    case MeasurementUnit.Second:
+                    case MeasurementUnit.Time_Value:
                         _CurrentValue = new Time((double)value, Time.Units.SEC);
                         break;
-                    case MeasurementUnit.PowerDbm:
+                    case MeasurementUnit.Power_dBm_Value:
                         _CurrentValue = new PowerDbm((double)value, PowerDbm.Units.dBm);
                         break;
-                    case MeasurementUnit.PowerWatt:
+                    case MeasurementUnit.Power_W_Value:
                         // Watt traces are stored in the SqrtmW unit of PowerWatt, not in plain
                         // watts.
                         _CurrentValue = new PowerWatt((double)value, PowerWatt.Units.SqrtmW);
                         break;
-                    case MeasurementUnit.U_FS:
+                    case MeasurementUnit.U_FS_Value:
                         _CurrentValue = new U_FS((double)value, U_FS.Units.U_FS);
                         break;
-                    case MeasurementUnit.Linear:
+                    case MeasurementUnit.UnitLess_Value:
                         _CurrentValue = new UnitLess((double)value, UnitLess.Units.None);
                         break;
-                    case MeasurementUnit.PowerDb:
+                    case MeasurementUnit.Power_dB_Value:
                         _CurrentValue = new PowerDb((double)value, PowerDb.Units.dB);
                         break;
-                    case MeasurementUnit.Mho:
+                    case MeasurementUnit.Conductance_Sm:
                         _CurrentValue = new Conductance((double)value, Conductance.Units.Mho);
                         break;
-                    case MeasurementUnit.Ohm:
+                    case MeasurementUnit.Resistance_Ohm:
                         _CurrentValue = new Resistance((double)value, Resistance.Units.Ohm);
                         break;
                     default:

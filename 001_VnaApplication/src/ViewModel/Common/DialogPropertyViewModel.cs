@@ -205,7 +205,7 @@ namespace VnaApplication.ViewModel.Common
                     // error raised here.
                     if (double.TryParse(newValue, out val))
                     {
-                        if (Property is VnaStateTypes.ValueWithUnits)
+                        if (Property is Model.VnaStateTypes.ValueWithUnits)
                         {
                             // This mutates the wrapped value in place. The Property setter does
                             // not run, so none of its events or command updates fire from here.
@@ -272,20 +272,20 @@ namespace VnaApplication.ViewModel.Common
         {
             Action<dynamic> basicAction = (value) =>
                 {
-                    if (value is VnaStateTypes.ValueWithUnits)
+                    if (value is Model.VnaStateTypes.ValueWithUnits)
                     {
                         if (Converter == null)
                         {
                             // StateProperty holds the instrument's value as the baseline for
                             // IsModify. It is set before Property, so listeners reacting to the
                             // Property change see an unmodified state.
-                            StateProperty = (value as VnaStateTypes.ValueWithUnits).Normalize;
-                            Property = (value as VnaStateTypes.ValueWithUnits).Normalize;
+                            StateProperty = (value as Model.VnaStateTypes.ValueWithUnits).Normalize;
+                            Property = (value as Model.VnaStateTypes.ValueWithUnits).Normalize;
                         }
                         else
                         {
-                            StateProperty = (Converter.ConvertToDisplay(value) as VnaStateTypes.ValueWithUnits).Normalize;
-                            Property = (Converter.ConvertToDisplay(value) as VnaStateTypes.ValueWithUnits).Normalize;
+                            StateProperty = (Converter.ConvertToDisplay(value) as Model.VnaStateTypes.ValueWithUnits).Normalize;
+                            Property = (Converter.ConvertToDisplay(value) as Model.VnaStateTypes.ValueWithUnits).Normalize;
                         }
                     }
                     else

@@ -87,7 +87,7 @@ namespace VnaApplication.ViewModel.ConnectionManager
             // Auto-connect runs only when the setting is on and the event is either a newly added
             // device or the first initial inventory. _onInit is cleared right after, so later
             // inventories always open the chooser.
-            var shouldAutoConnect = RegistryManager.Instrument.ConnectAutomatically && (reason == CONNECTION_UPDATE_REASON.Added || (reason == CONNECTION_UPDATE_REASON.InitialInventory && _onInit));
+            var shouldAutoConnect = RegistryManager.Instrument.ConnectAutomatically && (reason == CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE || (reason == CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED && _onInit));
             _onInit = false;
             if (!shouldAutoConnect)
             {
@@ -134,7 +134,7 @@ namespace VnaApplication.ViewModel.ConnectionManager
                     if (instrumentsWithoutSimulator.Count() == 1)
                     {
                         TryToConnectToInstrument(instrumentsWithoutSimulator.FirstOrDefault().UID);
-                        if (reason == CONNECTION_UPDATE_REASON.Added)
+                        if (reason == CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE)
                         {
                             LoadTemporaryState();   //If the user connect the device for the first time while running application.
                         }

@@ -198,7 +198,7 @@ namespace VnaApplication.ViewModel.GraphWindow
             // Rows are shown only for rectangular formats or before the units are known. Polar and
             // Smith formats leave both lists empty.
             if (YaxisMeasurementUnits == null
-                || VnaStateTypes.ChartTypes.DataFormatToChartType(YaxisMeasurementUnits.TraceDataFormat) == VnaStateTypes.ChartType.Rectangular)
+                || Model.VnaStateTypes.ChartTypes.DataFormatToChartType(YaxisMeasurementUnits.TraceDataFormat) == Model.VnaStateTypes.ChartType.Rectangular)
             {
                 if (LimitTestEnable || RippleTestEnable || BandwidthTestEnable)
                 {
@@ -211,8 +211,8 @@ namespace VnaApplication.ViewModel.GraphWindow
                 }
 
                 // The ripple row needs both a selected band result and a display type other than
-                // NONE. Without a result, neither the label nor the value is added.
-                if (RippleTestEnable && RippleTestValueDisplayType != RIPPLE_TEST_DISPLAY_TYPE.NONE)
+                // OFF. Without a result, neither the label nor the value is added.
+                if (RippleTestEnable && RippleTestValueDisplayType != RIPPLE_TEST_DISPLAY_TYPE.OFF)
                 {
                     if (SelectedBandResult != null)
                     {
@@ -227,13 +227,13 @@ namespace VnaApplication.ViewModel.GraphWindow
                 if (BandwidthTestEnable && BandwidthTestDisplayValues)
                 {
                     labels.Add(new TranslatedItem(() => String.Format(Resources.LIMIT_TEST_OVERLAY_LABEL_BW_VALUE_FORMAT, TraceId + 1)));
-                    VnaStateTypes.ValueWithUnits bwValue;
+                    Model.VnaStateTypes.ValueWithUnits bwValue;
                     // For a power sweep the bandwidth result is treated as a power span in dBm.
                     // For other sweeps it is formatted as a frequency.
-                    if (SweepType == SweepType.POWER_SWEEP)
-                        bwValue = new VnaStateTypes.PowerDbm(BandwidthTestResultBandwidth).Normalize;
+                    if (SweepType == SweepType.POWer)
+                        bwValue = new Model.VnaStateTypes.PowerDbm(BandwidthTestResultBandwidth).Normalize;
                     else
-                        bwValue = new VnaStateTypes.Frequency(BandwidthTestResultBandwidth).Normalize;
+                        bwValue = new Model.VnaStateTypes.Frequency(BandwidthTestResultBandwidth).Normalize;
 
                     values.Add(new TranslatedItem(() => bwValue.ToString()));
                 }

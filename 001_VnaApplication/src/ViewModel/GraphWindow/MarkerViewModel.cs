@@ -109,7 +109,7 @@ namespace VnaApplication.ViewModel.GraphWindow
                 ValueWithUnits val;
                 // Marker index 9 is the reference marker; it never shows a delta, because it is
                 // the point the other markers are measured from.
-                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.Delta)
+                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.ON)
                 {
                     // In delta mode the stimulus shown is this marker's stimulus minus the
                     // reference marker's, normalized to a readable unit. For example, 2.5 GHz
@@ -139,7 +139,7 @@ namespace VnaApplication.ViewModel.GraphWindow
         {
             get
             {
-                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.Delta)
+                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.ON)
                 {
                     return VnaApplication.Properties.Resources.DELTA;
                 }
@@ -150,9 +150,9 @@ namespace VnaApplication.ViewModel.GraphWindow
             }
         }
 
-        private EnumViewModel _PrimaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.dBmbmAngle);
-        private EnumViewModel _SecondaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.dBmbmAngle);
-        private EnumViewModel _ConvertedPrimaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.dBmbmAngle);
+        private EnumViewModel _PrimaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.Power_dBm_Value);
+        private EnumViewModel _SecondaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.Power_dBm_Value);
+        private EnumViewModel _ConvertedPrimaryValueUnit { get; set; } = new EnumViewModel(MeasurementUnit.Power_dBm_Value);
 
         public TraceInfoItemViewModel TraceInfo
         {
@@ -374,7 +374,7 @@ namespace VnaApplication.ViewModel.GraphWindow
                     // Group delay arrives in seconds and is renormalized to the best-fitting time
                     // unit, such as 2.5e-9 s shown as 2.5 ns. The normalized unit is kept in
                     // _ConvertedPrimaryValueUnit for display.
-                    case MeasurementUnit.GroupDelay:
+                    case MeasurementUnit.Time_Value:
                         double time = MarkerPoint.ResponseValueFormatted.PrimaryValue;
                         var timeSec = new Time(time, Time.Units.SEC);
 
@@ -382,41 +382,41 @@ namespace VnaApplication.ViewModel.GraphWindow
                         _ConvertedPrimaryValueUnit.Value = timeNormalize.ValueUnits;
 
                         return string.Format("{0} {1}", GUI.Tools.MathCalculations.FormatFixSize(timeNormalize.Value, 6), _ConvertedPrimaryValueUnit);
-                    case MeasurementUnit.Angle:
-                    case MeasurementUnit.PhaseGroupDelay:
-                    case MeasurementUnit.dBmbmAngle:
+                    case MeasurementUnit.Angle_deg_Value:
+                    case MeasurementUnit.Angle_rad_Value:
+                    case MeasurementUnit.Power_dBm_Value:
                         significant = 5;
                         break;
-                    case MeasurementUnit.LinearMagnitude:
-                    case MeasurementUnit.SWR:
-                    case MeasurementUnit.Real:
-                    case MeasurementUnit.Imaginary:
+                    case MeasurementUnit.Power_W_Value:
+                    case MeasurementUnit.UnitLess_Value:
+                    case MeasurementUnit.Resistance_Ohm:
+                    case MeasurementUnit.Conductance_Sm:
                         significant = 6;
                         break;
                 }
 
 
                 var valueString = string.Format("{0} {1}", GUI.Tools.MathCalculations.FormatFixSize(MarkerPoint.ResponseValueFormatted.PrimaryValue, significant), _PrimaryValueUnit);
-                // The WriteReadExternalLocalVariable unit marks a trace format with no secondary
+                // The Angle_not_applicable_Value unit marks a trace format with no secondary
                 // value; only formats with one get a second number and unit appended.
-                if ((MeasurementUnit)_SecondaryValueUnit.Value != MeasurementUnit.WriteReadExternalLocalVariable)
+                if ((MeasurementUnit)_SecondaryValueUnit.Value != MeasurementUnit.Angle_not_applicable_Value)
                 {
                     significant = 8;
                     switch ((MeasurementUnit)_SecondaryValueUnit.Value)
                     {
                         // A secondary group delay keeps 8 digits and is not converted to a time
                         // unit, unlike the primary value.
-                        case MeasurementUnit.GroupDelay:
+                        case MeasurementUnit.Time_Value:
                             break;
-                        case MeasurementUnit.Angle:
-                        case MeasurementUnit.PhaseGroupDelay:
-                        case MeasurementUnit.dBmbmAngle:
+                        case MeasurementUnit.Angle_deg_Value:
+                        case MeasurementUnit.Angle_rad_Value:
+                        case MeasurementUnit.Power_dBm_Value:
                             significant = 5;
                             break;
-                        case MeasurementUnit.LinearMagnitude:
-                        case MeasurementUnit.SWR:
-                        case MeasurementUnit.Real:
-                        case MeasurementUnit.Imaginary:
+                        case MeasurementUnit.Power_W_Value:
+                        case MeasurementUnit.UnitLess_Value:
+                        case MeasurementUnit.Resistance_Ohm:
+                        case MeasurementUnit.Conductance_Sm:
                             significant = 6;
                             break;
                     }
@@ -453,7 +453,7 @@ namespace VnaApplication.ViewModel.GraphWindow
                 // The graph gives an absolute stimulus, but in delta mode the instrument expects
                 // the X offset from the reference marker. So the reference stimulus is subtracted
                 // here, mirroring how XValueString shows the value.
-                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.Delta)
+                if (MarkerIndex != 9 && GetDeltaMode() == ValueModes.ON)
                 {
                     xvalue -= RefernceMarkerPoint.StimulusValue.GetValueAsDefaultUnit();
                 }

@@ -45,7 +45,7 @@ namespace VnaApplication.ViewModel.GraphWindow
         /// <summary>
         /// Starts as dB until the trace's Y axis label is read in SetDefaultValues.
         /// </summary>
-        private EnumViewModel _LossUnits = new EnumViewModel((object)VnaApplication.Services.VnaApiInterface.MeasurementUnit.dB, false);
+        private EnumViewModel _LossUnits = new EnumViewModel((object)VnaApplication.Services.VnaApiInterface.MeasurementUnit.Power_dB_Value, false);
 
         private bool _IsEnabled;
 

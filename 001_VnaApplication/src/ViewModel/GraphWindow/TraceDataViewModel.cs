@@ -175,7 +175,7 @@ namespace VnaApplication.ViewModel.GraphWindow
         /// Gets a value indicating whether this instance is visible.
         /// </summary>
         /// <value><c>true</c> if this instance is visible; otherwise, <c>false</c>.</value>
-        public bool IsVisible => IsIntheSameDomainAsSelectedItem() && (DisplayDataType == DisplayDataType.Retrace && EnableDataTraceDisplay || DisplayDataType == DisplayDataType.Memory && EnableMemoryTraceDisplay);
+        public bool IsVisible => IsIntheSameDomainAsSelectedItem() && (DisplayDataType == DisplayDataType.DATA && EnableDataTraceDisplay || DisplayDataType == DisplayDataType.MEM && EnableMemoryTraceDisplay);
 
         /// <summary>
         /// Gets or sets a value indicating whether [is data visible].
@@ -224,11 +224,11 @@ namespace VnaApplication.ViewModel.GraphWindow
             DisplayDataType = displayDataType;
 
             // The trace number indexes the static colour tables directly, so it must lie within
-            // their range or the lookup throws. Only Retrace and Memory have colour tables; any
+            // their range or the lookup throws. Only DATA and MEM have colour tables; any
             // other type is rejected before any state is read or any message is registered.
-            if (displayDataType == DisplayDataType.Retrace)
+            if (displayDataType == DisplayDataType.DATA)
                 TraceColor = GraphWindowViewModel.TraceDataColor[trace];
-            else if (displayDataType == DisplayDataType.Memory)
+            else if (displayDataType == DisplayDataType.MEM)
                 TraceColor = GraphWindowViewModel.TraceMemoryColor[trace];
             else
                 throw new System.NotSupportedException($"This {displayDataType} DisplayDataType Not supported");
@@ -251,7 +251,7 @@ namespace VnaApplication.ViewModel.GraphWindow
             // Retrace traces bind to the formatted measured data, and Memory traces bind to the
             // formatted memory data of the same channel and trace index. The collection is shared
             // with the state rather than copied.
-            var points = (DisplayDataType == DisplayDataType.Retrace)
+            var points = (DisplayDataType == DisplayDataType.DATA)
                 ? chdata.TracesFormatedData[TraceId].Data
                 : chdata.TracesFormatedMemory[TraceId].Data;
 

@@ -250,14 +250,14 @@ namespace VnaApplication.ViewModel.GraphWindow
 
         /// <summary>
         /// The argument is ignored; the text comes from the current TraceDataFormat and
-        /// TracePhaseFormat properties. SCALAR shows a phase label whose unit is degrees for CONT
+        /// TracePhaseFormat properties. PHASe shows a phase label whose unit is degrees for DEGrees
         /// and radians for any other phase format; every other format shows its translated enum
         /// name.
         /// </summary>
         private string TraceDataFormatToString(TRACE_DATA_FORMAT traceDataFormat)
         {
-            if (TraceDataFormat == TRACE_DATA_FORMAT.SCALAR)
-                return TracePhaseFormat == TRACE_PHASE_FORMAT.CONT ? String.Format(Resources.PHASE_FORMAT, Resources.DEG) : String.Format(Resources.PHASE_FORMAT, Resources.RAD);
+            if (TraceDataFormat == TRACE_DATA_FORMAT.PHASe)
+                return TracePhaseFormat == TRACE_PHASE_FORMAT.DEGrees ? String.Format(Resources.PHASE_FORMAT, Resources.DEG) : String.Format(Resources.PHASE_FORMAT, Resources.RAD);
             else
                 return new EnumViewModel<TRACE_DATA_FORMAT>(TraceDataFormat, false).TranslatedValue;
         }
@@ -474,7 +474,7 @@ namespace VnaApplication.ViewModel.GraphWindow
             VisibleMarkersList = new ObservableCollection<MarkerViewModel>(x);
         }
 
-        private EnumViewModel _YAxisLabel = new EnumViewModel(MeasurementUnit.UNIT_DB, false);
+        private EnumViewModel _YAxisLabel = new EnumViewModel(MeasurementUnit.Power_dB_Value, false);
         public EnumViewModel YAxisLabel
         {
             get
@@ -702,13 +702,13 @@ namespace VnaApplication.ViewModel.GraphWindow
         }
 
         /// <summary>
-        /// Any non-SPARAM parameter uses the first letter of its enum name as Mparam; SPARAM takes
+        /// Any non-Sparam parameter uses the first letter of its enum name as Mparam; Sparam takes
         /// its letter from the receive port.
         /// </summary>
         private void UpdateMeasurementParameter()
         {
 
-            if (MeasurementParameter != MeasurementParameter.SPARAM)
+            if (MeasurementParameter != MeasurementParameter.Sparam)
                 Mparam = MeasurementParameter.ToString().First();
             else
                 UpdateMparamfromReceivePort();
@@ -733,19 +733,19 @@ namespace VnaApplication.ViewModel.GraphWindow
             {
                 switch (MemoryOperation)
                 {
-                    case MEMORY_OPERATION.DIVIDE:
+                    case MEMORY_OPERATION.DIVide:
                         DataMemoryOpDisplay.UpdateCallback = () => { return Resources.GRAPH_WINDOW_TI_MEMORY_DIV; };
                         break;
-                    case MEMORY_OPERATION.MULTIPLY:
+                    case MEMORY_OPERATION.MULTiply:
                         DataMemoryOpDisplay.UpdateCallback = () => { return Resources.GRAPH_WINDOW_TI_MEMORY_MUL; };
                         break;
-                    case MEMORY_OPERATION.SUBTRACT:
+                    case MEMORY_OPERATION.SUBTract:
                         DataMemoryOpDisplay.UpdateCallback = () => { return Resources.GRAPH_WINDOW_TI_MEMORY_SUB; };
                         break;
                     case MEMORY_OPERATION.ADD:
                         DataMemoryOpDisplay.UpdateCallback = () => { return Resources.GRAPH_WINDOW_TI_MEMORY_SUM; };
                         break;
-                    case MEMORY_OPERATION.NOMEMORY:
+                    case MEMORY_OPERATION.NORMal:
                     default:
                         DataMemoryOpDisplay.UpdateCallback = () => { return Resources.GRAPH_WINDOW_TI_MEMORY_DATA; };
                         break;

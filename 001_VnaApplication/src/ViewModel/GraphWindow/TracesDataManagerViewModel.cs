@@ -224,9 +224,9 @@ namespace VnaApplication.ViewModel.GraphWindow
             lock (TraceDataLock)
                 {
                     var visibleTraces = AllTraces.Where(e => e.IsVisible);
-                    ReactanglarView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == VnaStateTypes.ChartType.Rectangular ));
-                    PolarView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == VnaStateTypes.ChartType.Polar ));
-                    SmithView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == VnaStateTypes.ChartType.Smith));
+                    ReactanglarView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => Model.VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == Model.VnaStateTypes.ChartType.Rectangular ));
+                    PolarView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => Model.VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == Model.VnaStateTypes.ChartType.Polar ));
+                    SmithView = new RadObservableCollection<ITraceData>(visibleTraces.Where(e => Model.VnaStateTypes.ChartTypes.DataFormatToChartType(e.TraceDataFormat) == Model.VnaStateTypes.ChartType.Smith));
                 }    
         }
     }

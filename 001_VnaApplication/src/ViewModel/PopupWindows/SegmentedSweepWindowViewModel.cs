@@ -228,7 +228,7 @@ namespace VnaApplication.ViewModel.PopupWindows
 
         private void UpdateDescriptor()
         {
-            SegmentedSweepDescriptor.Mode = IsStartStopMode ? SegmentedSweepSpanMode.StartStop : SegmentedSweepSpanMode.CenterSpan;
+            SegmentedSweepDescriptor.Mode = IsStartStopMode ? SegmentedSweepSpanMode.MODE0 : SegmentedSweepSpanMode.MODE1;
             // The visibility of an optional column decides whether that value is sent per segment.
             SegmentedSweepDescriptor.IFBandwidthPerSegment = ColumnsVisibililty[IF_BW_COLUMN_INDEX];
             SegmentedSweepDescriptor.PowerPerSegment = ColumnsVisibililty[POWER_COLUMN_INDEX];
@@ -244,7 +244,7 @@ namespace VnaApplication.ViewModel.PopupWindows
         {
             // Assigning this triggers the IsStartStopMode setter, which writes back to
             // SegmentedSweepDescriptor, so the backing field must already be set.
-            IsStartStopMode = SegmentedSweepDescriptor.Mode == SegmentedSweepSpanMode.StartStop;
+            IsStartStopMode = SegmentedSweepDescriptor.Mode == SegmentedSweepSpanMode.MODE0;
 
             ColumnsVisibililty[IF_BW_COLUMN_INDEX] = SegmentedSweepDescriptor.IFBandwidthPerSegment;
             ColumnsVisibililty[POWER_COLUMN_INDEX] = SegmentedSweepDescriptor.PowerPerSegment;
@@ -350,7 +350,7 @@ namespace VnaApplication.ViewModel.PopupWindows
                     return;
 
                 _IsStartStopMode = value;
-                SegmentedSweepDescriptor.Mode = IsStartStopMode ? SegmentedSweepSpanMode.StartStop : SegmentedSweepSpanMode.CenterSpan;
+                SegmentedSweepDescriptor.Mode = IsStartStopMode ? SegmentedSweepSpanMode.MODE0 : SegmentedSweepSpanMode.MODE1;
                 RaisePropertyChanged();
 
                 // update all the other Cells according to new mode

@@ -370,7 +370,7 @@ namespace VnaApplication.ViewModel.PopupWindows
         /// </summary>
         public System.Text.StringBuilder ToScpiParameter(System.Text.StringBuilder sb, SegmentedSweepDescriptor descriptor)
         {
-            if (descriptor.Mode == SegmentedSweepSpanMode.StartStop)
+            if (descriptor.Mode == SegmentedSweepSpanMode.MODE0)
             {
                 sb.Append($"{Start.ValueWithUnits.ToScpiParameter()},");
                 sb.Append($"{Stop.ValueWithUnits.ToScpiParameter()},");

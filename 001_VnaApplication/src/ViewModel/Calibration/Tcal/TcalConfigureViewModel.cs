@@ -297,9 +297,9 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                         // Read inside the task, so the selection at the moment the task runs is
                         // the one that gets connected.
                         var uid = SelectedInstrument.InstrumentRecord.UID;
-                        // The busy text depends on the module's state: an AVAILABLE module is only
+                        // The busy text depends on the module's state: an Activated module is only
                         // connected, while any other state is shown as activating.
-                        var type = SelectedInstrument.InstrumentRecord.ActivationStatus == VnaApplication.Services.VnaApiInterface.ActivationStatus.AVAILABLE ? BusyType.Connecting : BusyType.Activating;
+                        var type = SelectedInstrument.InstrumentRecord.ActivationStatus == VnaApplication.Services.VnaApiInterface.ActivationStatus.Activated ? BusyType.Connecting : BusyType.Activating;
                         IsBusyVM.SetIsBusy(true, type);
                         TcalDiscoveryManager.ConnectAppToInstrument(uid);
                         // Rediscovering after the operation updates the list, which arrives
@@ -332,9 +332,9 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                     IsBusyVM.SetIsBusy(false, BusyType.Activating);
                 });
             }, () => (SelectedInstrument != null &&
-                      SelectedInstrument.InstrumentRecord.ConnectionStatus == ConnectionStatus.CONNECTED &&
-                      SelectedInstrument.InstrumentRecord.ActivationStatus != VnaApplication.Services.VnaApiInterface.ActivationStatus.ACTIVE_WITH_NETWORK &&
-                      SelectedInstrument.InstrumentRecord.ActivationStatus != VnaApplication.Services.VnaApiInterface.ActivationStatus.ACTIVE_NO_NETWORK &&
+                      SelectedInstrument.InstrumentRecord.ConnectionStatus == ConnectionStatus.Available &&
+                      SelectedInstrument.InstrumentRecord.ActivationStatus != VnaApplication.Services.VnaApiInterface.ActivationStatus.Claimed &&
+                      SelectedInstrument.InstrumentRecord.ActivationStatus != VnaApplication.Services.VnaApiInterface.ActivationStatus.Actovating &&
                       SelectedInstrument.InstrumentRecord.UID != "simulator"));
             ForgetCommand = new RelayCommand(() =>
             {
@@ -351,8 +351,8 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                     IsBusyVM.SetIsBusy(false, BusyType.Forget);
                 });
             }, () => (SelectedInstrument != null && SelectedInstrument.InstrumentRecord.UID != "simulator" &&
-            SelectedInstrument.InstrumentRecord.ActivationStatus == VnaApplication.Services.VnaApiInterface.ActivationStatus.AVAILABLE &&
-            SelectedInstrument.InstrumentRecord.ConnectionStatus == ConnectionStatus.NOT_CONNECTED
+            SelectedInstrument.InstrumentRecord.ActivationStatus == VnaApplication.Services.VnaApiInterface.ActivationStatus.Activated &&
+            SelectedInstrument.InstrumentRecord.ConnectionStatus == ConnectionStatus.NotAvailable
             ));
             RenameButtonCommand = new RelayCommand(() =>
             {

@@ -123,7 +123,7 @@ namespace VnaApplication.ViewModel.GraphWindow.GatingMarkers
                 _GatingType = value;
                 // Center marker appearance can depend on this flag, so it is raised separately
                 // from GatingType.
-                IsBpassGateType = value == GATE_TYPE.BANDPASS;
+                IsBpassGateType = value == GATE_TYPE.BPASs;
                 RaisePropertyChanged("IsBpassGateType");
             }
             get { return _GatingType; }
@@ -181,7 +181,7 @@ namespace VnaApplication.ViewModel.GraphWindow.GatingMarkers
             get
             {
                 var channelData = ViewModelLocator.Instance.State.ChannelsData[ChannelId];
-                var traceData = TraceType == DisplayDataType.Data ? channelData.TracesFormatedData[TraceId] : channelData.TracesFormatedMemory[TraceId];
+                var traceData = TraceType == DisplayDataType.DATA ? channelData.TracesFormatedData[TraceId] : channelData.TracesFormatedMemory[TraceId];
                 // Snaps to the first point at or right of the gate value in graph coordinates;
                 // this assumes the trace points are in ascending stimulus order.
                 var pointData = traceData.Data.FirstOrDefault(e => e.StimulusValueInGraphCoordinates >= StimulusInGrahValue);

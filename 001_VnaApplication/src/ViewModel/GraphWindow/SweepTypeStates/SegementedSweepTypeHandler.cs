@@ -9,7 +9,7 @@ using VnaApplication.ViewModel.Messages;
 namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
 {
     /// <summary>
-    /// Segmented sweep: linear spacing plots real frequency, and logarithmic spacing plots the
+    /// Segmented sweep: linear spacing plots real frequency, and OBASe spacing plots the
     /// point index, so conversions depend on the spacing mode.
     /// </summary>
     class SegementedSweepTypeHandler : VnaViewModelBase, ISweepStateHandler, ISweepState
@@ -118,15 +118,15 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
 
             switch (dataFormatType)
             {
-                case ChartType.Cartesian:
+                case ChartType.Rectangular:
                     {
                         switch (SegmentedSweepSpacingMode)
                         {
-                            case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINEAR:
+                            case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINear:
                                 _CurrentSweepMode = new SweepModes.SegmentedSweepLinearMode(this);
                                 break;
-                            case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LOGARITHMIC:
-                                // Logarithmic spacing is drawn by point index, so the x axis is
+                            case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.OBASe:
+                                // OBASe spacing is drawn by point index, so the x axis is
                                 // evenly spaced per point.
                                 _CurrentSweepMode = new IndexdBaseSweepStateMode(this);
                                 break;
@@ -212,10 +212,10 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
 
             switch (SegmentedSweepSpacingMode)
             {
-                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINEAR:
+                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINear:
                     return GetNormalizedStimulusValue(stimulusValue).Value;
 
-                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LOGARITHMIC:
+                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.OBASe:
                     if (stimulusValuesMessage.StimulusValues == null)
                         return double.NaN;
                     // Maps to the index of the nearest sweep point, for example 1.4e9 among [1e9,
@@ -236,10 +236,10 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
 
             switch (SegmentedSweepSpacingMode)
             {
-                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINEAR:
+                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LINear:
                     return _FrequencySweepTypeHandler.GraphToStimulusValue(v);
 
-                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.LOGARITHMIC:
+                case Services.VnaApiInterface.CHANNEL_X_SPACING_MODE.OBASe:
                     if (stimulusValuesMessage.StimulusValues == null)
                         return double.NaN;
                     // Convert.ToInt32 rounds to nearest with ties to even, then the index is

@@ -20,7 +20,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
         public override void OnPageUpdate(PageUpdateMessage e)
         {
             var channelData = ViewModelLocator.Instance.State.ChannelsData[e.ChannelNumber];
-            var updatedTraceData = e.DisplayDataType == Services.VnaApiInterface.DisplayDataType.Data
+            var updatedTraceData = e.DisplayDataType == Services.VnaApiInterface.DisplayDataType.DATA
                 ? channelData.TracesFormatedData[e.TraceNumber].Data
                 : channelData.TracesFormatedMemory[e.TraceNumber].Data;
 

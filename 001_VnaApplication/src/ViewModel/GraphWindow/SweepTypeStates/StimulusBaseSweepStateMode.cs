@@ -34,7 +34,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
                 return;
 
             var channelData = ViewModelLocator.Instance.State.ChannelsData[e.ChannelNumber];
-            var updatedTraceData = e.DisplayDataType == DisplayDataType.Data
+            var updatedTraceData = e.DisplayDataType == DisplayDataType.DATA
                 ? channelData.TracesFormatedData[e.TraceNumber].Data
                 : channelData.TracesFormatedMemory[e.TraceNumber].Data;
 

@@ -80,8 +80,8 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
             {
                 switch (SweepType)
                 {
-                    case SweepType.LIN_FREQUENCY:
-                    case SweepType.LOG_FREQUENCY:
+                    case SweepType.LINear:
+                    case SweepType.LOGarithmic:
                         // A frequency sweep whose span is not yet known gets no handler change and
                         // no refresh.
                         if (SpanFrequency == null)
@@ -97,12 +97,12 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
                                     new FrequencySweepTypeHandler(_GraphWindow);
                         break;
 
-                    case SweepType.SEGMENTED_SWEEP:
+                    case SweepType.SEGMent:
                         _GraphWindow.SweepTypeStateHandler =
                             new SegementedSweepTypeHandler(_GraphWindow);
                         break;
 
-                    case SweepType.LIN_POWER:
+                    case SweepType.POWer:
                         if (SpanPower == null)
                             return;
 
@@ -123,7 +123,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
                 // Log scaling applies only to a log-frequency sweep with a nonzero span.
                 // SpanFrequency is read here even for segmented or power sweeps, so it must be set
                 // by then.
-                _GraphWindow.NotifySweepTypeChanged(SweepType==SweepType.LOG_FREQUENCY && SpanFrequency.GetValueAsDefaultUnit() != 0);
+                _GraphWindow.NotifySweepTypeChanged(SweepType==SweepType.LOGarithmic && SpanFrequency.GetValueAsDefaultUnit() != 0);
                 _GraphWindow.SweepTypeStateHandler.RefreshSweep();
             }
         }

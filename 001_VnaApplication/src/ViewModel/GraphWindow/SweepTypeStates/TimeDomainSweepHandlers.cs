@@ -34,7 +34,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
             // remapping the stimulus axis here.
             ChannelData channelData = ViewModelLocator.Instance.State.ChannelsData[e.ChannelNumber];
 
-            RadObservableCollection<PointData> traceData = e.DisplayDataType == DisplayDataType.Data ? channelData.TracesFormatedData[e.TraceNumber].Data : channelData.TracesFormatedMemory[e.TraceNumber].Data;
+            RadObservableCollection<PointData> traceData = e.DisplayDataType == DisplayDataType.DATA ? channelData.TracesFormatedData[e.TraceNumber].Data : channelData.TracesFormatedMemory[e.TraceNumber].Data;
 
             this.GraphWindowViewModel.TracesManager.UpdateTraceData(e.TraceNumber, traceData, e.DisplayDataType);
         }
@@ -77,9 +77,9 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
               (trace, traceId) => trace);
             foreach (var trace in tracesToUpdate)
             {
-                // Impulse response plots against time values; every other display unit plots
+                // TIME plots against time values; every other display unit plots
                 // against length values.
-                var sampliingValues = (this._DisplayUnit != TIME_DOMAIN_DISPLAY_UNITS.TDPORT_IMPULSE_RESPONSE) ? trace?.TimeDomainStimulusValues?.LengthDomainValues : trace?.TimeDomainStimulusValues?.TimeDomainValues;
+                var sampliingValues = (this._DisplayUnit != TIME_DOMAIN_DISPLAY_UNITS.TIME) ? trace?.TimeDomainStimulusValues?.LengthDomainValues : trace?.TimeDomainStimulusValues?.TimeDomainValues;
                 // Stops the whole update, not just this trace, so later traces also keep their old
                 // positions until the next sweep.
                 if (sampliingValues == null)
@@ -249,7 +249,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
             // Units come from the normalized stop value, so the title tracks the scale shown, e.g.
             // ns or mm.
             var normalizedValue = scaleUnitSample.Normalize;
-            if (DisplayUnits == TIME_DOMAIN_DISPLAY_UNITS.TDPORT_IMPULSE_RESPONSE)
+            if (DisplayUnits == TIME_DOMAIN_DISPLAY_UNITS.TIME)
             {
                 // A callback is stored instead of a string so the title is rebuilt on each update.
                 GraphWindowViewModel.HorizontalAxisTitle.UpdateCallback = () => string.Format("{0} ({1})",
@@ -277,7 +277,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
             // length values by the current unit.
             this.ModeHandler.OnStimulusPointsUpdate(new StimulusSettingUpdateMessage(
                 e.Channel,
-                this.DisplayUnits == TIME_DOMAIN_DISPLAY_UNITS.TDPORT_IMPULSE_RESPONSE ? 
+                this.DisplayUnits == TIME_DOMAIN_DISPLAY_UNITS.TIME ? 
                     e.TimeDomainStimulusValues.TimeDomainValues :
                     e.TimeDomainStimulusValues.LengthDomainValues));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VnaApplication.Model;
+using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel.Messages;
 using Telerik.Windows.Data;
 
@@ -150,7 +151,7 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates.SweepModes
                 
                 ChannelData channelData = ViewModelLocator.Instance.State.ChannelsData[t.ChannelNumber];
 
-                RadObservableCollection<PointData> dataForUpdate = t.DisplayDataType == DisplayDataType.Data ? channelData.TracesFormatedData[t.TraceNumber].Data : channelData.TracesFormatedMemory[t.TraceNumber].Data;
+                RadObservableCollection<PointData> dataForUpdate = t.DisplayDataType == DisplayDataType.DATA ? channelData.TracesFormatedData[t.TraceNumber].Data : channelData.TracesFormatedMemory[t.TraceNumber].Data;
                 // Adding stub points to the sweep display segmentation. 
 
                 List<int> curInsertedIndexes = this.InsertedIdexes[(int)t.DisplayDataType];
