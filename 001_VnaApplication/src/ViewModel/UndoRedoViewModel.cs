@@ -79,13 +79,13 @@ namespace VnaApplication.ViewModel
             // Each stack change recomputes the flag and re-queries CanExecute so the buttons stay
             // in sync. These handlers are tied to the first manager; assigning UndoRedoManager
             // later does not move them.
-            UndoRedoManager.UndoStack.CollectionChanged += (o, e) =>
+            ((System.Collections.Specialized.INotifyCollectionChanged)UndoRedoManager.UndoStack).CollectionChanged += (o, e) =>
             {
                 IsUndoStackEmpty = UndoRedoManager.UndoStack.Count == 0;
                 UndoCommand.RaiseCanExecuteChanged();
             };
 
-            UndoRedoManager.RedoStack.CollectionChanged += (o, e) =>
+            ((System.Collections.Specialized.INotifyCollectionChanged)UndoRedoManager.RedoStack).CollectionChanged += (o, e) =>
             {
                 IsRedoStackEmpty = UndoRedoManager.RedoStack.Count == 0;
                 RedoCommand.RaiseCanExecuteChanged();

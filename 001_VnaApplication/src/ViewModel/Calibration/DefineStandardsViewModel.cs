@@ -248,61 +248,61 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         protected override void AddDialogProperties()
         {
-            AddProperty(LABEL, new DialogPropertyViewModel(PropertyPath: GetVariablePath(LABEL),
-                ScpiCommand: GetScpiTCommand("LAB")));
+            AddProperty(LABEL, new DialogPropertyViewModel(GetVariablePath(LABEL),
+                GetScpiTCommand("LAB")));
 
-            AddProperty(TYPE, new DialogEnumPropertyViewModel(PropertyPath: GetVariablePath(TYPE),
-                ScpiCommand: GetScpiTCommand("TYPE")));
+            AddProperty(TYPE, new DialogEnumPropertyViewModel(GetVariablePath(TYPE),
+                GetScpiTCommand("TYPE")));
 
-            AddProperty(CHARACTER, new DialogEnumPropertyViewModel(PropertyPath: GetVariablePath(CHARACTER),
-                ScpiCommand: GetScpiTCommand("CHAR")));
+            AddProperty(CHARACTER, new DialogEnumPropertyViewModel(GetVariablePath(CHARACTER),
+                GetScpiTCommand("CHAR")));
 
-            AddProperty(DELAY, new DialogPropertyWithUnitsViewModel<Time>(PropertyPath: GetVariablePath(DELAY), 
-                ScpiCommand: GetScpiTCommand("DEL")));
+            AddProperty(DELAY, new DialogPropertyWithUnitsViewModel<Time>(GetVariablePath(DELAY), 
+                GetScpiTCommand("DEL")));
 
-            AddProperty(FMIN, new DialogPropertyWithUnitsViewModel<Frequency>(PropertyPath: GetVariablePath(FMIN),
-                ScpiCommand: GetScpiTCommand("FMIN")));
+            AddProperty(FMIN, new DialogPropertyWithUnitsViewModel<Frequency>(GetVariablePath(FMIN),
+                GetScpiTCommand("FMIN")));
 
-            AddProperty(FMAX, new DialogPropertyWithUnitsViewModel<Frequency>(PropertyPath: GetVariablePath(FMAX),
-                ScpiCommand: GetScpiTCommand("FMAX")));
+            AddProperty(FMAX, new DialogPropertyWithUnitsViewModel<Frequency>(GetVariablePath(FMAX),
+                GetScpiTCommand("FMAX")));
 
-            AddProperty(Z0, new DialogPropertyViewModel(PropertyPath: GetVariablePath(Z0),
-                ScpiCommand: GetScpiTCommand(Z0)));
+            AddProperty(Z0, new DialogPropertyViewModel(GetVariablePath(Z0),
+                GetScpiTCommand(Z0)));
 
-            AddProperty(ARBITRARY, new DialogPropertyViewModel(PropertyPath: GetVariablePath(ARBITRARY),
-                ScpiCommand: GetScpiTCommand("ARB")));
+            AddProperty(ARBITRARY, new DialogPropertyViewModel(GetVariablePath(ARBITRARY),
+                GetScpiTCommand("ARB")));
 
-            AddProperty(FILE, new DialogPropertyViewModel(PropertyPath: GetVariablePath(FILE),
-                ScpiCommand: GetScpiTCommand("FILE")));
+            AddProperty(FILE, new DialogPropertyViewModel(GetVariablePath(FILE),
+                GetScpiTCommand("FILE")));
 
-            AddProperty(C0, new DialogPropertyViewModel(PropertyPath: GetVariablePath(C0),
-                ScpiCommand: GetScpiTCommand(C0)));
+            AddProperty(C0, new DialogPropertyViewModel(GetVariablePath(C0),
+                GetScpiTCommand(C0)));
 
-            AddProperty(C1, new DialogPropertyViewModel(PropertyPath: GetVariablePath(C1),
-                ScpiCommand: GetScpiTCommand(C1)));
+            AddProperty(C1, new DialogPropertyViewModel(GetVariablePath(C1),
+                GetScpiTCommand(C1)));
 
-            AddProperty(C2, new DialogPropertyViewModel(PropertyPath: GetVariablePath(C2),
-                ScpiCommand: GetScpiTCommand(C2)));
+            AddProperty(C2, new DialogPropertyViewModel(GetVariablePath(C2),
+                GetScpiTCommand(C2)));
 
-            AddProperty(C3, new DialogPropertyViewModel(PropertyPath: GetVariablePath(C3),
-                ScpiCommand: GetScpiTCommand(C3)));
+            AddProperty(C3, new DialogPropertyViewModel(GetVariablePath(C3),
+                GetScpiTCommand(C3)));
 
-            AddProperty(L0, new DialogPropertyViewModel(PropertyPath: GetVariablePath(L0),
-                ScpiCommand: GetScpiTCommand(L0)));
+            AddProperty(L0, new DialogPropertyViewModel(GetVariablePath(L0),
+                GetScpiTCommand(L0)));
 
-            AddProperty(L1, new DialogPropertyViewModel(PropertyPath: GetVariablePath(L1),
-                ScpiCommand: GetScpiTCommand(L1)));
+            AddProperty(L1, new DialogPropertyViewModel(GetVariablePath(L1),
+                GetScpiTCommand(L1)));
 
-            AddProperty(L2, new DialogPropertyViewModel(PropertyPath: GetVariablePath(L2),
-                ScpiCommand: GetScpiTCommand(L2)));
+            AddProperty(L2, new DialogPropertyViewModel(GetVariablePath(L2),
+                GetScpiTCommand(L2)));
 
-            AddProperty(L3, new DialogPropertyViewModel(PropertyPath: GetVariablePath(L3),
-                ScpiCommand: GetScpiTCommand(L3)));
+            AddProperty(L3, new DialogPropertyViewModel(GetVariablePath(L3),
+                GetScpiTCommand(L3)));
 
             /// Converts loss value from model to view model.
-            AddProperty(LOSS, new DialogPropertyViewModel(PropertyPath: GetVariablePath(LOSS),
-                ScpiCommand: GetScpiTCommand("LOSS"),
-                Converter: new VnaDoubleConverter(LOSS_UNIT_CONVERTER_TO_GIGA)));
+            AddProperty(LOSS, new DialogPropertyViewModel(GetVariablePath(LOSS),
+                GetScpiTCommand("LOSS"),
+                new VnaDoubleConverter(LOSS_UNIT_CONVERTER_TO_GIGA)));
         }
 
         /// <summary>
@@ -468,9 +468,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         protected override void SendScpiCommands()
         {
-            // Sends without awaiting, so the dialog does not wait for the instrument; the
-            // calibration check and state save are requested with the send.
-            ScpiCommand.SendListOfCommands(commands: GetCommands(), checkCallibration: true, saveState: true).Forget();
+            // Sends without awaiting, so the dialog does not wait for the instrument.
+            ScpiCommand.SendListOfCommands(GetCommands(), true, true).Forget();
         }
 
         /// <summary>

@@ -139,8 +139,8 @@ namespace VnaApplication.ViewModel.Calibration
                 // is still building the properties.
                 if (DialogProperties.ContainsKey(IS_COAX) && DialogProperties.ContainsKey(IS_WAVEGUID))
                 {
-                    DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.COAX;
-                    DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.WAV;
+                    DialogProperties[IS_COAX].Property = Equals(value, ELECTRICAL_DELAY_MEDIUM.COAX);
+                    DialogProperties[IS_WAVEGUID].Property = Equals(value, ELECTRICAL_DELAY_MEDIUM.WAV);
                 }
             }), false);
             AddProperty(CUTOFF_FREQUENCY, new DialogPropertyWithUnitsViewModel<Frequency>("state.Channel.CalibrationState.ElectricalDelayWGC", ":CALC{ch}:CORR:EDEL:WGC"), false);

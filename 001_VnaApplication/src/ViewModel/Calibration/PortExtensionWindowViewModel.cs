@@ -158,8 +158,8 @@ namespace VnaApplication.ViewModel.Calibration
                         {
                             // Both flags are recomputed from the same value, so at most one of
                             // them is true; a medium other than coax or waveguide clears both.
-                            DialogProperties[IS_COAX].Property = value == ELECTRICAL_DELAY_MEDIUM.COAX;
-                            DialogProperties[IS_WAVEGUID].Property = value == ELECTRICAL_DELAY_MEDIUM.WAV;
+                            DialogProperties[IS_COAX].Property = Equals(value, ELECTRICAL_DELAY_MEDIUM.COAX);
+                            DialogProperties[IS_WAVEGUID].Property = Equals(value, ELECTRICAL_DELAY_MEDIUM.WAV);
                         }
                     }), false);
 

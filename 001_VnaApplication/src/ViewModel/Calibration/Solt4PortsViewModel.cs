@@ -268,7 +268,7 @@ namespace VnaApplication.ViewModel.Calibration
                 var ret = new CalibrationRecordViewModel();
 
                 ret.SetInitParameters(null, "CalibrationRecord", String.Format("thru{0}{1}", a, b),
-                    String.Format(":SENS{{ch}}:CORR:COLL:THRU {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:THRU {2},{3};*OPC?", a, b, b, a));
+                    String.Format(":SENS{{ch}}:CORR:COLL:THRU {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:THRU {2},{3};*OPC?", a, b, b, a), "", "");
 
                 ret.Title = new TranslatedItem(() => String.Format(VnaApplication.Properties.Resources.PORTS_FORMAT, a, b));
                 ret.PortName = String.Format("Port {0} {1}", a, b);
@@ -307,7 +307,7 @@ namespace VnaApplication.ViewModel.Calibration
             var cmd = String.Concat(PortSelectionManager.GetGropusFuncs((a, b) =>
                 String.Format(":SENS{{ch}}:CORR:COLL:ISOL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:ISOL {2},{3};*OPC?", a, b, b, a)));
 
-            cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd);
+            cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd, "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_ISOLATION);
             // The label lists all four ports because this one step covers them all.
@@ -332,7 +332,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             var cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_OPEN);
             cr.PortName = String.Format("Port {0}", port);
@@ -340,7 +340,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port), "", "");
 
             cr.PortName = String.Format("Port {0}", port);
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_SHORT);
@@ -350,7 +350,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port), "", "");
 
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_LOAD);
@@ -575,7 +575,7 @@ namespace VnaApplication.ViewModel.Calibration
                 var cr = new CalibrationRecordViewModel();
 
                 cr.SetInitParameters(null, "CalibrationRecord", String.Format("thru{0}{1}", a, b),
-                    String.Format(":SENS{{ch}}:CORR:COLL:THRU {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:THRU {2},{3};*OPC?", a, b, b, a));
+                    String.Format(":SENS{{ch}}:CORR:COLL:THRU {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:THRU {2},{3};*OPC?", a, b, b, a), "", "");
 
                 cr.Title = new TranslatedItem(() => String.Format(VnaApplication.Properties.Resources.PORTS_FORMAT, a, b));
                 cr.PortName = String.Format("Port {0} {1}", a, b);
@@ -599,7 +599,7 @@ namespace VnaApplication.ViewModel.Calibration
             var cmd = String.Concat(PortSelectionManager.GetGropusFuncs((a, b) =>
                 String.Format(":SENS{{ch}}:CORR:COLL:ISOL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:ISOL {2},{3};*OPC?", a, b, b, a)));
 
-            cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd);
+            cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd, "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_ISOLATION);
             cr.PortName = String.Format("Port {0} {1} {2}", PortA, PortB, PortC);
@@ -619,7 +619,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             var cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_OPEN);
             cr.PortName = String.Format("Port {0}", port);
@@ -627,7 +627,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port), "", "");
             cr.PortName = String.Format("Port {0}", port);
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_SHORT);
 
@@ -636,7 +636,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port), "", "");
 
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_LOAD);
@@ -825,7 +825,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             var cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:OPEN {0};*OPC?", port), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_OPEN);
             cr.PortName = String.Format("Port {0}", port);
@@ -833,7 +833,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:SHOR {0};*OPC?", port), "", "");
             cr.PortName = String.Format("Port {0}", port);
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_SHORT);
 
@@ -842,7 +842,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port));
+            cr.SetInitParameters(null, "CalibrationRecord", "1", String.Format(":SENS{{ch}}:CORR:COLL:LOAD {0};*OPC?", port), "", "");
 
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_LOAD);
@@ -867,7 +867,7 @@ namespace VnaApplication.ViewModel.Calibration
             // Thru is measured A to B and then B to A. Each half ends with *OPC?, so the
             // instrument completes one half before the next.
             cr.SetInitParameters(null, "CalibrationRecord", "common", String.Format(":SENS{{ch}}:CORR:COLL:THRU {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:THRU {2},{3};*OPC?",
-                portA, portB, portB, portA));
+                portA, portB, portB, portA), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_THRU);
             cr.PortName = String.Format("Port {0} {1}", portA, portB);
@@ -877,7 +877,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             // Isolation uses the same two-direction pattern as Thru, in the same order.
             cr.SetInitParameters(null, "CalibrationRecord", "common", String.Format(":SENS{{ch}}:CORR:COLL:ISOL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:ISOL {2},{3};*OPC?",
-                portA, portB, portB, portA));
+                portA, portB, portB, portA), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_ISOLATION);
             cr.PortName = String.Format("Port {0} {1}", portA, portB);

@@ -198,7 +198,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             var cr = new CalibrationRecordViewModel();
 
-            cr.SetInitParameters(null, "COMMAND_PORT_1_REFLECT", "1", String.Format(":SENS{{ch}}:CORR:COLL:TRLR {0};*OPC?", port));
+            cr.SetInitParameters(null, "COMMAND_PORT_1_REFLECT", "1", String.Format(":SENS{{ch}}:CORR:COLL:TRLR {0};*OPC?", port), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.REFLECT);
             cr.PortName = String.Format("Port {0}", port);
@@ -218,7 +218,7 @@ namespace VnaApplication.ViewModel.Calibration
             // Thru is measured in both directions, A to B and then B to A, and each part ends with
             // *OPC? so the instrument reports when it is done.
             cr.SetInitParameters(null, "CalibrationRecord", "common", String.Format(":SENS{{ch}}:CORR:COLL:TRLT {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:TRLT {2},{3};*OPC?",
-                PortA, PortB, PortB, PortA));
+                PortA, PortB, PortB, PortA), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_THRU);
             cr.PortName = String.Format("Port {0} {1}", PortA, PortB);
@@ -228,7 +228,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             // The Line step runs B to A first and then A to B, the reverse of the Thru order.
             cr.SetInitParameters(null, "CalibrationRecord", "common", String.Format(":SENS{{ch}}:CORR:COLL:TRLL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:TRLL {2},{3};*OPC?",
-                PortB, PortA, PortA, PortB));
+                PortB, PortA, PortA, PortB), "", "");
 
             cr.Title = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_LINE);
             cr.PortName = String.Format("Port {0} {1}", PortA, PortB);

@@ -64,7 +64,7 @@ namespace VnaApplication.ViewModel.Commands
             ScpiCommand.Channel = MultiWindowManager.Instance.ActiveChannel;
             ScpiCommand.SetParameter(SendValue);
             // Sending command to instrument.
-            this._ScpiCommandResult = ScpiCommand.Send(writeParameters: true, skipErrorCheck: false, log: false).Result;
+            this._ScpiCommandResult = ScpiCommand.Send().Result;
         }
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace VnaApplication.ViewModel.Commands
                         if (this.OperationState == OperationState.Started)
                         {
                             this.OperationState = OperationState.Canceled;
-                            new ScpiCommand("ABORt").Send(writeParameters: true, skipErrorCheck: true, log: true).Forget();
+                            new ScpiCommand("ABORt").Send(true, true, true).Forget();
                         }
                         break;
                     case OperationState.Failed:

@@ -53,7 +53,7 @@ namespace VnaApplication.ViewModel.Commands
                 InitScpiCommand.Trace = traceId;
                 // The init command is sent synchronously, so the marker point read next reflects
                 // it; its errors are not checked.
-                InitScpiCommand.Send(writeParameters: true, skipErrorCheck: true, log: false).Wait();
+                InitScpiCommand.Send().Wait();
 
                 //Get the value according to the command constructed in the base constructor
                 State state = ViewModelLocator.Instance.State;

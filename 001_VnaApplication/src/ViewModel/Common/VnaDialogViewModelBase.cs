@@ -210,7 +210,7 @@ namespace VnaApplication.ViewModel.Common
                 var attrib = (VnaStateDialogPropertyAttribute)p.GetCustomAttributes(typeof(VnaStateDialogPropertyAttribute), true).FirstOrDefault(e => e is VnaStateDialogPropertyAttribute);
                 AddProperty(p.Name, attrib.StatePropertyVM, true);
                 // Initial and later instrument values are written straight into the CLR property.
-                attrib.StatePropertyVM.RegisterPropertyAndStart<dynamic>(attrib.StatePropertyVM.PropertyPath, e => p.SetValue(this, e));
+                attrib.StatePropertyVM.RegisterPropertyAndStart(attrib.StatePropertyVM.PropertyPath, e => p.SetValue(this, e));
             }
         }
     }

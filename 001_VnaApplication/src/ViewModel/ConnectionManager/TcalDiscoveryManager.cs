@@ -56,7 +56,7 @@ namespace VnaApplication.ViewModel.ConnectionManager
             log.Error($"DiscoveredInstruments => Instruments:\n   {String.Join(";\n   ", instruments)}");
 
             // Published on every callback, even when the base filter later rejects the event.
-            ViewModelLocator.Instance.ApiCallbacksHandler.PropertyUpdate("GuiState.TCalConnected", null, null, IsConnected);
+            ViewModelLocator.Instance.ApiCallbacksHandler.PropertyUpdate("GuiState.TCalConnected", null, null, IsConnected, null, null);
             
 
             foreach (var instrument in instruments)

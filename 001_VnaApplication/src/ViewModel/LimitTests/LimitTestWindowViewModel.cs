@@ -37,7 +37,7 @@ namespace VnaApplication.ViewModel.LimitTests
 
             AddProperty("CoreLimitTestTable",
                        new DialogPropertyViewModel(string.Format("state.Channel.Trace.LimitTestTable"), string.Empty,
-                                                   value => { CoreLimitTestTable = value; }), false);
+                                                   value => { CoreLimitTestTable = (List<object>)value; }), false);
 
         }
 

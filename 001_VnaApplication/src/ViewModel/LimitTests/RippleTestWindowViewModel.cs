@@ -43,7 +43,7 @@ namespace VnaApplication.ViewModel.LimitTests
                 OnApplyCommand();
                 VnaApplication.Model.ScpiCommand command = new VnaApplication.Model.ScpiCommand(":MMEM:STOR:RLIM");
                 command.AddParameter(path);
-                command.Send(ignoreNotConnected: true, ignoreRunning: true, appendOpc: false).Forget();
+                command.Send().Forget();
             }
         }
 
@@ -57,7 +57,7 @@ namespace VnaApplication.ViewModel.LimitTests
                 UpdateTableByState();
                 VnaApplication.Model.ScpiCommand command = new VnaApplication.Model.ScpiCommand(":MMEM:LOAD:RLIM");
                 command.AddParameter(path);
-                command.Send(ignoreNotConnected: true, ignoreRunning: true, appendOpc: false).Forget();
+                command.Send().Forget();
             }
         }
 
@@ -110,7 +110,7 @@ namespace VnaApplication.ViewModel.LimitTests
             // joined string stays one flat list.
             string str = string.Join(",", temp);
             command.AddParameter(str);
-            command.Send(ignoreNotConnected: true, ignoreRunning: true, appendOpc: false).Forget();
+            command.Send().Forget();
         }
 
         internal override void WindowService_Closing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -201,7 +201,7 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
             // The false flag is passed only for the two properties that are bound to instrument
             // state. The other properties are local display helpers.
             AddProperty(IsAutoOrientation, new DialogPropertyViewModel("state.Channel.CalibrationState.TcalAutoOrientation", "SENSe[ch]:CORRection:COLLect:ECAL:ORIentation[:STATe]"), false);
-            AddProperty(TcalPath, new DialogPropertyViewModel("state.Channel.CalibrationState.TcalPath"), false);
+            AddProperty(TcalPath, new DialogPropertyViewModel("state.Channel.CalibrationState.TcalPath", string.Empty), false);
             AddProperty(TcalPortStr, new DialogPropertyViewModel());
             AddProperty(TcalPort1, new DialogPropertyViewModel());
             AddProperty(TcalPort2, new DialogPropertyViewModel());

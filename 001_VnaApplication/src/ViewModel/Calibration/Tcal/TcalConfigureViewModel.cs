@@ -216,7 +216,7 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
         public TcalConfigureViewModel()
         {
             RegisterMessages();
-            AddProperty("TcalCharacterizationID", new DialogPropertyViewModel("state.Channel.CalibrationState.TcalCharacterizationID"));
+            AddProperty("TcalCharacterizationID", new DialogPropertyViewModel("state.Channel.CalibrationState.TcalCharacterizationID", string.Empty));
             // Must run before SetCommands and before SelectedUserIndex is assigned.
             // RaiseCanExcuteChangedCommands and RaizeCharacterizeCommands both dereference
             // TcalOrientation and its CalibrateCommand.

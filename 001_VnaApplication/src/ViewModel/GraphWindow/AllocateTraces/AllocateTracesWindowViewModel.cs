@@ -123,13 +123,13 @@ namespace VnaApplication.ViewModel.GraphWindow.AllocateTraces
         private void LoadWindowProperties()
         {
             RegisterPropertyAndStart("state.NumChannels", value =>
-                 NumberOfChannels = value);
+                 NumberOfChannels = Convert.ToUInt32(value));
             RegisterPropertyAndStart("GuiState.ActiveChannel", value =>
-                ActiveChannel = value);
+                ActiveChannel = Convert.ToInt32(value));
             RegisterPropertyAndStart("state.ActiveWindow", value =>
-                ActiveWindow = value);
+                ActiveWindow = Convert.ToUInt32(value));
             RegisterPropertyAndStart("state.Channel.NumberOfTraces", value =>
-                NumberOfTraces = value);
+                NumberOfTraces = Convert.ToUInt32(value));
             Traces = new RadObservableCollection<AllocateTraceItemViewModel>();
             // Always builds 16 rows. Rows at or above the channel's trace count are shown as
             // unallocated.

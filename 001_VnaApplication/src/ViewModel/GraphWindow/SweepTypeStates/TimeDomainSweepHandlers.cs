@@ -47,8 +47,8 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
         {
             // Axis range is read from the time-domain start and stop settings and brought into the
             // stop value's units, not taken from the incoming stimulus list.
-            GraphWindowViewModel.StartFreq = (double)Context.GetNormalizedStimulusValue(Context.GetStartItemFromState().GetValueAsDefaultUnit());
-            GraphWindowViewModel.EndFreq = (double)Context.GetNormalizedStimulusValue(Context.GetStopItemFromState().GetValueAsDefaultUnit());
+            GraphWindowViewModel.StartFreq = Context.GetNormalizedStimulusValue(Context.GetStartItemFromState().GetValueAsDefaultUnit());
+            GraphWindowViewModel.EndFreq = Context.GetNormalizedStimulusValue(Context.GetStopItemFromState().GetValueAsDefaultUnit());
 
             // The step must be worked out before points are placed so it matches the new range.
             CalcluateHorizentalStep(stimulusValues);
