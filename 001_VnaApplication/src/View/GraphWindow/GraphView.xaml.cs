@@ -1,4 +1,7 @@
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using VnaApplication.ViewModel.GraphWindow;
 
 namespace VnaApplication.View.GraphWindow
 {
@@ -9,5 +12,56 @@ namespace VnaApplication.View.GraphWindow
     {
         Point ConvertPointToData(Point pixelpoint);
         double GetNearestPointFrequencyInStimulusUnits(Point pos);
+    }
+
+    /// <summary>
+    /// Interaction logic for GraphView.xaml: the content of one graph window.
+    /// </summary>
+    public partial class GraphView : UserControl
+    {
+        public GraphView()
+        {
+            InitializeComponent();
+        }
+
+        private GraphWindowViewModel ViewModel => DataContext as GraphWindowViewModel;
+
+        /// <summary>
+        /// A trace picked in the list becomes the active trace.
+        /// </summary>
+        private void TracesList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ViewModel?.TracesInfo.SendSelectTraceCommand(e.AddedItems);
+        }
+
+        /// <summary>
+        /// Moves the marker pressed on a chart (the window's DraggedMarker) to the mouse: the
+        /// rectangular chart gives graph units, the polar and Smith charts the nearest point's
+        /// stimulus in SCPI units.
+        /// </summary>
+        private void Charts_MouseMove(object sender, MouseEventArgs e)
+        {
+            var marker = ViewModel?.DraggedMarker;
+            if (marker == null || e.LeftButton != MouseButtonState.Pressed)
+                return;
+            if (Rectangular.IsVisible)
+                marker.DragMarkerToXValue(Rectangular.ConvertPointToData(e.GetPosition(Rectangular)).X, false);
+            else if (Polar.IsVisible)
+                marker.DragMarkerToXValue(Polar.GetNearestPointFrequencyInStimulusUnits(e.GetPosition(Polar)), true);
+            else if (Smith.IsVisible)
+                marker.DragMarkerToXValue(Smith.GetNearestPointFrequencyInStimulusUnits(e.GetPosition(Smith)), true);
+        }
+
+        /// <summary>
+        /// Ends a drag; the polar and Smith charts read their trace points again on the next one.
+        /// </summary>
+        private void Charts_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            var viewModel = ViewModel;
+            if (viewModel != null)
+                viewModel.DraggedMarker = null;
+            Polar.lastTraceData = null;
+            Smith.lastTraceData = null;
+        }
     }
 }
