@@ -14,6 +14,4 @@ namespace GUI.Tools.Common
 
         public T Value { get; private set; }
     }
-
-    public delegate void DataEventHandler<T>(object sender, DataEventArgs<T> e);
 }
