@@ -5,5 +5,8 @@ namespace VnaApplication.ViewModel.Commands
     /// </summary>
     public class SetLayoutCommandViewModel : CommandBase
     {
+        protected override void OnClickCommand()
+        {
+        }
     }
 }
