@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Interop;
-using VnaApplication.Infrastructure.Converter;
 using VnaApplication.View.Controls.TextBoxes;
 
 namespace VnaApplication.View.Common

@@ -563,6 +563,12 @@ namespace VnaApplication.View.GraphWindow
             return new Point(Convert.ToDouble(result.FirstValue), Convert.ToDouble(result.SecondValue));
         }
 
+        public double GetNearestPointFrequencyInStimulusUnits(Point pos)
+        {
+            // The rectangular chart drags markers by graph units (ConvertPointToData).
+            throw new NotSupportedException();
+        }
+
         /// <summary>
         /// Removes logarithmic axis from the graph.
         /// </summary>

@@ -370,6 +370,12 @@ namespace VnaApplication.View.GraphWindow
 		}
 		#endregion
 
+		public Point ConvertPointToData(Point pixelpoint)
+		{
+			// Pixel-to-data conversion is not supported by this Smith view.
+			throw new NotSupportedException();
+		}
+
 
 		/// <summary>
 		/// Converts a mouse position to the stimulus value of the nearest point on the dragged

@@ -58,6 +58,12 @@ namespace VnaApplication.View.GraphWindow
             double fx = ((end - start) * (pixelpoint.X / this._canvas.ActualWidth)) + start;
             return new Point(fx, 0);
         }
+
+        public double GetNearestPointFrequencyInStimulusUnits(Point pos)
+        {
+            // The panel drags markers by graph units (ConvertPointToData).
+            throw new System.NotSupportedException();
+        }
         #endregion Methods
     }
 }
