@@ -44,9 +44,8 @@ namespace VnaApplication.Model
                 throw new ArgumentException(string.Format("obj ({0}, type {1}) is not SegmentedSweepDescriptor", obj, obj.GetType()));
 
             var other = (SegmentedSweepDescriptor)obj;
-            // One-argument Equals here is object.Equals, which compares references, not the field
-            // comparison below. The result is 0 only when the same instance is passed.
-            return (Equals(other)) ? 0 : 1;
+            // The field comparison below, so an equal descriptor sent again is no change.
+            return (Equals(this, other)) ? 0 : 1;
         }
 
         /// <summary>
