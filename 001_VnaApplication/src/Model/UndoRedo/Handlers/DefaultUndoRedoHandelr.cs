@@ -44,7 +44,7 @@ namespace VnaApplication.Model.UndoRedo.Handlers
         /// <param name="useScpiQuary">if set to <c>true</c> [use SCPI quary].</param>
         /// <returns></returns>
         public ScpiCommand BuildUndoScpiCommand(ScpiCommand scpiCommand, string undoScpiTemplate, bool useScpiQuary) {
-            var undoScpiCommand = new ScpiCommand(){Channel = scpiCommand.Channel, Trace = scpiCommand.Trace, Marker = scpiCommand.Marker};
+            var undoScpiCommand = new ScpiCommand(){Channel = scpiCommand.Channel, Trace = scpiCommand.Trace, Marker = scpiCommand.Marker, Kit = scpiCommand.Kit};
             undoScpiCommand.Template = undoScpiTemplate;
             undoScpiCommand.UseScpiQuariesToParsePeoperties = useScpiQuary;
             // Rendering here captures the current values; after this the template holds plain

@@ -17,8 +17,8 @@ namespace VnaApplication.Model.UndoRedo.Handlers
         }
         public ScpiCommand BuildRedoCommand(ScpiCommand scpiCommand, string undoScpiTemplate, string defaultPropertyPath) {
 
-            // Returns the same instance, not a copy, unlike the default handler.
-            return scpiCommand;
+            // A copy, as the default handler makes: the soft-key's command is reused by later sends.
+            return scpiCommand.Clone();
         }
 
         public ScpiCommand BuildUndoCommand(ScpiCommand scpiCommand, string undoScpiTemplate, string defaultPropertyPath) {
@@ -38,9 +38,9 @@ namespace VnaApplication.Model.UndoRedo.Handlers
             ScpiCommand selectMarker = new ScpiCommand() { Channel = scpiCommand.Channel, Trace = scpiCommand.Trace };
             var selectedMarkerIndex = Convert.ToInt32(state.GetItem("state.Channel.Trace.ActiveMarkerIndex", scpiCommand.Channel, scpiCommand.Trace));
             // Marker indices are zero-based in state, so index 0 renders as "MARK1".
-            selectMarker.Template =(":CALC{ch}:MARK" + string.Format("{0}",(selectedMarkerIndex+1))+  ": ACT");
+            selectMarker.Template =(":CALC{ch}:MARK" + string.Format("{0}",(selectedMarkerIndex+1))+  ":ACT");
            
-            ScpiCommand undoSetMarker = new ScpiCommand() { Channel = scpiCommand.Channel, Trace = scpiCommand.Trace, Marker = scpiCommand.Marker, Template = ":CALC{ch}:MARK{ma}: X" };//move marker
+            ScpiCommand undoSetMarker = new ScpiCommand() { Channel = scpiCommand.Channel, Trace = scpiCommand.Trace, Marker = scpiCommand.Marker, Template = ":CALC{ch}:MARK{ma}:X" };//move marker
             MarkerPoint pnt = (MarkerPoint)state.GetItem("state.Channel.Trace.marker.MarkerPoint",scpiCommand.Channel, scpiCommand.Trace, scpiCommand.Marker);
             undoSetMarker.SetParameter(pnt.CoreStimulusValue);//Stimulus
 
