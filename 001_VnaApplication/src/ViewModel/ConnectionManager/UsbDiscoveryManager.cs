@@ -183,9 +183,6 @@ namespace VnaApplication.ViewModel.ConnectionManager
                 // callbacks and the wait loops run on other threads.
                 Task.Factory.StartNew(() => System.Windows.Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                 {
-                    // This view model stops receiving messenger messages once the chooser is
-                    // shown.
-                    MessengerInstance.Unregister(this);
                     WindowService.ShowWindow(ViewModelLocator.Instance.Resolve<ConnectionManagerWindowViewModel>());
                 })));
             }
