@@ -103,7 +103,7 @@ namespace VnaApplication.ViewModel.Commands {
 
     private void UpdatePhaseOffset() {
       // The instrument always receives degrees; a radian value is converted back before sending.
-      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEGrees) ScpiCommand.SetParameter(SendValue); else ScpiCommand.SetParameter(MathCalculations.RadianToDegree(((AngleRad)SendValue).Value));
+      if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEGrees) ScpiCommand.SetParameter(SendValue); else ScpiCommand.SetParameter(MathCalculations.RadianToDegree(((AngleRad)SendValue).GetValueAs(AngleRad.Units.Rad)));
     }
 
     private void RegisterPhaseOffset() {

@@ -19,11 +19,10 @@ namespace VnaApplication.ViewModel.Commands
 
         public override void SetInitParameters(XElement xelement, string typeKey, string propertyPath, string scpiCmd, string undoCmd, string commandName)
         {
-            base.SetInitParameters(xelement, typeKey, propertyPath, scpiCmd, undoCmd, commandName);
-
             // A missing attribute means true, so power sweeps show dBm unless the menu XML turns
-            // it off.
+            // it off. Set first: the base call already reads the value through CurrentValue.
             UseDbmInPowerSweep = xelement.Attribute("UseDbmInPowerSweep") == null ? true : (bool)xelement.Attribute("UseDbmInPowerSweep");
+            base.SetInitParameters(xelement, typeKey, propertyPath, scpiCmd, undoCmd, commandName);
         }
 
         protected override void RegisterMessages()

@@ -315,7 +315,7 @@ namespace VnaApplication.ViewModel.DataEntryBar
                                           {
                                               minMaxPath.Contains(".Channel.") ? PropertyCmd.Key.ChannelId : default(int?),
                                               minMaxPath.Contains(".Trace.") ? PropertyCmd.Key.TraceId : default(int?),
-                                              minMaxPath.Contains(".Marker.") ? PropertyCmd.Key.MarkerNumber : default(int?)
+                                              minMaxPath.Contains(".marker.") ? PropertyCmd.Key.MarkerNumber : default(int?)
                                           });
         }
         #endregion PropertyCmd
