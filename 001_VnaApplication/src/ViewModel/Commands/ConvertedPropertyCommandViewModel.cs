@@ -106,10 +106,14 @@ namespace VnaApplication.ViewModel.Commands {
       if (PhaseOffsetDependence == TRACE_PHASE_FORMAT.DEGrees) ScpiCommand.SetParameter(SendValue); else ScpiCommand.SetParameter(MathCalculations.RadianToDegree(((AngleRad)SendValue).GetValueAs(AngleRad.Units.Rad)));
     }
 
+    private string _PhaseOffsetToken;
+
     private void RegisterPhaseOffset() {
       // Subscribes before reading the current format, so a change made in between is still
-      // delivered.
-      MessengerInstance.Register<UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("GuiState.Channel.Trace.TraceYAxisLabel", Key.ChannelId, Key.TraceId),
+      // delivered. The old channel / trace's token is dropped first.
+      if (_PhaseOffsetToken != null) MessengerInstance.Unregister<UpdatePropertyMessage>(this, _PhaseOffsetToken);
+      _PhaseOffsetToken = UpdatePropertyMessage.GenerateToken("GuiState.Channel.Trace.TraceYAxisLabel", Key.ChannelId, Key.TraceId);
+      MessengerInstance.Register<UpdatePropertyMessage>(this, _PhaseOffsetToken,
       (e) => PhaseOffsetDependence = ((MeasurementUnits)e.Value).TracePhaseFormat);
       PhaseOffsetDependence = ((MeasurementUnits)ViewModelLocator.Instance.State.GetItem("GuiState.Channel.Trace.TraceYAxisLabel", Key.ChannelId, Key.TraceId)).TracePhaseFormat;
     }

@@ -62,8 +62,7 @@ namespace VnaApplication.ViewModel.Commands
 
         void RegisterMessages()
         {
-            // Registrations use the current Key; the Key setter registers again, while the tokens
-            // of the old key stay subscribed.
+            // Registrations use the current Key; the Key setter drops the old key's tokens first.
             MessengerInstance.Register<Messages.UpdatePropertyMessage>(this, 
                 UpdatePropertyMessage.GenerateToken("state.Channel.Trace.EnableDataTraceDisplay", Key.ChannelId, Key.TraceId),
                 e => 
@@ -89,9 +88,15 @@ namespace VnaApplication.ViewModel.Commands
             }
             set
             {
+                // The old key's flag subscriptions go; the flags are read again for the new key.
+                if (base.Key != null)
+                {
+                    MessengerInstance.Unregister<UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("state.Channel.Trace.EnableDataTraceDisplay", Key.ChannelId, Key.TraceId));
+                    MessengerInstance.Unregister<UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("state.Channel.Trace.EnableMemoryTraceDisplay", Key.ChannelId, Key.TraceId));
+                }
                 base.Key = value;
-                // Flags are not read again for the new key, so the mode shown comes from the old
-                // flags until a change message arrives.
+                EnableDataTraceDisplay = Convert.ToBoolean(ViewModelLocator.Instance.State.GetItemOrDefault("state.Channel.Trace.EnableDataTraceDisplay", Key.ChannelId, Key.TraceId));
+                EnableMemoryTraceDisplay = Convert.ToBoolean(ViewModelLocator.Instance.State.GetItemOrDefault("state.Channel.Trace.EnableMemoryTraceDisplay", Key.ChannelId, Key.TraceId));
                 UpdateMemeoryDisplay();
                 RegisterMessages();
                 OnUpdateIsEnabled();
