@@ -13,28 +13,29 @@ namespace VnaApplication.View.Common
     /// </summary>
     public class WindowWithFieldsToFill : Window
     {
-        public WindowWithFieldsToFill()
+        static WindowWithFieldsToFill()
         {
             // Class handlers apply to every instance of these types in the application, not only
-            // this window's controls, and run before instance handlers.
+            // this window's controls, and run before instance handlers; registered once, so Enter
+            // is handled once however many windows were built.
             EventManager.RegisterClassHandler( typeof( TextBox ), KeyDownEvent, new KeyEventHandler( TextBox_KeyDown ) );
             EventManager.RegisterClassHandler(typeof(ToggleButton), KeyDownEvent, new KeyEventHandler(ToggleButton_KeyDown));
             EventManager.RegisterClassHandler( typeof(EnumCombo), KeyDownEvent, new KeyEventHandler(ComboBox_KeyDown));
             EventManager.RegisterClassHandler( typeof(System.Windows.Controls.ComboBox), KeyDownEvent, new KeyEventHandler(ComboBox_KeyDown));
         }
 
-        private void TextBox_KeyDown(object sender, KeyEventArgs e)
+        private static void TextBox_KeyDown(object sender, KeyEventArgs e)
         {
             // Text boxes that accept Return keep Enter for new lines.
             if (e.Key == Key.Return && !(sender as TextBox).AcceptsReturn ) MoveToNextUIElement(e);
         }
 
-        private void ComboBox_KeyDown(object sender, KeyEventArgs e)
+        private static void ComboBox_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return) MoveToNextUIElement(e);
         }
 
-        private void ToggleButton_KeyDown(object sender, KeyEventArgs e)
+        private static void ToggleButton_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return) 
             {
@@ -45,7 +46,7 @@ namespace VnaApplication.View.Common
             }
         }
 
-        private void MoveToNextUIElement(KeyEventArgs e)
+        private static void MoveToNextUIElement(KeyEventArgs e)
         {
             // Creating a FocusNavigationDirection object and setting it to a startpoint(here Next-point) for moving the focus
             FocusNavigationDirection focusDirection = FocusNavigationDirection.Next;
