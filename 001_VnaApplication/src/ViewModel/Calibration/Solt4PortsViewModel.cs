@@ -228,6 +228,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         public override void Init(CommandBase commandBase)
         {
+            base.Init(commandBase);
+
             PortSelectionManager = new PortSelectionManager(new List<Func<int>> { () => PortA, () => PortB, () => PortC, () => PortD },
                 new List<Action<int>> { (e) => PortA = e, (e) => PortB = e, (e) => PortC = e, (e) => PortD = e });
 
@@ -237,6 +239,7 @@ namespace VnaApplication.ViewModel.Calibration
             Sections.Add(CreatePortSection(PortC));
             Sections.Add(CreatePortSection(PortD));
             SetCommonSections();
+            LoadCalKitSubClasses();
 
             Registrations(MultiWindowManager.Instance.ActiveChannel);
 
@@ -531,6 +534,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         public override void Init(CommandBase commandBase)
         {
+            base.Init(commandBase);
+
             PortSelectionManager = new PortSelectionManager(new List<Func<int>> { () => PortA, () => PortB, () => PortC },
                 new List<Action<int>> { (e) => PortA = e, (e) => PortB = e, (e) => PortC = e });
 
@@ -539,6 +544,7 @@ namespace VnaApplication.ViewModel.Calibration
             Sections.Add(CreatePortSection(PortB));
             Sections.Add(CreatePortSection(PortC));
             SetCommonSections();
+            LoadCalKitSubClasses();
 
             Registrations(MultiWindowManager.Instance.ActiveChannel);
 

@@ -122,6 +122,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         public override void Init(CommandBase commandBase)
         {
+            base.Init(commandBase);
+
             PortSelectionManager = new PortSelectionManager(
                 new List<Func<int>>(){
                 () => PortA,
@@ -138,6 +140,7 @@ namespace VnaApplication.ViewModel.Calibration
             Sections.Add(CreatePortSection(PortB));
             Sections.Add(CreatePortSection(PortC));
             SetCommonSections();
+            LoadCalKitSubClasses();
             Registrations(VnaApplication.Model.MultiWindowManager.Instance.ActiveChannel);
             UpdateCalibrationMethod();
         }

@@ -138,6 +138,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         public override void Init(CommandBase commandBase)
         {
+            base.Init(commandBase);
+
             PortSelectionManager = new PortSelectionManager(
                 new List<Func<int>>(){
                 () => PortA,
@@ -157,6 +159,7 @@ namespace VnaApplication.ViewModel.Calibration
             Sections.Add(CreatePortSection(PortC));
             Sections.Add(CreatePortSection(PortD));
             SetCommonSections();
+            LoadCalKitSubClasses();
             Registrations(VnaApplication.Model.MultiWindowManager.Instance.ActiveChannel);
             UpdateCalibrationMethod();
         }
