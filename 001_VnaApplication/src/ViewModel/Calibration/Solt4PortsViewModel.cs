@@ -214,8 +214,7 @@ namespace VnaApplication.ViewModel.Calibration
         #region IsolationSection
 
         /// <summary>
-        /// Has no change notification, so the view only sees a rebuilt isolation section when
-        /// another notification causes a refresh.
+        /// Rebuilt on every port change; SetCommonSections raises its change.
         /// </summary>
         public CalibrationSectionViewModel IsolationSection { get; private set; }
 
@@ -254,6 +253,7 @@ namespace VnaApplication.ViewModel.Calibration
             SetThruSections();
 
             IsolationSection = CreateIsolationSection();
+            RaisePropertyChanged(nameof(IsolationSection));
         }
         #endregion
 
@@ -297,7 +297,7 @@ namespace VnaApplication.ViewModel.Calibration
 
         #region CreateIsolationSection
         /// <summary>
-        /// All pairs are merged into one Isolation record by concatenating their command strings,
+        /// All pairs are merged into one Isolation record by joining their command strings with ';',
         /// so the user triggers a single step for every pair.
         /// </summary>
         CalibrationSectionViewModel CreateIsolationSection()
@@ -307,7 +307,7 @@ namespace VnaApplication.ViewModel.Calibration
 
             CalibrationRecordViewModel cr = new CalibrationRecordViewModel();
 
-            var cmd = String.Concat(PortSelectionManager.GetGropusFuncs((a, b) =>
+            var cmd = String.Join(";", PortSelectionManager.GetGropusFuncs((a, b) =>
                 String.Format(":SENS{{ch}}:CORR:COLL:ISOL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:ISOL {2},{3};*OPC?", a, b, b, a)));
 
             cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd, "", "");
@@ -521,8 +521,7 @@ namespace VnaApplication.ViewModel.Calibration
         #region IsolationSection
 
         /// <summary>
-        /// Has no change notification, so the view only sees a rebuilt isolation section when
-        /// another notification causes a refresh.
+        /// Rebuilt on every port change; SetCommonSections raises its change.
         /// </summary>
         public CalibrationSectionViewModel IsolationSection { get; private set; }
 
@@ -559,6 +558,7 @@ namespace VnaApplication.ViewModel.Calibration
             ThruSection = CreateThruSection();
 
             IsolationSection = CreateIsolationSection();
+            RaisePropertyChanged(nameof(IsolationSection));
         }
         #endregion
 
@@ -571,8 +571,8 @@ namespace VnaApplication.ViewModel.Calibration
         {
 
             var ret = new CalibrationSectionViewModel();
-            ret.HasTitle = false;
             ret.SectionTitle = new TranslatedItem(() => VnaApplication.Properties.Resources.COMMAND_THRU);
+            ret.HasTitle = false;
 
             // One record per port pair, with a distinct key "thru{a}{b}". The translated title
             // captures a and b, so it is reformatted when the language changes.
@@ -602,7 +602,7 @@ namespace VnaApplication.ViewModel.Calibration
             CalibrationRecordViewModel cr = new CalibrationRecordViewModel();
 
             // Every pair's isolation commands, in both directions, are merged into one step.
-            var cmd = String.Concat(PortSelectionManager.GetGropusFuncs((a, b) =>
+            var cmd = String.Join(";", PortSelectionManager.GetGropusFuncs((a, b) =>
                 String.Format(":SENS{{ch}}:CORR:COLL:ISOL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:ISOL {2},{3};*OPC?", a, b, b, a)));
 
             cr.SetInitParameters(null, "CalibrationRecord", "isolation", cmd, "", "");

@@ -149,14 +149,15 @@ namespace VnaApplication.ViewModel.Calibration
         {
             ThruSection = CreateThruSection();
             LineSection = CreateLineSection();
+            RaisePropertyChanged(nameof(LineSection));
         }
 
         private CalibrationSectionViewModel CreateThruSection()
         {
             var section = new CalibrationSectionViewModel();
             // Unlike the four-port wizard, the thru and line sections here have no titles.
-            section.HasTitle = false;
             section.SectionTitle = new TranslatedItem(() => Resources.COMMAND_THRU);
+            section.HasTitle = false;
             var records = PortSelectionManager.GetGropusFuncs((a, b) =>
             {
                 CalibrationRecordViewModel crvm = new CalibrationRecordViewModel();
@@ -174,8 +175,8 @@ namespace VnaApplication.ViewModel.Calibration
         private CalibrationSectionViewModel CreateLineSection()
         {
             var section = new CalibrationSectionViewModel();
-            section.HasTitle = false;
             section.SectionTitle = new TranslatedItem(() => Resources.COMMAND_LINE);
+            section.HasTitle = false;
             var records = PortSelectionManager.GetGropusFuncs((a, b) =>
             {
                 CalibrationRecordViewModel crvm = new CalibrationRecordViewModel();

@@ -168,6 +168,7 @@ namespace VnaApplication.ViewModel.Calibration
         {
             ThruSection = CreateThruSection();
             LineSection = CreateLineSection();
+            RaisePropertyChanged(nameof(LineSection));
         }
 
         private CalibrationSectionViewModel CreateThruSection()
