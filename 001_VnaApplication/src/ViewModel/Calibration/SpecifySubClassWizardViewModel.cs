@@ -429,20 +429,21 @@ namespace VnaApplication.ViewModel.Calibration
             // NullReferenceException.
             commandList.Add(this.GetSubClassScpiCommand(1, "SHORT", this.SelectedShort1.ID, false));
             commandList.Add(this.GetSubClassScpiCommand(1, "LOAD", this.SelectedLoad1.ID, false));
-            // Port 1 pairs with the 2-to-1 thru, line and port-2 reflect selections.
+            // Port 1 pairs with the 2-to-1 thru and line selections and its own reflect, each
+            // read from port 1's slot in LoadSubClassStandarts.
             commandList.Add(this.GetSubClassScpiCommand(1, "THRU", this.SelectedThru21.ID, true));
             commandList.Add(this.GetSubClassScpiCommand(1, "TRLLine", this.SelectedTRLLine21.ID, true));
-            commandList.Add(this.GetSubClassScpiCommand(1, "TRLReflect", this.SelectedTRLReflect2.ID, false));
+            commandList.Add(this.GetSubClassScpiCommand(1, "TRLReflect", this.SelectedTRLReflect1.ID, false));
             commandList.Add(this.GetSubClassScpiCommand(1, "TRLThru", this.SelectedTRLThru21.ID, true));
 
             // Port 2 standarts
             commandList.Add(this.GetSubClassScpiCommand(2, "OPEN", this.SelectedOpen2.ID, false));
             commandList.Add(this.GetSubClassScpiCommand(2, "SHORT", this.SelectedShort2.ID, false));
             commandList.Add(this.GetSubClassScpiCommand(2, "LOAD", this.SelectedLoad2.ID, false));
-            // Port 2 pairs with the 1-to-2 thru, line and port-1 reflect selections.
+            // Port 2 pairs with the 1-to-2 thru and line selections and its own reflect.
             commandList.Add(this.GetSubClassScpiCommand(2, "THRU", this.SelectedThru12.ID, true));
             commandList.Add(this.GetSubClassScpiCommand(2, "TRLLine", this.SelectedTRLLine12.ID, true));
-            commandList.Add(this.GetSubClassScpiCommand(2, "TRLReflect", this.SelectedTRLReflect1.ID, false));
+            commandList.Add(this.GetSubClassScpiCommand(2, "TRLReflect", this.SelectedTRLReflect2.ID, false));
             commandList.Add(this.GetSubClassScpiCommand(2, "TRLThru", this.SelectedTRLThru12.ID, true));
 
             // wait
