@@ -36,12 +36,13 @@ namespace VnaApplication.ViewModel.Calibration
 
         /// <summary>
         /// Order matters: the display properties read MEDIA, DELAY_TIME and VELOCITY_FACTOR, which
-        /// are created by AddDialogProperties.
+        /// are created by AddDialogProperties in the base Init. Built here, once, not in the
+        /// constructor: the dialog's opener runs Init, which would build the properties again
+        /// without the length handlers.
         /// </summary>
-        public ElectricalDelayWizardViewModel() : base()
+        public override void Init(Commands.CommandBase commandBase)
         {
-            SetCommands();
-            AddDialogProperties();
+            base.Init(commandBase);
             AddDisplyProperties();
         }
 
