@@ -281,14 +281,11 @@ namespace VnaApplication.ViewModel.Calibration
         }
         private void SendSelectedSubClass()
         {
-            // Skipped until BuildWizard has set the command view model, which supplies the target
-            // channel.
-            if (CalibrationWizardCommandViewModel != null)
-            {
-                var scpiSelectedSubClass = new ScpiCommand($"SENS{{ch}}:CORR:COLL:SUBC {SelectedSubClass.ID}");
-                scpiSelectedSubClass.Channel = CalibrationWizardCommandViewModel.Key.ChannelId;
-                scpiSelectedSubClass.Send(true, true, false).Forget();
-            }
+            // The channel is the one BuildWizard's command view model names; the SOLT / TRL
+            // wizards have none and use the active channel, as their Init does.
+            var scpiSelectedSubClass = new ScpiCommand($"SENS{{ch}}:CORR:COLL:SUBC {SelectedSubClass.ID}");
+            scpiSelectedSubClass.Channel = CalibrationWizardCommandViewModel != null ? CalibrationWizardCommandViewModel.Key.ChannelId : MultiWindowManager.Instance.ActiveChannel;
+            scpiSelectedSubClass.Send(true, true, false).Forget();
         }
     }
 }
