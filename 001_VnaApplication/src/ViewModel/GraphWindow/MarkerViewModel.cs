@@ -502,9 +502,9 @@ namespace VnaApplication.ViewModel.GraphWindow
             });
             MessengerInstance.Register<StimulusSettingUpdateMessage>(this, (e) =>
             {
-                // This recomputes the position, but the result is discarded; XValueAbsoulteDouble
-                // is updated only through the XValueAbsolute setter.
-                if (e.ChannelNumber == Channel) StimulusToGraphValue();
+                // The same stimulus is assigned again after InvalidateStimulusMarker, so the
+                // XValueAbsolute setter recomputes XValueAbsoulteDouble against the new sweep.
+                if (e.ChannelNumber == Channel) { var x = XValueAbsolute; InvalidateStimulusMarker(); XValueAbsolute = x; }
             });
             MessengerInstance.Register<PropertyPathMessage>(this, "state.Channel.ActiveTrace", (e) =>
             {
@@ -546,8 +546,8 @@ namespace VnaApplication.ViewModel.GraphWindow
         public void UpdateValues()
         {
             // The channel is pushed down again because a graph window's channel can change after
-            // construction.
-            foreach (var item in BwParameters) item.ChannelNumber = Channel;
+            // construction; Init reads the values and subscribes again for that channel.
+            foreach (var item in BwParameters) { item.ChannelNumber = Channel; MessengerInstance.Unregister(item); item.Init(); }
 
             int activeMarkerIndex = _locator.State.GetActiveMarker(Channel, TraceId);
             IsActive = MarkerIndex == activeMarkerIndex;

@@ -290,6 +290,8 @@ namespace VnaApplication.ViewModel.GraphWindow.AllocateTraces
             {
                 _TraceIndex = value;
                 RaisePropertyChanged(nameof(TraceIndex));
+                // The name was translated in the constructor, before the index was set.
+                TraceName.UpdateTranslatedValue();
                 RaisePropertyChanged(nameof(TraceName));
             }
         }
