@@ -33,10 +33,11 @@ namespace VnaApplication.ViewModel
 
         public SplashScreenViewModel()
         {
-            _SplashScreenView = new View.SplashScreenView() { DataContext = this };
             // Uses a factory so the version text can be rebuilt when the culture changes.
             Version = new TranslatedItem(() => string.Format(Properties.Resources.SPLASH_SCREEN_VERSION_FORMAT, App.GetApplicationVersion()));
             ApplicationName = Properties.Resources.APPPLICATION_NAME;
+            // The view gets its DataContext after Version is set, since Version raises no change.
+            _SplashScreenView = new View.SplashScreenView() { DataContext = this };
         }
 
         public void Show()

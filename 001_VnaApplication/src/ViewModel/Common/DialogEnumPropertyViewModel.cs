@@ -156,10 +156,9 @@ namespace VnaApplication.ViewModel.Common
                                 && (Property < Convert.ChangeType(PropertyMinMax.Min, Property.GetType())
                                     || Property > Convert.ChangeType(PropertyMinMax.Max, Property.GetType()))))
                         {
-                            IsValid = false;
+                            // IsValid is not set: this property is always valid and its setter throws.
                             return string.Format(Resources.DATA_ERROR_MIN_MAX_FORMAT, "Value", PropertyMinMax.Min, PropertyMinMax.Max);
                         }
-                        IsValid = true;
                         break;
                 }
                 return string.Empty;

@@ -323,22 +323,16 @@ namespace VnaApplication.ViewModel.Common
             get
             {
                 bool isNotValid;
-                if (IsValid)
+                // Property must be IComparable against Min and Max. For example, with Min 10
+                // and Max 100, a value of 150 or 5 gives the range message, while 100 passes.
+                // Checked on every read, so a value back in range is valid again.
+                if (PropertyMinMax != null && (((IComparable)Property).CompareTo(PropertyMinMax.Min) < 0 || ((IComparable)Property).CompareTo(PropertyMinMax.Max) > 0))
                 {
-                    // Property must be IComparable against Min and Max. For example, with Min 10
-                    // and Max 100, a value of 150 or 5 gives the range message, while 100 passes.
-                    if (PropertyMinMax != null && (((IComparable)Property).CompareTo(PropertyMinMax.Min) < 0 || ((IComparable)Property).CompareTo(PropertyMinMax.Max) > 0))
-                    {
-                        isNotValid = true;
-                    }
-                    else
-                    {
-                        isNotValid = false;
-                    }
+                    isNotValid = true;
                 }
                 else
                 {
-                    isNotValid = true;
+                    isNotValid = false;
                 }
                 if (isNotValid)
                 {

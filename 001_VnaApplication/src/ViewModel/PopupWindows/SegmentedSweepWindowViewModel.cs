@@ -279,13 +279,15 @@ namespace VnaApplication.ViewModel.PopupWindows
                 entry.Errors.Clear();
             }
 
-            // Each unordered pair is checked exactly once (i < j). With zero or one entries, no
-            // checks run and the table counts as valid.
+            // Each unordered pair is checked for overlap exactly once (i < j); then every row,
+            // the last and a single one too, is checked on its own and shows its errors.
             for (int firstEntryIndex = 0; firstEntryIndex < numberOfEntries; ++firstEntryIndex)
             {
                 for (int secondEntryIndex = firstEntryIndex + 1; secondEntryIndex < numberOfEntries; ++secondEntryIndex)
                     SweepSegments[firstEntryIndex].Validate(SweepSegments[secondEntryIndex]);
             }
+            foreach (var entry in SweepSegments)
+                entry.Validate(null);
 
             // Error strings that are empty or whitespace-only do not count as errors.
             AreSegementsValid = !SweepSegments.Any(e => e.Errors.Any(err => !string.IsNullOrWhiteSpace(err)));

@@ -338,13 +338,14 @@ namespace VnaApplication.ViewModel.PopupWindows
         public bool HasErrors { get { return !string.IsNullOrWhiteSpace(Error); } }
         
         /// <summary>
-        /// The order matters: row errors first, then the overlap check against other, then change
-        /// notification so the bound Error and HasErrors are read again.
+        /// The order matters: row errors first, then the overlap check against other (none when
+        /// other is null), then change notification so the bound Error and HasErrors are read again.
         /// </summary>
         public bool Validate(SweepSegmentEntryViewModel other)
         {
             UpdateRowErrors();
-            AddOvelappingError(other);
+            if (other != null)
+                AddOvelappingError(other);
             RaisePropertyChanged(nameof(Error));
             RaisePropertyChanged(nameof(HasErrors));
             return !HasErrors;
