@@ -122,6 +122,8 @@ namespace VnaApplication.ViewModel.Calibration
         /// </summary>
         public override void Init(CommandBase commandBase)
         {
+            base.Init(commandBase);
+
             PortSelectionManager = new PortSelectionManager(
                 new List<Func<int>>(){
                 () => PortA,
@@ -138,6 +140,7 @@ namespace VnaApplication.ViewModel.Calibration
             Sections.Add(CreatePortSection(PortB));
             Sections.Add(CreatePortSection(PortC));
             SetCommonSections();
+            LoadCalKitSubClasses();
             Registrations(VnaApplication.Model.MultiWindowManager.Instance.ActiveChannel);
             UpdateCalibrationMethod();
         }
@@ -146,14 +149,15 @@ namespace VnaApplication.ViewModel.Calibration
         {
             ThruSection = CreateThruSection();
             LineSection = CreateLineSection();
+            RaisePropertyChanged(nameof(LineSection));
         }
 
         private CalibrationSectionViewModel CreateThruSection()
         {
             var section = new CalibrationSectionViewModel();
             // Unlike the four-port wizard, the thru and line sections here have no titles.
-            section.HasTitle = false;
             section.SectionTitle = new TranslatedItem(() => Resources.COMMAND_THRU);
+            section.HasTitle = false;
             var records = PortSelectionManager.GetGropusFuncs((a, b) =>
             {
                 CalibrationRecordViewModel crvm = new CalibrationRecordViewModel();
@@ -171,8 +175,8 @@ namespace VnaApplication.ViewModel.Calibration
         private CalibrationSectionViewModel CreateLineSection()
         {
             var section = new CalibrationSectionViewModel();
-            section.HasTitle = false;
             section.SectionTitle = new TranslatedItem(() => Resources.COMMAND_LINE);
+            section.HasTitle = false;
             var records = PortSelectionManager.GetGropusFuncs((a, b) =>
             {
                 CalibrationRecordViewModel crvm = new CalibrationRecordViewModel();
