@@ -16,7 +16,7 @@ namespace VnaApplication.Tests
         {
             var handler = new GuiCommandsHandler();
             var e = Record.Exception(() => Messenger.Default.Send(new GuiCommandMessage(":GUI:UNKNOWN 1")));
-            GC.KeepAlive(handler);
+            Messenger.Default.Unregister(handler);
 
             // MvvmLight's Messenger calls the handler by reflection.
             var refused = Assert.IsType<NotSupportedException>(Assert.IsType<TargetInvocationException>(e).InnerException);
