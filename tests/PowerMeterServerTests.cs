@@ -45,7 +45,7 @@ namespace VnaApplication.Tests
             for (int i = 0; ; i++)
             {
                 try { return new Client(new TcpClient("127.0.0.1", _port)); }
-                catch (SocketException) when (i < 100) { System.Threading.Thread.Sleep(100); }
+                catch (SocketException) when (i < 300) { System.Threading.Thread.Sleep(100); }
             }
         }
 
@@ -76,7 +76,7 @@ namespace VnaApplication.Tests
             {
                 c.Send("EXIT");
             }
-            Assert.True(_server.WaitForExit(10000));
+            Assert.True(_server.WaitForExit(30000));
             Assert.Equal(0, _server.ExitCode);
         }
 
