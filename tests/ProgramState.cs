@@ -67,6 +67,20 @@ namespace VnaApplication.Tests
             }
         }
 
+        // What ApiCallbacksHandler.MarkerPropertyUpdate does with a marker update.
+        public static void ReportMarker(string path, int channel, int trace, int marker, object value, object min = null, object max = null)
+        {
+            var state = State;
+            var key = new PropertyKey(path, channel, trace, marker);
+            var converted = state.Convert(value, path, channel, trace);
+            var convertedMin = state.Convert(min, path, channel, trace);
+            var convertedMax = state.Convert(max, path, channel, trace);
+            if (!state.UpdateMarker(key, converted, convertedMin, convertedMax)) return;
+            Messenger.Default.Send(new UpdateMarkerPropertyMessage { Key = key, Value = converted },
+                UpdateMarkerPropertyMessage.GenerateToken(path, channel, trace, marker));
+            Messenger.Default.Send(new PropertyPathMessage(path, converted, convertedMin, convertedMax, channel, trace, marker), path);
+        }
+
         // One window showing channel 1 with traces 1 and 2, trace 1 active, marker 1 active.
         public static void OneWindow()
         {
