@@ -1,7 +1,8 @@
 // The program's own objects for tests that run through the locator (ViewModelLocator.Instance).
-// Its static constructor builds WindowService, whose fields and signatures name WPF types; Mono has
-// no PresentationFramework, so those type names (and only the names: no member) are supplied here.
-// Code that calls into WPF (Application.Current, Dispatcher, Brush...) still cannot run.
+// Its static constructor builds WindowService, whose fields and signatures name WPF types, and some
+// view models hold a field typed with WPF's KeyEventArgs; Mono has no PresentationFramework /
+// PresentationCore, so those type names (and only the names: no member) are supplied here. Code that
+// calls into WPF (Application.Current, Dispatcher, Brush...) still cannot run.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,21 +18,34 @@ namespace VnaApplication.Tests
 {
     static class ProgramState
     {
-        static Assembly _wpfNames;
+        // Per WPF assembly, the type names that program classes name in fields and signatures.
+        static readonly Dictionary<string, string[]> _wpfNames = new Dictionary<string, string[]>
+        {
+            ["PresentationFramework"] = new[] { "System.Windows.Window", "System.Windows.Controls.ContentControl",
+                "System.Windows.FrameworkElement", "System.Windows.Application", "Microsoft.Win32.FileDialog",
+                "Microsoft.Win32.CommonDialog", "Microsoft.Win32.OpenFileDialog", "Microsoft.Win32.SaveFileDialog" },
+            ["PresentationCore"] = new[] { "System.Windows.Input.KeyEventArgs" },
+        };
+        static readonly Dictionary<string, Assembly> _wpfAssemblies = new Dictionary<string, Assembly>();
 
         static ProgramState()
         {
             AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
             {
-                if (!e.Name.StartsWith("PresentationFramework,")) return null;
-                if (_wpfNames != null) return _wpfNames;
-                var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationFramework"), AssemblyBuilderAccess.Run);
-                var module = assembly.DefineDynamicModule("PresentationFramework");
-                foreach (var name in new[] { "System.Windows.Window", "System.Windows.Controls.ContentControl",
-                    "System.Windows.FrameworkElement", "System.Windows.Application", "Microsoft.Win32.FileDialog",
-                    "Microsoft.Win32.CommonDialog", "Microsoft.Win32.OpenFileDialog", "Microsoft.Win32.SaveFileDialog" })
-                    module.DefineType(name, TypeAttributes.Public).CreateType();
-                return _wpfNames = assembly;
+                var name = new AssemblyName(e.Name).Name;
+                lock (_wpfAssemblies)
+                {
+                    if (!_wpfNames.ContainsKey(name)) return null;
+                    if (!_wpfAssemblies.TryGetValue(name, out var assembly))
+                    {
+                        var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Run);
+                        var module = builder.DefineDynamicModule(name);
+                        foreach (var type in _wpfNames[name])
+                            module.DefineType(type, TypeAttributes.Public).CreateType();
+                        _wpfAssemblies[name] = assembly = builder;
+                    }
+                    return assembly;
+                }
             };
         }
 
