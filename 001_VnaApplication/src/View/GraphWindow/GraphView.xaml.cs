@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.GraphWindow;
 
 namespace VnaApplication.View.GraphWindow
@@ -32,6 +33,21 @@ namespace VnaApplication.View.GraphWindow
         private void TracesList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ViewModel?.TracesInfo.SendSelectTraceCommand(e.AddedItems);
+        }
+
+        /// <summary>
+        /// The picked (active) trace dragged from the list onto another window moves there.
+        /// </summary>
+        private void TracesList_PreviewMouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.LeftButton == MouseButtonState.Pressed && TracesList.SelectedItem is TraceInfoItemViewModel trace)
+                DragDrop.DoDragDrop(TracesList, trace.TraceNumber, DragDropEffects.Move);
+        }
+
+        private void GraphView_Drop(object sender, DragEventArgs e)
+        {
+            if (ViewModel != null && e.Data.GetDataPresent(typeof(int)))
+                ViewModelLocator.Instance.Main.MoveTrace(ViewModel.WindowId, (int)e.Data.GetData(typeof(int)));
         }
 
         /// <summary>
