@@ -107,10 +107,15 @@ namespace VnaApplication.ViewModel.GraphWindow
         public LimitTestsOverlayViewModel LimitTestsOverlay { get; private set; }
 
         private ISweepStateHandler _SweepTypeStateHandler;
+        /// <summary>The replaced handler stops listening (time-domain and segmented handlers subscribe).</summary>
         public ISweepStateHandler SweepTypeStateHandler
         {
             get { return _SweepTypeStateHandler; }
-            set { Set(ref _SweepTypeStateHandler, value); }
+            set
+            {
+                (_SweepTypeStateHandler as Common.VnaViewModelBase)?.UnRegister();
+                Set(ref _SweepTypeStateHandler, value);
+            }
         }
 
         public IDragableMarker DraggedMarker { get; set; }
