@@ -1,4 +1,6 @@
-// J17 limit and ripple tests: the dialogs' tables as the instrument reports them, and their edits.
+// J17 limit and ripple tests: the dialogs (opened as the dialog keys open them) show the trace's
+// tables as the instrument reports them, and count edits as changes (Apply enabled). Closing
+// unregisters them, as WindowService_Closing does.
 using System.Collections.Generic;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel;
@@ -35,6 +37,26 @@ namespace VnaApplication.Tests
             dialog.DeleteRowSegmentCommand.Execute(null);
             Assert.Single(dialog.LimitTestTable);
             Assert.True(dialog.AreAnyPropertiesChanged());
+            dialog.UnRegister();
+        }
+    
+        [Fact]
+        public void Ripple_table_shows_the_traces_bands_and_a_switched_band_is_a_change()
+        {
+            Report("state.Channel.Trace.RippleTestTable", new List<object>
+            {
+                new RippleBandStruct { Type = true, BeginStimulus = 1e9, EndStimulus = 2e9, MaxRipple = 0.5 },
+            }, 0, 0);
+            var dialog = ViewModelLocator.Instance.Resolve<RippleTestWindowViewModel>();
+            dialog.Init(null);
+            var band = Assert.Single(dialog.RippleTestTable);
+            Assert.True(band.IsActive);
+            Assert.Equal(0.5, band.MaximumRipple.ValueWithUnits.GetValueAsDefaultUnit());
+            Assert.False(dialog.AreAnyPropertiesChanged());
+
+            band.IsActive = false;
+            Assert.True(dialog.AreAnyPropertiesChanged());
+            dialog.UnRegister();
         }
     }
 }
