@@ -55,6 +55,14 @@ namespace VnaApplication.Tests
             Assert.Equal(new[] { "SERVice:CHANnel1:TRACe:ACTive 2", "SERVice:CHANnel1:TRACe:ACTive 1" }, Texts(item));
         }
 
+        // Allocate-channel key: one more channel, undone to the instrument's count at the time.
+        [Fact]
+        public void Allocated_channel_is_sent_with_the_instruments_count_as_undo()
+        {
+            var item = Assert.Single(Sent(() => MultiWindowManager.Instance.NumberOfChannels += 1));
+            Assert.Equal(new[] { ":SERV:CHAN:COUN 3", ":SERV:CHAN:COUN 2" }, Texts(item));
+        }
+
         // The allocate-traces dialog hands its checked rows to SetWindowTraces; leaving out the
         // active trace makes the first listed one active, and undo restores both.
         [Fact]
