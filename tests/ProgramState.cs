@@ -2,7 +2,8 @@
 // Its static constructor builds WindowService, whose fields and signatures name WPF types, and some
 // view models hold a field typed with WPF's KeyEventArgs; Mono has no PresentationFramework /
 // PresentationCore, so those type names (and only the names: no member) are supplied here. Code that
-// calls into WPF (Application.Current, Dispatcher, Brush...) still cannot run.
+// calls into WPF (Application.Current, Dispatcher, Brush...) still cannot run. Test classes touch
+// ProgramState in their constructor, so the names are there before a test method is compiled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
