@@ -71,10 +71,21 @@ namespace VnaApplication.Tests
                 c.Send("CLOSE");
                 Assert.Equal("", c.Ask("ADDR?"));
                 c.Send("DISCONNECT");
+                Assert.Null(c.Reader.ReadLine());
             }
-            using (var c = Connect())
+            // the next session is taken once the server has let the first one go
+            for (int i = 0; ; i++)
             {
-                c.Send("EXIT");
+                using (var c = Connect())
+                {
+                    if (c.Ask("ADDR?") != null)
+                    {
+                        c.Send("EXIT");
+                        break;
+                    }
+                }
+                Assert.True(i < 100);
+                System.Threading.Thread.Sleep(100);
             }
             Assert.True(_server.WaitForExit(30000));
             Assert.Equal(0, _server.ExitCode);
