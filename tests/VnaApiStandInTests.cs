@@ -29,7 +29,8 @@ namespace VnaApplication.Tests
             public readonly List<Tuple<int, int, int, int, List<ComplexPointStruct>, DisplayDataType>> Pages =
                 new List<Tuple<int, int, int, int, List<ComplexPointStruct>, DisplayDataType>>();
 
-            public Update Property(string path) => Properties.Single(u => u.Path == path);
+            public Update Property(string path, int? channel = null, int? trace = null) =>
+                Properties.Single(u => u.Path == path && u.Channel == channel && u.Trace == trace);
 
             public void PropertyUpdate(string propertyPath, int? channel, int? trace, object propertyValue, object minValue, object maxValue) =>
                 Properties.Add(new Update { Path = propertyPath, Channel = channel, Trace = trace, Value = propertyValue, Min = minValue, Max = maxValue });
@@ -92,42 +93,46 @@ namespace VnaApplication.Tests
             var cb = Initialize();
 
             Assert.Equal(1, cb.Property("state.NumChannels").Value);
-            Assert.Equal(SweepType.LINear, cb.Property("state.Channel.SweepType").Value);
-            Assert.Equal(TRACE_DATA_FORMAT.MLOGarithmic, cb.Property("state.Channel.Trace.DataFormat").Value);
-            Assert.Equal(MeasurementParameter.S21, cb.Property("state.Channel.Trace.MeasurementParameter").Value);
-            var points = cb.Property("state.Channel.StimulusSettings.NumberOfPoints");
+            Assert.Equal(1u, cb.Property("state.NumberOfGraphWindows").Value);
+            Assert.Equal(SweepType.LINear, cb.Property("state.Channel.SweepType", 0).Value);
+            Assert.Equal(TRACE_DATA_FORMAT.MLOGarithmic, cb.Property("state.Channel.Trace.DataFormat", 15, 15).Value);
+            Assert.Equal(MeasurementParameter.S21, cb.Property("state.Channel.Trace.MeasurementParameter", 0, 0).Value);
+            var points = cb.Property("state.Channel.StimulusSettings.NumberOfPoints", 0);
             Assert.Equal(new object[] { 11, 2, 10001 }, new[] { points.Value, points.Min, points.Max });
-            var start = cb.Property("state.Channel.StimulusSettings.FrequencySettings.Start");
+            var start = cb.Property("state.Channel.StimulusSettings.FrequencySettings.Start", 0);
             var value = Assert.IsType<FrequencyStruct>(start.Value);
             Assert.Equal(1e6, value.value);
             Assert.Equal(FrequencyUnitsEnum.HZ, value.unit);
             Assert.Equal(6e9, ((FrequencyStruct)start.Max).value);
+            Assert.Equal("Kit 20", cb.Property("state.CalibrationKits[19].Label").Value);
+            Assert.Equal(new object[] { 0 }, cb.Property("state.GraphWindow[15].TracesIds").Value);
+            Assert.Empty((List<object>)cb.Property("state.Options").Value);
 
             // channel / trace 255 arrive as null
             var numChannels = cb.Property("state.NumChannels");
-            var activeTrace = cb.Property("state.Channel.ActiveTrace");
-            Assert.Equal(new int?[] { null, null }, new[] { numChannels.Channel, numChannels.Trace });
-            Assert.Equal(new int?[] { 0, null }, new[] { activeTrace.Channel, activeTrace.Trace });
+            Assert.Null(numChannels.Channel);
+            Assert.Null(numChannels.Trace);
+            Assert.Single(cb.Properties, u => u.Path == "state.Channel.ActiveTrace" && u.Channel == 3 && u.Trace == null);
 
             // a "markerN" path becomes a marker update
-            var marker = Assert.Single(cb.Markers);
-            Assert.Equal("state.Channel.Trace.marker.Enabled", marker.Path);
-            Assert.Equal(new int?[] { 0, 0, 0 }, new[] { marker.Channel, marker.Trace, marker.Marker });
-            Assert.Equal(false, marker.Value);
+            var marker = Assert.Single(cb.Markers, u => u.Path == "state.Channel.Trace.marker.MarkerPoint" && u.Channel == 2 && u.Marker == 9);
+            Assert.Equal(0, marker.Trace);
+            Assert.Equal(1e6, Assert.IsType<MarkerPointStruct>(marker.Value).StimulusValue);
             Assert.DoesNotContain(cb.Properties, u => u.Path.Contains(".marker"));
         }
 
         [Fact]
-        public void Initialize_DeliversStimulusPointsAndOnePageOfFormattedData()
+        public void Initialize_DeliversEachChannelsStimulusPointsAndOnePageOfFormattedData()
         {
             var cb = Initialize();
 
-            var stimulus = Assert.Single(cb.Stimulus);
-            Assert.Equal(0, stimulus.Item1);
-            Assert.Equal(11, stimulus.Item2.Count);
-            Assert.Equal(1e6, stimulus.Item2.First());
-            Assert.Equal(6e9, stimulus.Item2.Last());
-            var page = Assert.Single(cb.Pages);
+            Assert.Equal(Enumerable.Range(0, 16), cb.Stimulus.Select(s => s.Item1));
+            var stimulus = cb.Stimulus[0].Item2;
+            Assert.Equal(11, stimulus.Count);
+            Assert.Equal(1e6, stimulus.First());
+            Assert.Equal(6e9, stimulus.Last());
+            Assert.Equal(Enumerable.Range(0, 16), cb.Pages.Select(p => p.Item1));
+            var page = cb.Pages[0];
             Assert.Equal(Tuple.Create(0, 0, 0, 10), Tuple.Create(page.Item1, page.Item2, page.Item3, page.Item4));
             Assert.Equal(11, page.Item5.Count);
             Assert.Equal(-40.0, page.Item5[0].Real);

@@ -3,8 +3,9 @@
  *
  * A plain stand-in written from the callers in 005 (VnaApi.cs, USBDiscoverApi.cs,
  * TcalDiscoverApi.cs): it exports every entry point they import, keeps the registered
- * callbacks, reports the start-up state the program reads before it can build a command,
- * answers SendScpiCmd plainly and reports one made-up instrument to discovery.
+ * callbacks, reports at initialization the start-up state the program reads while it builds
+ * its views (plain values, by loops over the slots), answers SendScpiCmd plainly and reports
+ * one made-up instrument to discovery.
  * It measures nothing. Built with gcc as libVnaApi.so, which Mono's DllImport("VnaApi.dll")
  * finds beside the assembly.
  *
@@ -13,20 +14,27 @@
  * Enum numbers follow VnaApplication.Services.VnaApiInterface (005/src/VnaApiInterface).
  */
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 #include <pthread.h>
 
-/* Enum values, as numbered in VnaApplication.Services.VnaApiInterface. */
-#define SWEEP_TYPE_LINEAR          0  /* SweepType.LINear */
-#define TRACE_DATA_FORMAT_MLOG     0  /* TRACE_DATA_FORMAT.MLOGarithmic */
+/* Enum values, as numbered in VnaApplication.Services.VnaApiInterface (all the start-up values are the
+   first of their enums, 0, except these). */
 #define MEAS_PARAM_S21             7  /* MeasurementParameter.S21 */
-#define PHASE_FORMAT_DEGREES       0  /* TRACE_PHASE_FORMAT.DEGrees */
+#define MEASUREMENT_IN_PROGRESS    2  /* InstrumentMeasurementState.Inprogress */
+#define TRACE_SEVERITY_INFO        3  /* TRACE_SEVERITY.Info */
 #define FREQUENCY_UNIT_HZ          0  /* FrequencyUnitsEnum.HZ */
 #define DISPLAY_DATA_FORMATTED     0  /* DisplayDataType.DATA (formatted data) */
 #define REASON_INITIAL_INVENTORY   0  /* CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED */
 #define NONE 255                      /* channel / trace: none */
+
+/* The slots the GUI reads at start-up: 16 windows, 16 channels of 16 traces, 10 markers, 20 kits.
+   One channel in one window is shown; window w shows channel w, which holds trace 0. */
+#define SLOTS 16
+#define NUM_MARKERS 10
+#define NUM_KITS 20
 
 typedef void (*PropertyUpdateCb)(const char *path, int channel, int trace, const char *type,
                                  const void *value, const void *min, const void *max, int size);
@@ -48,7 +56,7 @@ static DeserializeCb deserialize_cb;
 static DiscoverCb discover_cb;
 static DiscoverCb tcal_discover_cb;
 
-static int trace_severity;
+static int trace_severity = TRACE_SEVERITY_INFO;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 
 typedef struct { double value; int32_t unit; } Frequency;   /* FrequencyStruct, 16 bytes */
@@ -83,50 +91,218 @@ static void report_int(const char *path, int ch, int tr, int32_t v)
     report(path, ch, tr, "int", &v, NULL, NULL, sizeof v);
 }
 
+static void report_uint(const char *path, int ch, int tr, uint32_t v)
+{
+    report(path, ch, tr, "unsigned int", &v, NULL, NULL, sizeof v);
+}
+
+static void report_bool(const char *path, int ch, int tr, int32_t v)
+{
+    report(path, ch, tr, "bool", &v, NULL, NULL, sizeof v);
+}
+
+static void report_double(const char *path, int ch, int tr, double v)
+{
+    report(path, ch, tr, "double", &v, NULL, NULL, sizeof v);
+}
+
 static void report_enum(const char *path, int ch, int tr, const char *type, int32_t v)
 {
     report(path, ch, tr, type, &v, NULL, NULL, sizeof v);
 }
 
+static void report_empty_list(const char *path, int ch, int tr, const char *element)
+{
+    char type[160];
+    snprintf(type, sizeof type, "class std::vector<%s,std::allocator<%s> >", element, element);
+    report(path, ch, tr, type, NULL, NULL, NULL, 0);
+}
+
 /* ---- start-up ---------------------------------------------------------------------- */
 
-void VnaApiInitialize(void)
+typedef struct { double value; } Power;                                   /* PowerStruct, dBm */
+typedef struct { double stimulus; Complex graph, formatted; } MarkerPoint; /* MarkerPointStruct */
+typedef struct { double stimulus, response; int32_t isActive; } BandwidthMarker;
+
+/* Flags and numbers of a trace that start off / at zero. */
+static const char *const TRACE_FLAGS_OFF[] = {
+    "EnableMemoryTraceDisplay", "LimitTestEnable", "LimitTestEnableDisplayLines", "RippleTestEnable",
+    "RippleTestEnableDisplayLines", "BandwidthTestEnable", "BandwidthTestDisplayMarker",
+    "BandwidthTestDisplayValues", "TimeDomainState.TimeDomainStateEnabled"
+};
+static const char *const TRACE_ZEROS[] = {
+    "ReferenceLevel", "ElectricalDelayPhaseOffset", "BandwidthTestResultBandwidth",
+    "TimeDomainState.TimeDomainStart", "TimeDomainState.TimeDomainStop", "TimeDomainState.TimeDomainCenter",
+    "TimeDomainState.TimeDomainSpan", "TimeDomainState.GateStart", "TimeDomainState.GateStop",
+    "TimeDomainState.GateCenter", "TimeDomainState.GateSpan"
+};
+static const char *const MARKER_FLAGS_OFF[] = { "Enabled", "BandwidthSearchEnable", "NotchSearchEnable" };
+static const char *const MARKER_ZEROS[] = {
+    "BandwidthResultBandwidth", "BandwidthResultCenterFreq", "BandwidthResultQVal",
+    "NotchResultBandwidth", "NotchResultCenterFreq", "NotchResultQVal"
+};
+#define COUNT(a) ((int)(sizeof a / sizeof a[0]))
+
+static void report_instrument(void)
 {
-    Frequency start = { START_HZ, FREQUENCY_UNIT_HZ }, stop = { STOP_HZ, FREQUENCY_UNIT_HZ };
-    Frequency fmin = { START_HZ, FREQUENCY_UNIT_HZ }, fmax = { STOP_HZ, FREQUENCY_UNIT_HZ };
-    int32_t points = NUM_POINTS, pmin = 2, pmax = 10001, enabled = 0;
-    double stimulus[NUM_POINTS];
-    Complex data[NUM_POINTS];
-    int i;
+    char path[96], label[16];
+    int w, k;
 
     report_int("state.NumChannels", NONE, NONE, 1);
-    /* The window's channel must be known before the active window is set. */
-    report_int("state.GraphWindow[0].ChannelId", NONE, NONE, 0);
+    report_uint("state.NumberOfGraphWindows", NONE, NONE, 1);
+    report_uint("state.PortCount", NONE, NONE, 2);
+    report_uint("state.BarTextFontSize", NONE, NONE, 12);
+    report_bool("state.EnableDisplayMenu", NONE, NONE, 1);
+    report_bool("state.EnableDispalyLimitFailSign", NONE, NONE, 1);
+    report_bool("state.Output", NONE, NONE, 1);
+    report_bool("state.ReferenceClockLocked", NONE, NONE, 1);
+    report_bool("state.IsInstrumentWarm", NONE, NONE, 1);
+    report_bool("state.BiasTeeStatus", NONE, NONE, 0);
+    report_bool("state.Port1LedStatus", NONE, NONE, 0);
+    report_bool("state.Port2LedStatus", NONE, NONE, 0);
+    report_bool("state.StateFileSaveAll", NONE, NONE, 0);
+    report_enum("state.SplitToChannelsDisplayLayout", NONE, NONE, "enum DISPLAY_LAYOUT", 0);  /* D1 */
+    report_enum("state.SplitToTacesDisplayLayout", NONE, NONE, "enum DISPLAY_LAYOUT", 0);
+    report_enum("state.DisplayColorScheme", NONE, NONE, "enum DISPLAY_COLOR_SCHEME", 0);  /* NORMal */
+    report_enum("state.ReferenceClockSource", NONE, NONE, "enum REFERENCE_CLOCK_SOURCE", 0);  /* INT */
+    report_enum("state.TriggerSource", NONE, NONE, "enum TRIGGER_SOURCE", 0);  /* INTernal */
+    report_enum("state.InstrumentMeasurementState", NONE, NONE, "enum INSTRUMENT_MEASUREMENT_STATE",
+                MEASUREMENT_IN_PROGRESS);
+    report_empty_list("state.Options", NONE, NONE, "struct LicenseInfoItem");
+    for (k = 0; k < NUM_KITS; k++) {
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Label", k);
+        snprintf(label, sizeof label, "Kit %d", k + 1);
+        report(path, NONE, NONE, "string", label, NULL, NULL, (int)strlen(label));
+    }
+    /* A window's channel must be known before the active window is set. */
+    for (w = 0; w < SLOTS; w++) {
+        int32_t traces[1] = { 0 };
+        snprintf(path, sizeof path, "state.GraphWindow[%d].ChannelId", w);
+        report_int(path, NONE, NONE, w);
+        snprintf(path, sizeof path, "state.GraphWindow[%d].TracesIds", w);
+        report(path, NONE, NONE, "class std::vector<int,std::allocator<int> >", traces, NULL, NULL, sizeof traces);
+        snprintf(path, sizeof path, "state.GraphWindow[%d].ActiveTrace", w);
+        report_int(path, NONE, NONE, 0);
+    }
     report_int("state.ActiveWindow", NONE, NONE, 0);
-    report_int("state.Channel.ActiveTrace", 0, NONE, 0);
-    report_int("state.Channel.Trace.ActiveMarkerIndex", 0, 0, 0);
-    report_enum("state.Channel.SweepType", 0, NONE, "enum SWEEP_TYPE", SWEEP_TYPE_LINEAR);
-    report("state.Channel.StimulusSettings.FrequencySettings.Start", 0, NONE, "class Frequency",
-           &start, &fmin, &fmax, sizeof start);
-    report("state.Channel.StimulusSettings.FrequencySettings.Stop", 0, NONE, "class Frequency",
-           &stop, &fmin, &fmax, sizeof stop);
-    report("state.Channel.StimulusSettings.NumberOfPoints", 0, NONE, "int",
-           &points, &pmin, &pmax, sizeof points);
-    report_enum("state.Channel.Trace.DataFormat", 0, 0, "enum TRACE_DATA_FORMAT", TRACE_DATA_FORMAT_MLOG);
-    report_enum("state.Channel.Trace.MeasurementParameter", 0, 0, "enum MEASUREMENT_PARAMETER", MEAS_PARAM_S21);
-    report_enum("state.Channel.Trace.PhaseFormat", 0, 0, "enum TRACE_PHASE_FORMAT", PHASE_FORMAT_DEGREES);
-    report("state.Channel.Trace.marker0.Enabled", 0, 0, "bool", &enabled, NULL, NULL, sizeof enabled);
+}
+
+static void report_channel(int ch)
+{
+    Frequency start = { START_HZ, FREQUENCY_UNIT_HZ }, stop = { STOP_HZ, FREQUENCY_UNIT_HZ };
+    Frequency center = { (START_HZ + STOP_HZ) / 2, FREQUENCY_UNIT_HZ }, span = { STOP_HZ - START_HZ, FREQUENCY_UNIT_HZ };
+    Power pstart = { -10 }, pstop = { 0 }, pspan = { 10 };
+    int32_t points = NUM_POINTS, pmin = 2, pmax = 10001;
+
+    report_int("state.Channel.ActiveTrace", ch, NONE, 0);
+    report_uint("state.Channel.NumberOfTraces", ch, NONE, 1);
+    report_enum("state.Channel.SweepType", ch, NONE, "enum SWEEP_TYPE", 0);  /* LINear */
+    report_bool("state.Channel.IsFactorySweepActive", ch, NONE, 0);
+    report_int("state.Channel.NumberYDivisions", ch, NONE, 10);
+    report_int("state.Channel.CalibrationState.KitNumber", ch, NONE, 1);
+    report_enum("state.Channel.CalibrationState.CalibrationMethodState", ch, NONE, "enum SPARAMS_CALIBRATION_STATE", 0);
+    report("state.Channel.StimulusSettings.FrequencySettings.Start", ch, NONE, "class Frequency",
+           &start, &start, &stop, sizeof start);
+    report("state.Channel.StimulusSettings.FrequencySettings.Stop", ch, NONE, "class Frequency",
+           &stop, &start, &stop, sizeof stop);
+    report("state.Channel.StimulusSettings.FrequencySettings.Center", ch, NONE, "class Frequency",
+           &center, NULL, NULL, sizeof center);
+    report("state.Channel.StimulusSettings.FrequencySettings.Span", ch, NONE, "class Frequency",
+           &span, NULL, NULL, sizeof span);
+    report("state.Channel.StimulusSettings.PowerSettings.Start", ch, NONE, "class Power", &pstart, NULL, NULL, sizeof pstart);
+    report("state.Channel.StimulusSettings.PowerSettings.Stop", ch, NONE, "class Power", &pstop, NULL, NULL, sizeof pstop);
+    report("state.Channel.StimulusSettings.PowerSettings.Span", ch, NONE, "class Power", &pspan, NULL, NULL, sizeof pspan);
+    report("state.Channel.StimulusSettings.NumberOfPoints", ch, NONE, "int", &points, &pmin, &pmax, sizeof points);
+}
+
+/* What the GUI reads of every trace slot (Y-axis label, limit-test banner). */
+static void report_trace_slot(int ch, int tr)
+{
+    report_enum("state.Channel.Trace.DataFormat", ch, tr, "enum TRACE_DATA_FORMAT", 0);  /* MLOGarithmic */
+    report_enum("state.Channel.Trace.MeasurementParameter", ch, tr, "enum MEASUREMENT_PARAMETER", MEAS_PARAM_S21);
+    report_enum("state.Channel.Trace.PhaseFormat", ch, tr, "enum TRACE_PHASE_FORMAT", 0);  /* DEGrees */
+    report_bool("state.Channel.Trace.TestFailed", ch, tr, 0);
+}
+
+/* The rest of a trace that exists. */
+static void report_trace(int ch, int tr)
+{
+    char path[96];
+    BandwidthMarker bw = { 0, 0, 0 };
+    int i;
+
+    report_enum("state.Channel.Trace.MemoryOperation", ch, tr, "enum MEMORY_OPERATION", 0);  /* NORMal */
+    report_enum("state.Channel.Trace.RippleTestDisplayType", ch, tr, "enum RIPPLE_TEST_DISPLAY_TYPE", 0);  /* OFF */
+    report_enum("state.Channel.Trace.TimeDomainState.TimeDomainDisplayUnits", ch, tr, "enum TIME_DOMAIN_DISPLAY_UNITS", 0);
+    report_int("state.Channel.Trace.ActiveMarkerIndex", ch, tr, 0);
+    report_int("state.Channel.Trace.SourcePort", ch, tr, 1);
+    report_int("state.Channel.Trace.ReceivePort", ch, tr, 2);
+    report_int("state.Channel.Trace.ReferencePosition", ch, tr, 5);
+    report_uint("state.Channel.Trace.RippleTestDisplayedBand", ch, tr, 0);
+    report_double("state.Channel.Trace.ScalePerDivision", ch, tr, 10);
+    report_bool("state.Channel.Trace.EnableDataTraceDisplay", ch, tr, 1);
+    for (i = 0; i < COUNT(TRACE_FLAGS_OFF); i++) {
+        snprintf(path, sizeof path, "state.Channel.Trace.%s", TRACE_FLAGS_OFF[i]);
+        report_bool(path, ch, tr, 0);
+    }
+    for (i = 0; i < COUNT(TRACE_ZEROS); i++) {
+        snprintf(path, sizeof path, "state.Channel.Trace.%s", TRACE_ZEROS[i]);
+        report_double(path, ch, tr, 0);
+    }
+    report_empty_list("state.Channel.Trace.RippleTestResults", ch, tr, "class RippleTestResult");
+    report("state.Channel.Trace.BandwidthTestMarker1", ch, tr, "struct BandwidthMarker", &bw, NULL, NULL, sizeof bw);
+    report("state.Channel.Trace.BandwidthTestMarker2", ch, tr, "struct BandwidthMarker", &bw, NULL, NULL, sizeof bw);
+}
+
+static void report_marker(int ch, int tr, int m)
+{
+    char path[96];
+    MarkerPoint point = { START_HZ, { 0, 0 }, { 0, 0 } };
+    int i;
+
+    for (i = 0; i < COUNT(MARKER_FLAGS_OFF); i++) {
+        snprintf(path, sizeof path, "state.Channel.Trace.marker%d.%s", m, MARKER_FLAGS_OFF[i]);
+        report_bool(path, ch, tr, 0);
+    }
+    for (i = 0; i < COUNT(MARKER_ZEROS); i++) {
+        snprintf(path, sizeof path, "state.Channel.Trace.marker%d.%s", m, MARKER_ZEROS[i]);
+        report_double(path, ch, tr, 0);
+    }
+    snprintf(path, sizeof path, "state.Channel.Trace.marker%d.Mode", m);
+    report_enum(path, ch, tr, "enum ValueModes", 0);  /* OFF */
+    snprintf(path, sizeof path, "state.Channel.Trace.marker%d.MarkerPoint", m);
+    report(path, ch, tr, "struct MarkerPointSt", &point, NULL, NULL, sizeof point);
+}
+
+/* Every slot the GUI reads, in an order that lets each report be read as it arrives (a marker point
+   is shown through its channel's span and its trace's time-domain flag), then each channel's stimulus
+   and one page of formatted data of its trace. */
+void VnaApiInitialize(void)
+{
+    double stimulus[NUM_POINTS];
+    Complex data[NUM_POINTS];
+    int ch, tr, m, i;
+
+    report_instrument();
+    for (ch = 0; ch < SLOTS; ch++) {
+        report_channel(ch);
+        for (tr = 0; tr < SLOTS; tr++)
+            report_trace_slot(ch, tr);
+        report_trace(ch, 0);
+        for (m = 0; m < NUM_MARKERS; m++)
+            report_marker(ch, 0, m);
+    }
 
     for (i = 0; i < NUM_POINTS; i++) {
         stimulus[i] = START_HZ + (STOP_HZ - START_HZ) * i / (NUM_POINTS - 1);
         data[i].re = -40.0 + 0.1 * i;   /* formatted dB value */
         data[i].im = 0.0;
     }
-    if (frequencies_cb) frequencies_cb(0, stimulus, (int)sizeof stimulus);
-    if (page_cb) page_cb(0, 0, 0, NUM_POINTS - 1, data, (int)sizeof data, DISPLAY_DATA_FORMATTED);
+    for (ch = 0; ch < SLOTS; ch++) {
+        if (frequencies_cb) frequencies_cb(ch, stimulus, (int)sizeof stimulus);
+        if (page_cb) page_cb(ch, 0, 0, NUM_POINTS - 1, data, (int)sizeof data, DISPLAY_DATA_FORMATTED);
+    }
 }
-
-void VnaApiDeinitialize(void) {}
 
 void GetAllErrors(void) {}   /* no errors are ever queued */
 
@@ -240,6 +416,14 @@ char *GetConnectedInstrument(void)
     reply = strdup(connected_uid);
     pthread_mutex_unlock(&lock);
     return reply;
+}
+
+/* Deinitializing ends the session with the instrument. */
+void VnaApiDeinitialize(void)
+{
+    pthread_mutex_lock(&lock);
+    connected_uid[0] = '\0';
+    pthread_mutex_unlock(&lock);
 }
 
 void ActivateInstrument(const char *instrumentID) { (void)instrumentID; }
