@@ -97,6 +97,22 @@ namespace VnaApplication.Tests
             Assert.All(Enumerable.Range(0, 20), k => Assert.IsType<string>(state.GenericVectorsState.GetValue($"state.CalibrationKits[{k}].Label")));
         }
 
+        /// <summary>J03 rests on State.Update: a report is a change (and is announced) only when its value or its range
+        /// changes; a report without a range keeps the range held.</summary>
+        [Fact]
+        public void StateUpdate_IsAChangeOnlyWhenTheValueOrItsRangeChanges()
+        {
+            var state = new State();
+            var key = new StateDataItemKey("state.Channel.StimulusSettings.NumberOfPoints", 0);
+
+            Assert.True(state.Update(key, 11, 2, 10001));
+            Assert.False(state.Update(key, 11, 2, 10001));
+            Assert.True(state.Update(key, 11, 2, 20001));
+            Assert.True(state.Update(key, 21, null, null));
+            Assert.Equal(21, state.GetItem(key.Path, 0));
+            Assert.Equal(20001, state.GetMinMaxItem(key.Path, 0).Max);
+        }
+
         /// <summary>J02: ViewModelLocator.Cleanup's ApiCallbacksHandler.Cleanup deinitializes the API (the instrument
         /// session ends) and unregisters the callbacks (the instrument's next reports reach nothing).</summary>
         [Fact]
