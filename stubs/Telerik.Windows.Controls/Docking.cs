@@ -58,6 +58,10 @@ namespace Telerik.Windows.Controls
 
         public event EventHandler<ActivePangeChangedEventArgs> ActivePaneChanged;
 
+        /// <summary>Raised when the user has finished rearranging the panes by hand; this stand-in has no pane
+        /// dragging, so it never raises it.</summary>
+        public event EventHandler LayoutChangeEnded;
+
         /// <summary>The document area: a RadSplitContainer or a RadPaneGroup. Shown as the content.</summary>
         public object DocumentHost
         {
