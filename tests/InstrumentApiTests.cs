@@ -1,10 +1,9 @@
 // J01 start-up, J02 shut-down, J03 instrument notifications: the instrument API (VnaApiWrapper with the stand-in
 // libVnaApi.so) and the program's ApiCallbacksHandler / State.
-// Under Mono ViewModelLocator's static constructor cannot run (it builds WindowService, whose Window field needs
-// PresentationFramework), and ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate cannot be compiled (they
-// name Application.Current). So the handler is built without its constructor, its fields set as the constructor
-// sets them from the locator (one VnaApiWrapper for IVnaApi and IRegisterCallBacks, one State), and the property
-// reports are stored as PropertyUpdate stores them.
+// ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate cannot be compiled under Mono (they name
+// Application.Current), and the handler's constructor calls PropertyUpdate. So the handler is built without its
+// constructor, its fields set as the constructor sets them from the locator (one VnaApiWrapper for IVnaApi and
+// IRegisterCallBacks, one State), and the property reports are stored by ProgramState.Report as PropertyUpdate stores them.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,23 +33,14 @@ namespace VnaApplication.Tests
             return handler;
         }
 
-        /// <summary>Stores the reports as ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate do.</summary>
+        /// <summary>Stores the reports in the locator's State as ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate do.</summary>
         class StoreInState : IVnaApiCallback
         {
-            readonly State _state;
-            public StoreInState(State state) { _state = state; }
-
-            public void PropertyUpdate(string path, int? channel, int? trace, object value, object min, object max)
-            {
-                Func<object, object> convert = v => _state.Convert(v, path, channel, trace);
-                if (path.Contains('['))
-                    _state.GenericVectorsState.AddItem(UpdateGenericPropertyMessage.GenerateToken(path, channel, trace), convert(value), convert(min), convert(max));
-                else
-                    _state.Update(new StateDataItemKey(path, channel, trace), convert(value), convert(min), convert(max));
-            }
+            public void PropertyUpdate(string path, int? channel, int? trace, object value, object min, object max) =>
+                ProgramState.Report(path, value, channel, trace, min, max);
 
             public void MarkerPropertyUpdate(string path, int channel, int trace, int marker, object value, object min, object max) =>
-                _state.UpdateMarker(new PropertyKey(path, channel, trace, marker), _state.Convert(value, path, channel, trace), null, null);
+                ProgramState.ReportMarker(path, channel, trace, marker, value, min, max);
 
             public void PageUpdate(int channel, int trace, int start, int stop, List<ComplexPointStruct> data, DisplayDataType type) { }
             public void StimulusPointsUpdate(int channel, List<double> values) { }
@@ -65,10 +55,10 @@ namespace VnaApplication.Tests
         [Fact]
         public void StartUp_ReportsAnswerTheStateReadsOfTheStartUpPath()
         {
-            var state = new State();
+            var state = ProgramState.State;
             using (var api = new VnaApiWrapper())
             {
-                api.Subscribe(new StoreInState(state));
+                api.Subscribe(new StoreInState());
                 api.VnaApiInitialize();
                 api.Unsubscribe();
             }

@@ -100,11 +100,11 @@ namespace VnaApplication.Tests
         public static void OneWindow()
         {
             Report("state.NumChannels", 1);
-            Report("state.NumberOfGraphWindows", 1);
+            Report("state.NumberOfGraphWindows", 1u);
             Report("state.GraphWindow[0].ChannelId", 0);
             Report("state.GraphWindow[0].TracesIds", new List<object> { 0, 1 });
             Report("state.ActiveWindow", 0);
-            Report("state.Channel.NumberOfTraces", 2, 0);
+            Report("state.Channel.NumberOfTraces", 2u, 0);
             Report("state.Channel.ActiveTrace", 0, 0);
             Report("state.Channel.Trace.ActiveMarkerIndex", 0, 0, 0);
         }

@@ -20,10 +20,10 @@ namespace VnaApplication.Tests
         {
             OneWindow();
             Report("state.NumChannels", 2);
-            Report("state.NumberOfGraphWindows", 2);
+            Report("state.NumberOfGraphWindows", 2u);
             Report("state.GraphWindow[1].ChannelId", 1);
             Report("state.GraphWindow[1].TracesIds", new List<object> { 0 });
-            Report("state.Channel.NumberOfTraces", 1, 1);
+            Report("state.Channel.NumberOfTraces", 1u, 1);
             Report("state.Channel.ActiveTrace", 0, 1);
             Report("state.Channel.Trace.ActiveMarkerIndex", 0, 1, 0);
             Report("state.ActiveWindow", 0);
