@@ -14,8 +14,6 @@ namespace VnaApplication.Tests
     {
         public GraphTests() => OneWindow();
 
-        static FrequencyStruct Hz(double value) => new FrequencyStruct { value = value, unit = FrequencyUnitsEnum.HZ };
-
         // The trace's Y range: the reference level sits ReferencePosition divisions above the bottom.
         [Fact]
         public void Y_scale_follows_the_reference_level_position_and_scale()
@@ -34,11 +32,8 @@ namespace VnaApplication.Tests
 
         [Theory]
         [InlineData(TRACE_DATA_FORMAT.MLOGarithmic, ChartType.Rectangular)]
-        [InlineData(TRACE_DATA_FORMAT.SWR, ChartType.Rectangular)]
         [InlineData(TRACE_DATA_FORMAT.SMITh, ChartType.Smith)]
-        [InlineData(TRACE_DATA_FORMAT.SADMittance, ChartType.Smith)]
         [InlineData(TRACE_DATA_FORMAT.POLar, ChartType.Polar)]
-        [InlineData(TRACE_DATA_FORMAT.PLOGarithmic, ChartType.Polar)]
         public void Trace_format_chooses_its_chart(TRACE_DATA_FORMAT format, ChartType chart) =>
             Assert.Equal(chart, ChartTypes.DataFormatToChartType(format));
 

@@ -12,6 +12,7 @@ using System.Reflection.Emit;
 using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.Model;
 using VnaApplication.Model.UndoRedo;
+using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.Messages;
 
@@ -51,6 +52,8 @@ namespace VnaApplication.Tests
         }
 
         public static State State => ViewModelLocator.Instance.State;
+
+        public static FrequencyStruct Hz(double value) => new FrequencyStruct { value = value, unit = FrequencyUnitsEnum.HZ };
 
         // What ApiCallbacksHandler.PropertyUpdate does with an instrument update (it cannot run here: it
         // hands the change messages to the WPF dispatcher): the value converted and stored, the change sent.

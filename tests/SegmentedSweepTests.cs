@@ -12,8 +12,6 @@ namespace VnaApplication.Tests
     [Collection("VnaApi stand-in")]
     public class SegmentedSweepTests : System.IDisposable
     {
-        static FrequencyStruct Hz(double value) => new FrequencyStruct { value = value, unit = FrequencyUnitsEnum.HZ };
-
         static SweepSegmentEntryStruct Segment(double start, double stop) => new SweepSegmentEntryStruct
         {
             Start = Hz(start), Stop = Hz(stop), NumberOfPoints = 11, IFBandwidth = Hz(1e3),
