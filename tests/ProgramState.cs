@@ -121,5 +121,8 @@ namespace VnaApplication.Tests
             catch (AggregateException e) when (e.InnerException is MissingMethodException) { }
             return UndoRedoManager.Instance.UndoStack.Except(before).ToList();
         }
+
+        // What a recorded item sends: redo, then undo.
+        public static string[] Texts(UndoRedoItem item) => new[] { item.RedoCommand.ToString(), item.UndoCommand.ToString() };
     }
 }

@@ -1,7 +1,6 @@
 // J11 undo / redo: what a key's send records with UndoRedoManager (as PropertyCommandViewModel and the marker keys
 // send): the undo command rendered from the state before the change, the redo a copy of the sent command. Undo and
 // Redo send these through ScpiCommand.Send, which reaches the WPF dispatcher under Mono before the API.
-using System.Linq;
 using VnaApplication.Model;
 using VnaApplication.Model.UndoRedo;
 using VnaApplication.Model.VnaStateTypes;
@@ -15,8 +14,6 @@ namespace VnaApplication.Tests
     public class UndoRedoTests
     {
         public UndoRedoTests() => OneWindow();
-
-        static string[] Texts(UndoRedoItem item) => new[] { item.RedoCommand.ToString(), item.UndoCommand.ToString() };
 
         /// <summary>Undo="default": the sent value is undone with the value State holds at the time of sending.</summary>
         [Fact]

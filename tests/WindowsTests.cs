@@ -29,8 +29,6 @@ namespace VnaApplication.Tests
             Report("state.ActiveWindow", 0);
         }
 
-        static string[] Texts(UndoRedoItem item) => new[] { item.RedoCommand.ToString(), item.UndoCommand.ToString() };
-
         [Fact]
         public void Next_window_sends_it_with_the_current_one_as_undo()
         {
