@@ -12,6 +12,7 @@ using System.Reflection.Emit;
 using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.Model;
 using VnaApplication.Model.UndoRedo;
+using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.Messages;
 
@@ -51,6 +52,8 @@ namespace VnaApplication.Tests
         }
 
         public static State State => ViewModelLocator.Instance.State;
+
+        public static FrequencyStruct Hz(double value) => new FrequencyStruct { value = value, unit = FrequencyUnitsEnum.HZ };
 
         // What ApiCallbacksHandler.PropertyUpdate does with an instrument update (it cannot run here: it
         // hands the change messages to the WPF dispatcher): the value converted and stored, the change sent.
@@ -100,11 +103,11 @@ namespace VnaApplication.Tests
         public static void OneWindow()
         {
             Report("state.NumChannels", 1);
-            Report("state.NumberOfGraphWindows", 1);
+            Report("state.NumberOfGraphWindows", 1u);
             Report("state.GraphWindow[0].ChannelId", 0);
             Report("state.GraphWindow[0].TracesIds", new List<object> { 0, 1 });
             Report("state.ActiveWindow", 0);
-            Report("state.Channel.NumberOfTraces", 2, 0);
+            Report("state.Channel.NumberOfTraces", 2u, 0);
             Report("state.Channel.ActiveTrace", 0, 0);
             Report("state.Channel.Trace.ActiveMarkerIndex", 0, 0, 0);
         }
@@ -118,5 +121,8 @@ namespace VnaApplication.Tests
             catch (AggregateException e) when (e.InnerException is MissingMethodException) { }
             return UndoRedoManager.Instance.UndoStack.Except(before).ToList();
         }
+
+        // What a recorded item sends: redo, then undo.
+        public static string[] Texts(UndoRedoItem item) => new[] { item.RedoCommand.ToString(), item.UndoCommand.ToString() };
     }
 }

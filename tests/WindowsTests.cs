@@ -20,16 +20,14 @@ namespace VnaApplication.Tests
         {
             OneWindow();
             Report("state.NumChannels", 2);
-            Report("state.NumberOfGraphWindows", 2);
+            Report("state.NumberOfGraphWindows", 2u);
             Report("state.GraphWindow[1].ChannelId", 1);
             Report("state.GraphWindow[1].TracesIds", new List<object> { 0 });
-            Report("state.Channel.NumberOfTraces", 1, 1);
+            Report("state.Channel.NumberOfTraces", 1u, 1);
             Report("state.Channel.ActiveTrace", 0, 1);
             Report("state.Channel.Trace.ActiveMarkerIndex", 0, 1, 0);
             Report("state.ActiveWindow", 0);
         }
-
-        static string[] Texts(UndoRedoItem item) => new[] { item.RedoCommand.ToString(), item.UndoCommand.ToString() };
 
         [Fact]
         public void Next_window_sends_it_with_the_current_one_as_undo()
