@@ -119,6 +119,8 @@ namespace VnaApplication.Tests
             var before = UndoRedoManager.Instance.UndoStack.ToList();
             try { action(); }
             catch (AggregateException e) when (e.InnerException is MissingMethodException) { }
+            // The same, from a message handler (MvvmLight's Messenger calls handlers by reflection).
+            catch (TargetInvocationException e) when (e.InnerException?.InnerException is MissingMethodException) { }
             return UndoRedoManager.Instance.UndoStack.Except(before).ToList();
         }
 
