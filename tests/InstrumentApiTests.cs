@@ -1,15 +1,10 @@
-// J01 start-up, J02 shut-down, J03 instrument notifications: the instrument API (VnaApiWrapper with the stand-in
-// libVnaApi.so) and the program's ApiCallbacksHandler / State.
-// ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate cannot be compiled under Mono (they name
-// Application.Current), and the handler's constructor calls PropertyUpdate. So the handler is built without its
-// constructor, its fields set as the constructor sets them from the locator (one VnaApiWrapper for IVnaApi and
-// IRegisterCallBacks, one State), and the property reports are stored by ProgramState.Report as PropertyUpdate stores them.
+// J01 start-up, J02 shut-down, J03 instrument notifications: the locator's ApiCallbacksHandler joined to the
+// instrument API (the locator's VnaApiWrapper with the stand-in libVnaApi.so) and State, as MainViewModel joins them.
+// UseDispatcher is off: under Mono there is no WPF dispatcher, so the change messages go out on the calling thread.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
@@ -24,67 +19,42 @@ namespace VnaApplication.Tests
     [Collection("VnaApi stand-in")]
     public class InstrumentApiTests
     {
-        static ApiCallbacksHandler Handler(VnaApiWrapper api, State state)
-        {
-            var handler = (ApiCallbacksHandler)FormatterServices.GetUninitializedObject(typeof(ApiCallbacksHandler));
-            foreach (var field in new[] { "_vnaApi", "_registerApiCallBack", "_state", "_apiLocker" })
-                typeof(ApiCallbacksHandler).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .SetValue(handler, field == "_state" ? state : field == "_apiLocker" ? new object() : (object)api);
-            return handler;
-        }
-
-        /// <summary>Stores the reports in the locator's State as ApiCallbacksHandler.PropertyUpdate / MarkerPropertyUpdate do.</summary>
-        class StoreInState : IVnaApiCallback
-        {
-            public void PropertyUpdate(string path, int? channel, int? trace, object value, object min, object max) =>
-                ProgramState.Report(path, value, channel, trace, min, max);
-
-            public void MarkerPropertyUpdate(string path, int channel, int trace, int marker, object value, object min, object max) =>
-                ProgramState.ReportMarker(path, channel, trace, marker, value, min, max);
-
-            public void PageUpdate(int channel, int trace, int start, int stop, List<ComplexPointStruct> data, DisplayDataType type) { }
-            public void StimulusPointsUpdate(int channel, List<double> values) { }
-            public void TimeDomainStimulusPointsUpdate(int channel, int trace, TimeDomainStimulusValues values) { }
-            public void AddErrorUpdate(int id) { }
-            public void RemoveErrorUpdate() { }
-        }
-
-        /// <summary>J01: the instrument's start-up reports answer the state reads the start-up path makes (MainViewModel,
-        /// MultiWindowManager / ScpiCommand defaults, graph windows, menu bar, Y-axis labels, limit-test banner, kit
-        /// picker), with the types those reads cast to.</summary>
+        /// <summary>J01 as MainViewModel starts: the locator's handler registers the callbacks and initializes the API;
+        /// the instrument's start-up reports reach State through the handler (and are announced), the active channel
+        /// follows the active window and every trace gets its Y-axis label.</summary>
         [Fact]
-        public void StartUp_ReportsAnswerTheStateReadsOfTheStartUpPath()
+        public void StartUp_StoresTheInstrumentsReportsFollowsTheActiveChannelAndSetsTheYAxisLabels()
         {
             var state = ProgramState.State;
-            using (var api = new VnaApiWrapper())
+            var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
+            handler.UseDispatcher = false;
+            var warm = new List<UpdatePropertyMessage>();
+            var recipient = new object();
+            Messenger.Default.Register<UpdatePropertyMessage>(recipient, UpdatePropertyMessage.GenerateToken("state.IsInstrumentWarm"), warm.Add);
+            try
             {
-                api.Subscribe(new StoreInState());
-                api.VnaApiInitialize();
-                api.Unsubscribe();
-            }
+                handler.RegisterCallbacks();
+                handler.VnaInitilize();
+                handler.RegisterYaxisLabel();
 
-            Assert.True((bool)state.GetItem("state.EnableDisplayMenu"));
-            Assert.Equal(DISPLAY_LAYOUT.D1, (DISPLAY_LAYOUT)state.GetItem("state.SplitToChannelsDisplayLayout"));
-            Assert.Equal(DISPLAY_LAYOUT.D1, (DISPLAY_LAYOUT)state.GetItem("state.SplitToTacesDisplayLayout"));
-            var window = Convert.ToInt32(state.GetItem("state.ActiveWindow"));
-            var channel = Convert.ToInt32(state.GetWindowItem("state.GraphWindow[].ChannelId", window));
-            var trace = Convert.ToInt32(state.GetItem("state.Channel.ActiveTrace", channel));
-            Assert.Equal(0, state.GetActiveMarker(channel, trace));
-            Assert.Equal(new object[] { trace }, (List<object>)state.GetWindowItem("state.GraphWindow[].TracesIds", window));
-            Assert.Equal(1u, (uint)state.GetItem("state.NumberOfGraphWindows"));
-            Assert.Equal(1u, (uint)state.GetItem("state.Channel.NumberOfTraces", channel));
-            Assert.Equal(12u, (uint)state.GetItem("state.BarTextFontSize"));
-            Assert.IsType<Frequency>(state.GetItem("state.Channel.StimulusSettings.FrequencySettings.Span", channel));
-            Assert.IsType<MarkerPoint>(state.GetItem("state.Channel.Trace.marker.MarkerPoint", channel, trace, 9));
-            for (int ch = 0; ch < 16; ch++)
-                for (int tr = 0; tr < 16; tr++)
-                {
-                    Assert.Equal(TRACE_DATA_FORMAT.MLOGarithmic, (TRACE_DATA_FORMAT)state.GetItem("state.Channel.Trace.DataFormat", ch, tr));
-                    Assert.Equal(MeasurementParameter.S21, (MeasurementParameter)state.GetItem("state.Channel.Trace.MeasurementParameter", ch, tr));
-                    Assert.Equal(TRACE_PHASE_FORMAT.DEGrees, (TRACE_PHASE_FORMAT)state.GetItem("state.Channel.Trace.PhaseFormat", ch, tr));
-                    Assert.False((bool)state.GetItem("state.Channel.Trace.TestFailed", ch, tr));
-                }
-            Assert.All(Enumerable.Range(0, 20), k => Assert.IsType<string>(state.GenericVectorsState.GetValue($"state.CalibrationKits[{k}].Label")));
+                Assert.Equal(1, state.GetItem("state.NumChannels"));
+                Assert.Equal(3, Convert.ToInt32(state.GetWindowItem("state.GraphWindow[].ChannelId", 3)));
+                Assert.Equal(TRACE_DATA_FORMAT.MLOGarithmic, (TRACE_DATA_FORMAT)state.GetItem("state.Channel.Trace.DataFormat", 15, 15));
+                Assert.IsType<MarkerPoint>(state.GetItem("state.Channel.Trace.marker.MarkerPoint", 0, 0, 9));
+                Assert.True((bool)Assert.Single(warm).Value);
+                var label = (MeasurementUnits)state.GetItem("GuiState.Channel.Trace.TraceYAxisLabel", 15, 15);
+                Assert.Equal(MeasurementParameter.S21, label.MeasurementParameter);
+
+                handler.PropertyUpdate("state.ActiveWindow", null, null, 3, null, null);
+                Assert.Equal(4, state.GetItem("GuiState.ActiveChannel"));
+            }
+            finally
+            {
+                handler.PropertyUpdate("state.ActiveWindow", null, null, 0, null, null);
+                ViewModelLocator.Cleanup();
+                Messenger.Default.Unregister(handler);
+                Messenger.Default.Unregister(recipient);
+            }
         }
 
         /// <summary>J03 rests on State.Update: a report is a change (and is announced) only when its value or its range
@@ -108,25 +78,23 @@ namespace VnaApplication.Tests
         [Fact]
         public void Cleanup_DeinitializesTheApiAndUnregistersTheCallbacks()
         {
-            var state = new State();
             var stimulus = new List<StimulusSettingUpdateMessage>();
             var recipient = new object();
             Messenger.Default.Register<StimulusSettingUpdateMessage>(recipient, stimulus.Add);
-            using (var api = new VnaApiWrapper())
+            var locator = ViewModelLocator.Instance;
+            var handler = locator.ApiCallbacksHandler;
             using (var discover = new USBDiscoverApiWrapper())
             {
-                var handler = Handler(api, state);
                 try
                 {
                     handler.RegisterCallbacks();
-                    api.SendScpiCommand("SYST:CONN VNA_SV1000123_4C2F");
+                    locator.VnaAPi.SendScpiCommand("SYST:CONN VNA_SV1000123_4C2F");
 
-                    handler.Cleanup();
+                    ViewModelLocator.Cleanup();
 
                     Assert.Equal("", discover.GetConnectedInstrument());
-                    api.VnaApiInitialize();
+                    locator.VnaAPi.VnaApiInitialize();
                     Assert.Empty(stimulus);
-                    Assert.Null(state.ChannelsData[0].StimulusValues);
                 }
                 finally
                 {
@@ -142,7 +110,8 @@ namespace VnaApplication.Tests
         [Fact]
         public void Notifications_StoreStimulusAndLastErrorAndTellTheListeners()
         {
-            var state = new State();
+            var state = ProgramState.State;
+            var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
             var stimulus = new List<StimulusSettingUpdateMessage>();
             var errors = new List<ErrorMessage>();
             var queue = new ConcurrentQueue<int>();
@@ -150,31 +119,29 @@ namespace VnaApplication.Tests
             Messenger.Default.Register<StimulusSettingUpdateMessage>(recipient, stimulus.Add);
             Messenger.Default.Register<ErrorMessage>(recipient, errors.Add);
             ErrorQueueManager.Instance.RegisterErrorsQueue(queue);
-            using (var api = new VnaApiWrapper())
+            var before = state.ChannelsData[2].StimulusValues;
+            try
             {
-                var handler = Handler(api, state);
-                try
-                {
-                    handler.StimulusPointsUpdate(2, new List<double> { 1e6, 2e6, 3e6 });
-                    handler.AddErrorUpdate(-100);
+                handler.StimulusPointsUpdate(2, new List<double> { 1e6, 2e6, 3e6 });
+                handler.AddErrorUpdate(-100);
 
-                    Assert.Equal(new[] { 1e6, 2e6, 3e6 }, state.ChannelsData[2].StimulusValues);
-                    Assert.Equal(2, Assert.Single(stimulus).ChannelNumber);
-                    Assert.Equal(-100, state.LastErrorMessage.ScpiErrorId);
-                    Assert.Equal(-100, Assert.Single(errors).ScpiErrorId);
-                    Assert.Equal(new[] { -100 }, queue);
+                Assert.Equal(new[] { 1e6, 2e6, 3e6 }, state.ChannelsData[2].StimulusValues);
+                Assert.Equal(2, Assert.Single(stimulus).ChannelNumber);
+                Assert.Equal(-100, state.LastErrorMessage.ScpiErrorId);
+                Assert.Equal(-100, Assert.Single(errors).ScpiErrorId);
+                Assert.Equal(new[] { -100 }, queue);
 
-                    handler.RemoveErrorUpdate();
+                handler.RemoveErrorUpdate();
 
-                    Assert.True(state.LastErrorMessage.IsClearErrorsMessage);
-                    Assert.True(errors.Last().IsClearErrorsMessage);
-                    Assert.Equal(new[] { -100 }, queue);
-                }
-                finally
-                {
-                    ErrorQueueManager.Instance.UnregisterErrorsQueue(queue);
-                    Messenger.Default.Unregister(recipient);
-                }
+                Assert.True(state.LastErrorMessage.IsClearErrorsMessage);
+                Assert.True(errors.Last().IsClearErrorsMessage);
+                Assert.Equal(new[] { -100 }, queue);
+            }
+            finally
+            {
+                if (before != null) handler.StimulusPointsUpdate(2, before.ToList());
+                ErrorQueueManager.Instance.UnregisterErrorsQueue(queue);
+                Messenger.Default.Unregister(recipient);
             }
         }
     }

@@ -1,9 +1,11 @@
 // The program's own objects for tests that run through the locator (ViewModelLocator.Instance).
 // Its static constructor builds WindowService, whose fields and signatures name WPF types, and some
 // view models hold a field typed with WPF's KeyEventArgs; Mono has no PresentationFramework /
-// PresentationCore, so those type names (and only the names: no member) are supplied here. Code that
-// calls into WPF (Application.Current, Dispatcher, Brush...) still cannot run. Test classes touch
-// ProgramState in their constructor, so the names are there before a test method is compiled.
+// PresentationCore, so those type names are supplied here, without members except Application: a
+// DispatcherObject with a static Current (null), which ApiCallbacksHandler's methods name, so they compile
+// and instrument reports go through the real handler. Code that calls into WPF (Application.Current's
+// Dispatcher, Brush...) still cannot run. Test classes touch ProgramState in their constructor, so the
+// names are there before a test method is compiled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,7 +45,8 @@ namespace VnaApplication.Tests
                         var builder = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Run);
                         var module = builder.DefineDynamicModule(name);
                         foreach (var type in _wpfNames[name])
-                            module.DefineType(type, TypeAttributes.Public).CreateType();
+                            if (type == "System.Windows.Application") DefineApplication(module);
+                            else module.DefineType(type, TypeAttributes.Public).CreateType();
                         _wpfAssemblies[name] = assembly = builder;
                     }
                     return assembly;
@@ -51,53 +54,29 @@ namespace VnaApplication.Tests
             };
         }
 
+        // The handler dispatches only once State.IsInitilized (set by MainViewModel alone) with UseDispatcher,
+        // so here it never reaches Current's Dispatcher.
+        static void DefineApplication(ModuleBuilder module)
+        {
+            var type = module.DefineType("System.Windows.Application", TypeAttributes.Public, typeof(System.Windows.Threading.DispatcherObject));
+            var getter = type.DefineMethod("get_Current", MethodAttributes.Public | MethodAttributes.Static | MethodAttributes.SpecialName, type, Type.EmptyTypes);
+            var il = getter.GetILGenerator();
+            il.Emit(OpCodes.Ldnull);
+            il.Emit(OpCodes.Ret);
+            type.DefineProperty("Current", PropertyAttributes.None, type, null).SetGetMethod(getter);
+            type.CreateType();
+        }
+
         public static State State => ViewModelLocator.Instance.State;
 
         public static FrequencyStruct Hz(double value) => new FrequencyStruct { value = value, unit = FrequencyUnitsEnum.HZ };
 
-        // What ApiCallbacksHandler.PropertyUpdate does with an instrument update (it cannot run here: it
-        // hands the change messages to the WPF dispatcher): the value converted and stored, the change sent.
-        public static void Report(string path, object value, int? channel = null, int? trace = null, object min = null, object max = null)
-        {
-            var state = State;
-            var converted = state.Convert(value, path, channel, trace);
-            var convertedMin = state.Convert(min, path, channel, trace);
-            var convertedMax = state.Convert(max, path, channel, trace);
-            if (path.Contains('['))
-            {
-                var withArgs = UpdateGenericPropertyMessage.GenerateToken(path, channel, trace);
-                if (!state.GenericVectorsState.AddItem(withArgs, converted, convertedMin, convertedMax)) return;
-                var msg = new UpdateGenericPropertyMessage(withArgs, converted);
-                if (path.Contains(".GraphWindow["))
-                    Messenger.Default.Send(new UpdateWindowPropertyMessage(msg.Arguments.First(), msg.Value),
-                        UpdateWindowPropertyMessage.GenerateToken(msg.Path, msg.Arguments.First()));
-                else
-                    Messenger.Default.Send(msg, msg.GenerateToken());
-                Messenger.Default.Send(new PropertyPathMessage(GenericVectorsState.GetPropertyPathTemplate(path), converted, convertedMin, convertedMax, channel, trace), path);
-            }
-            else
-            {
-                var key = new StateDataItemKey(path, channel, trace);
-                if (!state.Update(key, converted, convertedMin, convertedMax)) return;
-                Messenger.Default.Send(new UpdatePropertyMessage { Key = key, Value = converted },
-                    UpdatePropertyMessage.GenerateToken(path, key.ChannelId, key.TraceId));
-                Messenger.Default.Send(new PropertyPathMessage(path, converted, convertedMin, convertedMax, channel, trace), path);
-            }
-        }
+        // An instrument update, reported through the program's ApiCallbacksHandler as the API's callbacks report it.
+        public static void Report(string path, object value, int? channel = null, int? trace = null, object min = null, object max = null) =>
+            ViewModelLocator.Instance.ApiCallbacksHandler.PropertyUpdate(path, channel, trace, value, min, max);
 
-        // What ApiCallbacksHandler.MarkerPropertyUpdate does with a marker update.
-        public static void ReportMarker(string path, int channel, int trace, int marker, object value, object min = null, object max = null)
-        {
-            var state = State;
-            var key = new PropertyKey(path, channel, trace, marker);
-            var converted = state.Convert(value, path, channel, trace);
-            var convertedMin = state.Convert(min, path, channel, trace);
-            var convertedMax = state.Convert(max, path, channel, trace);
-            if (!state.UpdateMarker(key, converted, convertedMin, convertedMax)) return;
-            Messenger.Default.Send(new UpdateMarkerPropertyMessage { Key = key, Value = converted },
-                UpdateMarkerPropertyMessage.GenerateToken(path, channel, trace, marker));
-            Messenger.Default.Send(new PropertyPathMessage(path, converted, convertedMin, convertedMax, channel, trace, marker), path);
-        }
+        public static void ReportMarker(string path, int channel, int trace, int marker, object value, object min = null, object max = null) =>
+            ViewModelLocator.Instance.ApiCallbacksHandler.MarkerPropertyUpdate(path, channel, trace, marker, value, min, max);
 
         // One window showing channel 1 with traces 1 and 2, trace 1 active, marker 1 active.
         public static void OneWindow()
@@ -113,14 +92,14 @@ namespace VnaApplication.Tests
         }
 
         // The commands the action handed to the sender (undo / redo), in order. The send itself
-        // (ScpiCommand.Send) runs through the WPF dispatcher and fails under Mono, after the hand-over.
+        // (ScpiCommand.Send) runs through the WPF dispatcher and fails under Mono (Application.Current is null), after the hand-over.
         public static List<UndoRedoItem> Sent(Action action)
         {
             var before = UndoRedoManager.Instance.UndoStack.ToList();
             try { action(); }
-            catch (AggregateException e) when (e.InnerException is MissingMethodException) { }
+            catch (AggregateException e) when (e.InnerException is NullReferenceException) { }
             // The same, from a message handler (MvvmLight's Messenger calls handlers by reflection).
-            catch (TargetInvocationException e) when (e.InnerException?.InnerException is MissingMethodException) { }
+            catch (TargetInvocationException e) when (e.InnerException?.InnerException is NullReferenceException) { }
             return UndoRedoManager.Instance.UndoStack.Except(before).ToList();
         }
 

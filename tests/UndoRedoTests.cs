@@ -42,6 +42,8 @@ namespace VnaApplication.Tests
         public void SetMarker_undo_headers_have_no_space()
         {
             Report("state.Channel.Trace.ActiveMarkerIndex", 1, 0, 0);
+            Report("state.Channel.StimulusSettings.FrequencySettings.Span", Hz(1e9), 0);
+            Report("state.Channel.Trace.TimeDomainState.TimeDomainStateEnabled", false, 0, 0);
             ReportMarker("state.Channel.Trace.marker.Enabled", 0, 0, 0, false);
             ReportMarker("state.Channel.Trace.marker.MarkerPoint", 0, 0, 0, new MarkerPointStruct { StimulusValue = 1e9 });
             var command = new ScpiCommand(":CALC{ch}:MARK1:X", new Frequency(2, Frequency.Units.GHz)) { Marker = 0 };
