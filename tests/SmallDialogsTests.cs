@@ -13,6 +13,7 @@ namespace VnaApplication.Tests
         [Fact]
         public void Bias_tee_dialog_shows_the_instruments_bias_tee_state()
         {
+            OneWindow();
             Report("state.BiasTeeStatus", true);
             var dialog = ViewModelLocator.Instance.Resolve<BiasTeeWindowViewModel>();
             dialog.Init(null);
