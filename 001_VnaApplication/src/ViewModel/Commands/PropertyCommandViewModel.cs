@@ -314,13 +314,13 @@ namespace VnaApplication.ViewModel.Commands
                 if (IsPropertyChannelDepended)
                 {
                     // Each handler replaces Key, which re-reads the value for the new channel,
-                    // trace or marker.
+                    // trace or marker. A new channel brings its own active trace and marker.
                     Messenger.Default.Register<ActiveChannelChangeMessage>(this, e =>
                     {
                         Key = new PropertyKey(Key.Path
                                               , e.NewChannel
-                                              , Key.TraceId
-                                              , Key.MarkerNumber);
+                                              , IsPropertyTraceDepended ? (int?)_MultiWindowManager.ActiveTrace : Key.TraceId
+                                              , IsPropertyMarkerDepended ? (int?)_State.ActiveMarker : Key.MarkerNumber);
                     });
                 }
 
