@@ -114,7 +114,9 @@ namespace VnaApplication.ViewModel.GraphWindow
             set
             {
                 (_SweepTypeStateHandler as Common.VnaViewModelBase)?.UnRegister();
-                Set(ref _SweepTypeStateHandler, value);
+                if (_SweepTypeStateHandler == value) return;
+                _SweepTypeStateHandler = value;
+                RaisePropertyChanged(nameof(SweepTypeStateHandler));
             }
         }
 
@@ -181,21 +183,33 @@ namespace VnaApplication.ViewModel.GraphWindow
         public double TickOrigin
         {
             get { return _TickOrigin; }
-            set { Set(ref _TickOrigin, value); }
+            set
+            {
+                _TickOrigin = value;
+                RaisePropertyChanged(nameof(TickOrigin));
+            }
         }
 
         private double _MajorStep;
         public double MajorStep
         {
             get { return _MajorStep; }
-            set { Set(ref _MajorStep, value); }
+            set
+            {
+                _MajorStep = value;
+                RaisePropertyChanged(nameof(MajorStep));
+            }
         }
 
         private bool _EnableFrequencyDisplay = true;
         public bool EnableFrequencyDisplay
         {
             get { return _EnableFrequencyDisplay; }
-            set { Set(ref _EnableFrequencyDisplay, value); }
+            set
+            {
+                _EnableFrequencyDisplay = value;
+                RaisePropertyChanged(nameof(EnableFrequencyDisplay));
+            }
         }
 
         /// <summary>The sweep handlers set its UpdateCallback; it follows language changes.</summary>

@@ -24,7 +24,11 @@ namespace VnaApplication.ViewModel.LimitTests
         public bool IsActive
         {
             get { return _IsActive; }
-            set { Set(ref _IsActive, value); }
+            set
+            {
+                _IsActive = value;
+                RaisePropertyChanged(nameof(IsActive));
+            }
         }
 
         public DialogPropertyWithUnitsViewModel<ValueWithUnits> BeginStimulus { get; private set; }
