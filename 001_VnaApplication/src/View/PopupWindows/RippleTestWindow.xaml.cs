@@ -1,5 +1,9 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using VnaApplication.ViewModel.Common;
 
 namespace VnaApplication.View.PopupWindows
 {
@@ -19,6 +23,16 @@ namespace VnaApplication.View.PopupWindows
         private void RippleTestTable_LoadingRow(object sender, DataGridRowEventArgs e)
         {
             e.Row.Header = e.Row.GetIndex() + 1;
+        }
+
+        /// <summary>
+        /// A cell of the table was left: once its binding has written the value, Apply and OK
+        /// re-check (their commands do not re-query by themselves).
+        /// </summary>
+        private void Table_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            var vm = (VnaDialogViewModelBase)DataContext;
+            Dispatcher.BeginInvoke(new Action(vm.RaiseCanExecuteButtonChanged), DispatcherPriority.Background);
         }
     }
 }
