@@ -281,10 +281,11 @@ namespace VnaApplication.ViewModel.Calibration
         }
         private void SendSelectedSubClass()
         {
-            // The channel is the one BuildWizard's command view model names; the SOLT / TRL
-            // wizards have none and use the active channel, as their Init does.
+            // The channel is the one BuildWizard's command view model names; when it names none
+            // (the SOLT / TRL wizards have no command view model, a <CalibrationWizard> key no
+            // channel path) the active channel is used, as their Init does.
             var scpiSelectedSubClass = new ScpiCommand($"SENS{{ch}}:CORR:COLL:SUBC {SelectedSubClass.ID}");
-            scpiSelectedSubClass.Channel = CalibrationWizardCommandViewModel != null ? CalibrationWizardCommandViewModel.Key.ChannelId : MultiWindowManager.Instance.ActiveChannel;
+            scpiSelectedSubClass.Channel = CalibrationWizardCommandViewModel?.Key.ChannelId ?? MultiWindowManager.Instance.ActiveChannel;
             scpiSelectedSubClass.Send(true, true, false).Forget();
         }
     }
