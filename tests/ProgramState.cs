@@ -3,9 +3,9 @@
 // view models hold a field typed with WPF's KeyEventArgs; Mono has no PresentationFramework /
 // PresentationCore, so those type names are supplied here, without members except Application: a
 // DispatcherObject with a static Current (null), which ApiCallbacksHandler's methods name, so they compile
-// and instrument reports go through the real handler. Code that calls into WPF (Application.Current's
-// Dispatcher, Brush...) still cannot run. Test classes touch ProgramState in their constructor, so the
-// names are there before a test method is compiled.
+// and instrument reports go through the real handler, and the OnStartup that App overrides, so App loads.
+// Code that calls into WPF (Application.Current's Dispatcher, Brush...) still cannot run. Test classes
+// touch ProgramState in their constructor, so the names are there before a test method is compiled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,7 @@ namespace VnaApplication.Tests
         // Per WPF assembly, the type names that program classes name in fields and signatures.
         static readonly Dictionary<string, string[]> _wpfNames = new Dictionary<string, string[]>
         {
-            ["PresentationFramework"] = new[] { "System.Windows.Window", "System.Windows.Controls.ContentControl",
+            ["PresentationFramework"] = new[] { "System.Windows.StartupEventArgs", "System.Windows.Window", "System.Windows.Controls.ContentControl",
                 "System.Windows.FrameworkElement", "System.Windows.Application", "Microsoft.Win32.FileDialog",
                 "Microsoft.Win32.CommonDialog", "Microsoft.Win32.OpenFileDialog", "Microsoft.Win32.SaveFileDialog" },
             ["PresentationCore"] = new[] { "System.Windows.Input.KeyEventArgs" },
@@ -64,6 +64,9 @@ namespace VnaApplication.Tests
             il.Emit(OpCodes.Ldnull);
             il.Emit(OpCodes.Ret);
             type.DefineProperty("Current", PropertyAttributes.None, type, null).SetGetMethod(getter);
+            // App overrides OnStartup: its type (whose static GetApplicationVersion About reads) loads only with it.
+            type.DefineMethod("OnStartup", MethodAttributes.Family | MethodAttributes.Virtual | MethodAttributes.HideBySig, null,
+                new[] { module.GetType("System.Windows.StartupEventArgs") }).GetILGenerator().Emit(OpCodes.Ret);
             type.CreateType();
         }
 

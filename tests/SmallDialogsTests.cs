@@ -1,5 +1,8 @@
-// J24 small dialogs: the bias tee dialog, opened as OpenDialogCommandViewModel opens it, shows the instrument's
-// state. An edit raises the dialog's buttons' CanExecuteChanged through the WPF dispatcher, so sending is not reached.
+// J24 small dialogs: the bias tee and About dialogs, opened as OpenDialogCommandViewModel opens them, show the
+// instrument's state. An edit raises the dialog's buttons' CanExecuteChanged through the WPF dispatcher, so sending is
+// not reached.
+using System.Collections.Generic;
+using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.PopupWindows;
 using Xunit;
@@ -20,6 +23,21 @@ namespace VnaApplication.Tests
             Assert.True(dialog.DialogProperties["BIAS_TEE"].Property);
             Assert.Empty(dialog.GetCommands());
             dialog.UnRegister();
+        }
+
+        // About, opened as OpenDialogCommandViewModel opens it, lists the options the instrument reports.
+        [Fact]
+        public void About_lists_the_options_the_instrument_reports()
+        {
+            Report("state.Options", new List<object>
+            {
+                new LicenseInfoItemStruct { Feature = "TimeDomain", ID = "1" },
+                new LicenseInfoItemStruct { Feature = "MultiPort", ID = "2" },
+            });
+            var about = ViewModelLocator.Instance.Resolve<AboutWindowViewModel>();
+            about.Init(null);
+            Assert.Equal("\nTimeDomain\nMultiPort", about.InstrumentOptionsText);
+            Report("state.Options", new List<object>());
         }
     }
 }

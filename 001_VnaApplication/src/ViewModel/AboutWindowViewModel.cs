@@ -211,11 +211,13 @@ namespace VnaApplication.ViewModel
         }
 
         /// <summary>
-        /// Gets the active VNA options
+        /// Gets the active VNA options: the options the instrument reports (the list the Options
+        /// dialog shows), one name a line.
         /// </summary>
         private string GetActiveOptions()
         {
-            return "\nTimeDomain";
+            var options = (System.Collections.Generic.List<object>)ViewModelLocator.Instance.State.GetItem("state.Options");
+            return string.Concat(options.Cast<Model.VnaStateTypes.LicenseInfoItem>().Select(o => "\n" + o.Feature));
         }
 
         #endregion Methods
