@@ -6,6 +6,7 @@ using System.Linq;
 using VnaApplication.Model;
 using VnaApplication.Model.UndoRedo;
 using VnaApplication.Services.VnaApiInterface;
+using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.GraphWindow.AllocateTraces;
 using Xunit;
 using static VnaApplication.Tests.ProgramState;
@@ -79,6 +80,26 @@ namespace VnaApplication.Tests
         {
             var row = new AllocateTraceItemViewModel(null) { TraceIndex = 4 };
             Assert.EndsWith("5", row.TraceName.Value);
+        }
+
+        // Window 2 (channel 2) active: the dialog holds GuiState's active channel, counted from 1, and its
+        // rows describe the traces of channel 2.
+        [Fact]
+        public void Allocate_dialog_rows_describe_the_traces_of_the_active_channel()
+        {
+            Report("state.Channel.Trace.MeasurementParameter", MeasurementParameter.S21, 1, 0);
+            Report("state.Channel.Trace.ReceivePort", 3, 1, 0);
+            Report("state.Channel.Trace.SourcePort", 4, 1, 0);
+            Report("state.Channel.Trace.DataFormat", TRACE_DATA_FORMAT.MLOGarithmic, 1, 0);
+            Report("state.Channel.Trace.PhaseFormat", TRACE_PHASE_FORMAT.DEGrees, 1, 0);
+            var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
+            handler.ActiveWindow = 1;
+            try
+            {
+                var dialog = new AllocateTracesWindowViewModel { ActiveChannel = (int)ProgramState.State.GetItem("GuiState.ActiveChannel") };
+                Assert.StartsWith("Tr1 S34 ", new AllocateTraceItemViewModel(dialog) { TraceIndex = 0 }.TraceInfo);
+            }
+            finally { handler.ActiveWindow = 0; }
         }
 
         [Fact]

@@ -311,9 +311,12 @@ namespace VnaApplication.ViewModel.GraphWindow.AllocateTraces
             }
         }
 
+        /// <summary>
+        /// The dialog's ActiveChannel is GuiState's, counted from 1; GetTraceInfo takes it from 0.
+        /// </summary>
         public string TraceInfo
         {
-            get => MultiWindowManager.Instance.GetTraceInfo(Parent.ActiveChannel, TraceIndex);
+            get => MultiWindowManager.Instance.GetTraceInfo(Parent.ActiveChannel - 1, TraceIndex);
         }
     }
 }
