@@ -62,6 +62,10 @@ namespace VnaApplication.ViewModel.GraphWindow
             {
                 RaisePropertyChanged(nameof(ChannelNumber));
                 _SweepTypeStateManager.SetChannel(ChannelNumber);
+                // The per-trace bandwidth markers and limit-test overlays keep the channel they were
+                // built for, so all of them are dropped and rebuilt for the new one.
+                BandwidthMarkersManager.SetTracesIds(new List<int>());
+                LimitTestsOverlay.SetTracesIds(new List<int>());
                 UpdateTracesIds();
             });
             MessengerInstance.Register<UpdateWindowPropertyMessage>(this, UpdateWindowPropertyMessage.GenerateToken("state.GraphWindow[].TracesIds", WindowId), e => UpdateTracesIds());
