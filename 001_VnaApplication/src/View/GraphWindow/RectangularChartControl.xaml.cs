@@ -129,6 +129,8 @@ namespace VnaApplication.View.GraphWindow
                 {
                     windowVm.SweepTypeChanged += (so, se) => SweepTypeChanged(se.Value);
                     this.IsVisibleChanged += RectangularChartControl_IsVisibleChanged;
+                    // The window reports its sweep from its start, before this chart loads.
+                    SweepTypeChanged(windowVm.IsLogarithmic);
                 }
 
                 // Attach Bw Markers.
@@ -140,6 +142,8 @@ namespace VnaApplication.View.GraphWindow
                     // BandwidthMarkers property itself is raised.
                     CollectionChangedEventManager.AddHandler(bandwidthViewModel.BandwidthMarkers, BandwidthMarkers_CollectionChanged);
                     PropertyChangedEventManager.AddHandler(bandwidthViewModel, (a, b) => BuildBwMarkers(), "BandwidthMarkers");
+                    // Markers already on before the chart loaded.
+                    BuildBwMarkers();
                 }
 
                 var gatingVm = windowVm?.GatingMarkersManagerViewModel;
@@ -148,6 +152,7 @@ namespace VnaApplication.View.GraphWindow
                     // The markers are a plain List, so only replacing the whole property triggers
                     // a rebuild.
                     PropertyChangedEventManager.AddHandler(gatingVm, (a, b) => BuildGateingMarkers(), "Markers");
+                    BuildGateingMarkers();
                 }
             };
         }

@@ -212,8 +212,12 @@ namespace VnaApplication.ViewModel.GraphWindow
 
         public event EventHandler<DataEventArgs<DISPLAY_COLOR_SCHEME>> DisplayColorChanged;
 
+        /// <summary>The last value NotifySweepTypeChanged reported, for a chart loaded after it.</summary>
+        public bool IsLogarithmic { get; private set; }
+
         public void NotifySweepTypeChanged(bool isLogarithmic)
         {
+            IsLogarithmic = isLogarithmic;
             SweepTypeChanged?.Invoke(this, new DataEventArgs<bool>(isLogarithmic));
         }
     }
