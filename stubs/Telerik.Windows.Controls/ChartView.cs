@@ -1,7 +1,11 @@
 // Stand-in for the outside library Telerik UI for WPF (not served here): the ChartView axes, grid,
 // annotations, behaviors and series provider that RectangularChartControl and its adorners use.
-// They hold their values and draw nothing; RadCartesianChart places the custom annotations.
+// They hold their values and draw nothing; RadCartesianChart places the custom annotations, and the
+// series provider builds the chart's series, which hold their points.
 using System;
+using System.Collections;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -90,9 +94,98 @@ namespace Telerik.Windows.Controls.ChartView
     {
     }
 
-    /// <summary>Source of series for the chart; the stand-in creates no series.</summary>
-    public class ChartSeriesProvider : DependencyObject
+    /// <summary>Turns each item of Source into a series of the chart it is set on, through the first of
+    /// SeriesDescriptors; the series are built again whenever Source is replaced. A Freezable, so that
+    /// a binding on Source finds the chart's DataContext.</summary>
+    public class ChartSeriesProvider : Freezable
     {
+        private RadCartesianChart _chart;
+
+        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register(
+            "Source", typeof(object), typeof(ChartSeriesProvider),
+            new PropertyMetadata(null, (o, e) => ((ChartSeriesProvider)o).CreateSeries()));
+
+        public object Source
+        {
+            get => GetValue(SourceProperty);
+            set => SetValue(SourceProperty, value);
+        }
+
+        public Collection<ChartSeriesDescriptor> SeriesDescriptors { get; } = new Collection<ChartSeriesDescriptor>();
+
+        internal void SetChart(RadCartesianChart chart)
+        {
+            _chart = chart;
+            CreateSeries();
+        }
+
+        private void CreateSeries()
+        {
+            if (_chart == null)
+                return;
+            _chart.Series.Clear();
+            var descriptor = SeriesDescriptors.FirstOrDefault();
+            if (descriptor != null && Source is IEnumerable items)
+                foreach (var item in items)
+                    _chart.Series.Add(descriptor.CreateSeries(item));
+        }
+
+        protected override Freezable CreateInstanceCore() => new ChartSeriesProvider();
+    }
+
+    /// <summary>How a source item becomes a series: its points are the collection at ItemsSourcePath
+    /// of the item; the series takes Style and has the item as DataContext.</summary>
+    public abstract class ChartSeriesDescriptor
+    {
+        public string ItemsSourcePath { get; set; }
+
+        public Style Style { get; set; }
+
+        internal abstract CartesianSeries CreateSeries(object item);
+
+        /// <summary>The value at a property path ("A.B") of an object; null where a step is missing.</summary>
+        internal static object Read(object source, string path) =>
+            path.Split('.').Aggregate(source, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
+    }
+
+    /// <summary>A line series through the (XValuePath, YValuePath) values of each point.</summary>
+    public class ScatterSeriesDescriptor : ChartSeriesDescriptor
+    {
+        public string XValuePath { get; set; }
+
+        public string YValuePath { get; set; }
+
+        internal override CartesianSeries CreateSeries(object item)
+        {
+            var series = new ScatterLineSeries { DataContext = item, Style = Style };
+            if (Read(item, ItemsSourcePath) is IEnumerable points)
+                foreach (var point in points)
+                    series.DataPoints.Add(new ScatterDataPoint
+                    {
+                        XValue = Convert.ToDouble(Read(point, XValuePath)),
+                        YValue = Convert.ToDouble(Read(point, YValuePath)),
+                    });
+            return series;
+        }
+    }
+
+    public abstract class CartesianSeries : Control
+    {
+    }
+
+    /// <summary>Holds its points and its Stroke; draws nothing.</summary>
+    public class ScatterLineSeries : CartesianSeries
+    {
+        public static readonly DependencyProperty StrokeProperty = DependencyProperty.Register(
+            "Stroke", typeof(Brush), typeof(ScatterLineSeries), new PropertyMetadata(null));
+
+        public Brush Stroke
+        {
+            get => (Brush)GetValue(StrokeProperty);
+            set => SetValue(StrokeProperty, value);
+        }
+
+        public Collection<ScatterDataPoint> DataPoints { get; } = new Collection<ScatterDataPoint>();
     }
 
     public abstract class ChartBehavior

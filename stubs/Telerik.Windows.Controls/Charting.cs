@@ -15,6 +15,13 @@ namespace Telerik.Charting
         public object SecondValue { get; set; }
     }
 
+    /// <summary>A point of a scatter series, in axis units.</summary>
+    public class ScatterDataPoint
+    {
+        public double XValue { get; set; }
+        public double YValue { get; set; }
+    }
+
     /// <summary>How an axis thins out its labels. The stand-in draws no labels.</summary>
     public enum AxisSmartLabelsMode
     {

@@ -1,7 +1,8 @@
 // Stand-in for the outside library Telerik UI for WPF (not served here): RadCartesianChart.
-// It holds its grid, axes, annotations, behaviors and series provider and converts between data
-// and pixel coordinates (plot area = the whole control, linear or logarithmic numerical axes).
-// It draws no series, axes or grid lines; custom annotations show their content at their data point.
+// It holds its grid, axes, annotations, behaviors, series provider and the series that provider
+// builds, and converts between data and pixel coordinates (plot area = the whole control, linear or
+// logarithmic numerical axes). It draws no series, axes or grid lines; custom annotations show their
+// content at their data point.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -47,7 +48,24 @@ namespace Telerik.Windows.Controls
 
         public Collection<ChartBehavior> Behaviors { get; } = new Collection<ChartBehavior>();
 
-        public ChartSeriesProvider SeriesProvider { get; set; }
+        /// <summary>A dependency property, so that the provider (a Freezable) takes the chart's DataContext.</summary>
+        public static readonly DependencyProperty SeriesProviderProperty = DependencyProperty.Register(
+            "SeriesProvider", typeof(ChartSeriesProvider), typeof(RadCartesianChart),
+            new PropertyMetadata(null, (o, e) =>
+            {
+                // Also raised, with the same provider, whenever one of the provider's own properties changes.
+                if (e.NewValue != e.OldValue)
+                    ((ChartSeriesProvider)e.NewValue)?.SetChart((RadCartesianChart)o);
+            }));
+
+        public ChartSeriesProvider SeriesProvider
+        {
+            get => (ChartSeriesProvider)GetValue(SeriesProviderProperty);
+            set => SetValue(SeriesProviderProperty, value);
+        }
+
+        /// <summary>The series its SeriesProvider builds; they are not drawn.</summary>
+        public ObservableCollection<CartesianSeries> Series { get; } = new ObservableCollection<CartesianSeries>();
 
         /// <summary>Pixel position (relative to the chart) of a (horizontal, vertical) data pair.</summary>
         public Point ConvertDataToPoint(DataTuple data)
