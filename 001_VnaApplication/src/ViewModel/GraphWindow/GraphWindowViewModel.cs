@@ -62,6 +62,10 @@ namespace VnaApplication.ViewModel.GraphWindow
             {
                 RaisePropertyChanged(nameof(ChannelNumber));
                 _SweepTypeStateManager.SetChannel(ChannelNumber);
+                // The per-trace bandwidth markers and limit-test overlays keep the channel they were
+                // built for, so all of them are dropped and rebuilt for the new one.
+                BandwidthMarkersManager.SetTracesIds(new List<int>());
+                LimitTestsOverlay.SetTracesIds(new List<int>());
                 UpdateTracesIds();
             });
             MessengerInstance.Register<UpdateWindowPropertyMessage>(this, UpdateWindowPropertyMessage.GenerateToken("state.GraphWindow[].TracesIds", WindowId), e => UpdateTracesIds());
@@ -222,8 +226,12 @@ namespace VnaApplication.ViewModel.GraphWindow
 
         public event EventHandler<DataEventArgs<DISPLAY_COLOR_SCHEME>> DisplayColorChanged;
 
+        /// <summary>The last value NotifySweepTypeChanged reported, for a chart loaded after it.</summary>
+        public bool IsLogarithmic { get; private set; }
+
         public void NotifySweepTypeChanged(bool isLogarithmic)
         {
+            IsLogarithmic = isLogarithmic;
             SweepTypeChanged?.Invoke(this, new DataEventArgs<bool>(isLogarithmic));
         }
     }
