@@ -107,6 +107,12 @@ namespace VnaApplication.ViewModel.ConnectionManager
             new ScpiCommand($"SYSTem:ECAL:DISConnect").Send().Wait();
         }
 
+        public override void DeactivateInstrument(string instrumnetId)
+        {
+            RegistryManager.Tcal.RemoveInstrumnetKey(instrumnetId);
+            _usbDiscoveryApi.DeactivateInstrument(instrumnetId);
+        }
+
         public override string LastConnectedInstrument
         {
             get
