@@ -4,8 +4,9 @@
  * A plain stand-in written from the callers in 005 (VnaApi.cs, USBDiscoverApi.cs,
  * TcalDiscoverApi.cs): it exports every entry point they import, keeps the registered
  * callbacks, reports at initialization the start-up state the program reads while it builds
- * its views (plain values, by loops over the slots), answers SendScpiCmd plainly and reports
- * one made-up instrument to discovery.
+ * its views (plain values, by loops over the slots), answers SendScpiCmd plainly, reports
+ * one made-up instrument and one made-up T-Cal module to discovery, reports each connect or
+ * disconnect to discovery, and answers a query it holds no value for with an SCPI error.
  * It measures nothing. Built with gcc as libVnaApi.so, which Mono's DllImport("VnaApi.dll")
  * finds beside the assembly.
  *
@@ -28,6 +29,8 @@
 #define FREQUENCY_UNIT_HZ          0  /* FrequencyUnitsEnum.HZ */
 #define DISPLAY_DATA_FORMATTED     0  /* DisplayDataType.DATA (formatted data) */
 #define REASON_INITIAL_INVENTORY   0  /* CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED */
+#define REASON_CONFIGURATION_CHANGE 1 /* CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE */
+#define ERROR_UNDEFINED_HEADER  (-113) /* SCPI error -113, "Undefined header" */
 #define NONE 255                      /* channel / trace: none */
 
 /* The slots the GUI reads at start-up: 16 windows, 16 channels of 16 traces, 10 markers, 20 kits.
@@ -304,7 +307,22 @@ void VnaApiInitialize(void)
     }
 }
 
-void GetAllErrors(void) {}   /* no errors are ever queued */
+/* The error queue, as an instrument keeps it: each error waits here until GetAllErrors reports it. */
+#define MAX_ERRORS 32
+static int error_queue[MAX_ERRORS];
+static int num_errors;
+
+void GetAllErrors(void)
+{
+    int errors[MAX_ERRORS], n, i;
+    pthread_mutex_lock(&lock);
+    n = num_errors;
+    memcpy(errors, error_queue, sizeof errors);
+    num_errors = 0;
+    pthread_mutex_unlock(&lock);
+    for (i = 0; i < n; i++)
+        if (add_error_cb) add_error_cb(errors[i], "Undefined header", "");
+}
 
 int GetTraceSeverity(void) { return trace_severity; }
 void SetTraceSeverity(int severity) { trace_severity = severity; }
@@ -323,7 +341,7 @@ static int num_settings;
 static const char IDENTITY[] = "StandIn Instruments,SV-2P,SV1000123,software version 1.0.0";
 #define UID "VNA_SV1000123_4C2F"
 
-static char connected_uid[256];
+static char connected_uid[256], tcal_connected_uid[256];
 
 static void store(const char *header, const char *value)
 {
@@ -345,7 +363,18 @@ static const char *lookup(const char *header)
     int i;
     for (i = 0; i < num_settings; i++)
         if (strcmp(settings[i].header, header) == 0) return settings[i].value;
-    return "";
+    return NULL;
+}
+
+static void *report_usb_change(void *unused);
+static void *report_tcal_change(void *unused);
+
+/* A connect or disconnect is reported to discovery from a thread of its own, as the instrument's software
+   reports it: the program's handler may send commands and wait for them. */
+static void report_later(void *(*report)(void *))
+{
+    pthread_t thread;
+    if (pthread_create(&thread, NULL, report, NULL) == 0) pthread_detach(thread);
 }
 
 /* The returned text is freed by the managed marshaller, so it is always a malloc'ed copy. */
@@ -354,7 +383,9 @@ char *SendScpiCmd(const char *command)
     char header[256];
     const char *value;
     size_t n;
-    char *reply;
+    char *reply = NULL;
+    void *(*report)(void *) = NULL;
+    int undefined = 0;
 
     if (command == NULL) return strdup("");
     n = strcspn(command, " ?");
@@ -366,78 +397,111 @@ char *SendScpiCmd(const char *command)
     if (command[n] == '?') {
         if (strcasecmp(header, "*IDN") == 0) reply = strdup(IDENTITY);
         else if (strcasecmp(header, "*OPC") == 0) reply = strdup("1");
-        else reply = strdup(lookup(header));
+        else if ((value = lookup(header)) != NULL) reply = strdup(value);
+        else {
+            undefined = 1;
+            if (num_errors < MAX_ERRORS) error_queue[num_errors++] = ERROR_UNDEFINED_HEADER;
+        }
     } else {
         value = command + n;
         while (*value == ' ') value++;
         if (strcasecmp(header, "SYST:CONN") == 0 || strcasecmp(header, "SYSTem:CONNect") == 0) {
             strncpy(connected_uid, value, sizeof connected_uid - 1);
+            report = report_usb_change;
         } else if (strcasecmp(header, "SYST:DISC") == 0 || strcasecmp(header, "SYSTem:DISConnect") == 0) {
             connected_uid[0] = '\0';
+            report = report_usb_change;
+        } else if (strcasecmp(header, "SYST:ECAL:CONN") == 0 || strcasecmp(header, "SYSTem:ECAL:CONNect") == 0) {
+            strncpy(tcal_connected_uid, value, sizeof tcal_connected_uid - 1);
+            report = report_tcal_change;
+        } else if (strcasecmp(header, "SYST:ECAL:DISC") == 0 || strcasecmp(header, "SYSTem:ECAL:DISConnect") == 0) {
+            tcal_connected_uid[0] = '\0';
+            report = report_tcal_change;
         } else if (header[0] != '\0') {
             store(header, value);
         }
-        reply = strdup("");
     }
     pthread_mutex_unlock(&lock);
-    return reply;
+    /* A query of a header it holds no value for is answered as an undefined header. */
+    if (undefined && add_error_cb) add_error_cb(ERROR_UNDEFINED_HEADER, "Undefined header", header);
+    if (report) report_later(report);
+    return reply ? reply : strdup("");
 }
 
 /* ---- discovery --------------------------------------------------------------------- */
 
-/* One record: 14 NUL-terminated strings back to back, in the order USBDiscoverApiWrapper reads
-   them: UID, Manufacturer, ModelID, HWVersion, HWRevision, MaintenanceID, SerialNumber,
-   FirmwareVersion, Name, Capabilities, ActivationStatus, ConnectionStatus, ProcessId, USB_UIDs. */
+/* One record: 14 NUL-terminated strings back to back, in the order USBDiscoverApiWrapper and
+   TcalDiscoverApiWrapper read them: UID, Manufacturer, ModelID, HWVersion, HWRevision, MaintenanceID,
+   SerialNumber, FirmwareVersion, Name, Capabilities, ActivationStatus, ConnectionStatus, ProcessId, USB_UIDs. */
+#define TCAL_UID "TCAL_TC1000456_9A1B"
 static const char *const RECORD[14] = {
     UID, "StandIn Instruments", "SV-2P", "1", "A", "0", "SV1000123",
     "1.0.0", "StandIn VNA", "2 ports", "Activated", "Available", "0", UID
 };
+static const char *const TCAL_RECORD[14] = {
+    TCAL_UID, "StandIn Instruments", "TC-2P", "1", "A", "0", "TC1000456",
+    "1.0.0", "StandIn T-Cal", "2 ports", "Activated", "Available", "0", TCAL_UID
+};
 
-void RegisterDiscoverCallback(void *cb) { discover_cb = (DiscoverCb)cb; }
-
-void DiscoverInstruments(void)
+static void report_record(DiscoverCb cb, const char *const record[14], int reason)
 {
     char buffer[512];
     size_t used = 0, len;
     int i;
 
     for (i = 0; i < 14; i++) {
-        len = strlen(RECORD[i]) + 1;
-        memcpy(buffer + used, RECORD[i], len);
+        len = strlen(record[i]) + 1;
+        memcpy(buffer + used, record[i], len);
         used += len;
     }
-    if (discover_cb) discover_cb(buffer, 1, REASON_INITIAL_INVENTORY);
+    if (cb) cb(buffer, 1, reason);
 }
 
-char *GetConnectedInstrument(void)
+static void *report_usb_change(void *unused)
+{
+    (void)unused;
+    report_record(discover_cb, RECORD, REASON_CONFIGURATION_CHANGE);
+    return NULL;
+}
+
+static void *report_tcal_change(void *unused)
+{
+    (void)unused;
+    report_record(tcal_discover_cb, TCAL_RECORD, REASON_CONFIGURATION_CHANGE);
+    return NULL;
+}
+
+void RegisterDiscoverCallback(void *cb) { discover_cb = (DiscoverCb)cb; }
+
+void DiscoverInstruments(void) { report_record(discover_cb, RECORD, REASON_INITIAL_INVENTORY); }
+
+static char *connected(const char *uid)
 {
     char *reply;
     pthread_mutex_lock(&lock);
-    reply = strdup(connected_uid);
+    reply = strdup(uid);
     pthread_mutex_unlock(&lock);
     return reply;
 }
 
-/* Deinitializing ends the session with the instrument. */
+char *GetConnectedInstrument(void) { return connected(connected_uid); }
+
+/* Deinitializing ends the sessions with the instrument and the T-Cal module. */
 void VnaApiDeinitialize(void)
 {
     pthread_mutex_lock(&lock);
     connected_uid[0] = '\0';
+    tcal_connected_uid[0] = '\0';
     pthread_mutex_unlock(&lock);
 }
 
 void ActivateInstrument(const char *instrumentID) { (void)instrumentID; }
 void DeactivateInstrument(const char *instrumentID) { (void)instrumentID; }
 
-/* T-Cal: no module is ever present. */
 void Tcal_RegisterDiscoverCallback(void *cb) { tcal_discover_cb = (DiscoverCb)cb; }
 
-void Tcal_DiscoverInstruments(void)
-{
-    static const char empty[1] = "";
-    if (tcal_discover_cb) tcal_discover_cb(empty, 0, REASON_INITIAL_INVENTORY);
-}
+void Tcal_DiscoverInstruments(void) { report_record(tcal_discover_cb, TCAL_RECORD, REASON_INITIAL_INVENTORY); }
 
-char *Tcal_GetConnectedInstrument(void) { return strdup(""); }
+char *Tcal_GetConnectedInstrument(void) { return connected(tcal_connected_uid); }
 void Tcal_ActivateInstrument(const char *instrumentID) { (void)instrumentID; }
 void Tcal_DeactivateInstrument(const char *instrumentID) { (void)instrumentID; }
