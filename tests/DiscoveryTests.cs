@@ -1,12 +1,15 @@
 // J05 connect an instrument: discovery through DiscoveryManager, the base of UsbDiscoveryManager and
 // TcalDiscoveryManager, over USBDiscoverApiWrapper and the stand-in. The managers themselves take their API from
-// ViewModelLocator and connect through ScpiCommand, which cannot run under Mono; the stand-in is connected with the
-// text UsbDiscoveryManager.ConnectAppToInstrument / DisconnectAppFromInstrument send.
+// ViewModelLocator and connect through ScpiCommand with the busy indicator, which reaches the WPF dispatcher; the
+// stand-in is connected with the text UsbDiscoveryManager.ConnectAppToInstrument sends, through ScpiCommand without it.
 using System;
+using System.Threading;
 using GalaSoft.MvvmLight.Messaging;
 using GUI.Tools;
+using VnaApplication.Model;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.Services.VnaApiWrapper;
+using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.ConnectionManager;
 using Xunit;
 
@@ -15,48 +18,49 @@ namespace VnaApplication.Tests
     [Collection("VnaApi stand-in")]
     public class DiscoveryTests
     {
-        static void WithManager(Action<DiscoveryManager, VnaApiWrapper> test)
+        public DiscoveryTests() => ProgramState.OneWindow();
+
+        static void WithManager(Action<DiscoveryManager> test)
         {
             var saved = RegistryManager.Instrument.LastConnectedInstrument;
             using (var discover = new USBDiscoverApiWrapper())
-            using (var api = new VnaApiWrapper())
             {
                 var manager = new DiscoveryManager(discover);
                 try
                 {
                     manager.RegisterCallback();
                     manager.DiscoverInstruments();
-                    test(manager, api);
+                    test(manager);
                 }
                 finally
                 {
-                    api.SendScpiCommand("SYSTem:DISConnect");
+                    // The stand-in reports to the last callback it was given: none, once this wrapper is gone.
+                    USBDiscoverApi.RegisterDiscoverCallback(IntPtr.Zero);
                     manager.UnRegisterCallBack();
+                    ViewModelLocator.Instance.VnaAPi.SendScpiCommand("SYSTem:DISConnect");
                     Messenger.Default.Unregister(manager);
                     RegistryManager.Instrument.LastConnectedInstrument = saved;
                 }
             }
         }
 
-        /// <summary>J05: the first inventory (MainViewModel.Init) is taken and, with nothing connected, passed on to
-        /// auto-connect; once connected, the connected instrument is the one a new inventory keeps as the last one
-        /// (in the registry, for the next start).</summary>
+        /// <summary>J05: the first inventory (MainViewModel.Init) is passed on to auto-connect while nothing is
+        /// connected; after a connect, the instrument's report of the change makes the connected instrument the last
+        /// one (in the registry, for the next start).</summary>
         [Fact]
-        public void Discovery_PassesTheFirstInventoryOnAndRemembersTheConnectedInstrument()
+        public void Connected_instrument_is_remembered_from_the_report_that_follows_the_connect()
         {
-            WithManager((manager, api) =>
+            WithManager(manager =>
             {
-                var record = Assert.Single(manager.Instruments);
-                Assert.Equal(CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED, manager.UpdateReason);
-                Assert.False(manager.IsConnected);
+                var uid = Assert.Single(manager.Instruments).UID;
                 Assert.True(manager.DiscoveredInstruments(manager.Instruments, manager.UpdateReason));
+                manager.LastConnectedInstrument = "";
 
-                api.SendScpiCommand("SYST:CONN " + record.UID);
+                new ScpiCommand("SYST:CONN " + uid).Send(true, false).Wait();
 
-                Assert.Equal(record.UID, manager.GetConnectedInstrument());
-                Assert.False(manager.DiscoveredInstruments(manager.Instruments, CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED));
-                Assert.Equal(record.UID, manager.LastConnectedInstrument);
-                Assert.Equal(record.UID, RegistryManager.Instrument.LastConnectedInstrument);
+                Assert.True(SpinWait.SpinUntil(() => RegistryManager.Instrument.LastConnectedInstrument == uid, 5000));
+                Assert.Equal(uid, manager.LastConnectedInstrument);
+                Assert.Equal(CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE, manager.UpdateReason);
             });
         }
 
@@ -65,7 +69,7 @@ namespace VnaApplication.Tests
         [Fact]
         public void Discovery_IgnoresUsbEventsAndForgetsTheInstrumentOnLostCalibration()
         {
-            WithManager((manager, api) =>
+            WithManager(manager =>
             {
                 manager.LastConnectedInstrument = manager.Instruments[0].UID;
 
@@ -77,6 +81,19 @@ namespace VnaApplication.Tests
                 Assert.Equal("", manager.LastConnectedInstrument);
                 Assert.Equal("", RegistryManager.Instrument.LastConnectedInstrument);
             });
+        }
+
+        /// <summary>J06 Forget (TcalConfigureViewModel) drops the name given to the T-Cal module, so the next
+        /// discovery shows it unnamed (slip: the instrument's key was removed instead).</summary>
+        [Fact]
+        public void Forget_drops_the_name_given_to_a_tcal_module()
+        {
+            const string uid = "TCAL_FORGOTTEN";
+            RegistryManager.Tcal.SetInstrumnetName(uid, "Bench module");
+
+            ViewModelLocator.Instance.TcalDiscoveryManager.DeactivateInstrument(uid);
+
+            Assert.Null(RegistryManager.Tcal.GetInstrumnetName(uid));
         }
     }
 }

@@ -1,8 +1,8 @@
-// J01 start-up, J02 shut-down, J03 instrument notifications: the locator's ApiCallbacksHandler joined to the
-// instrument API (the locator's VnaApiWrapper with the stand-in libVnaApi.so) and State, as MainViewModel joins them.
+// J01 start-up, J02 shut-down, J03 instrument notifications (and the errors of a J04 send): the locator's
+// ApiCallbacksHandler joined to the instrument API (the locator's VnaApiWrapper with the stand-in libVnaApi.so) and
+// State, as MainViewModel joins them.
 // UseDispatcher is off: under Mono there is no WPF dispatcher, so the change messages go out on the calling thread.
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Messaging;
@@ -19,6 +19,8 @@ namespace VnaApplication.Tests
     [Collection("VnaApi stand-in")]
     public class InstrumentApiTests
     {
+        public InstrumentApiTests() => ProgramState.OneWindow();
+
         /// <summary>J01 as MainViewModel starts: the locator's handler registers the callbacks and initializes the API;
         /// the instrument's start-up reports reach State through the handler (and are announced), the active channel
         /// follows the active window and every trace gets its Y-axis label.</summary>
@@ -104,44 +106,56 @@ namespace VnaApplication.Tests
             }
         }
 
-        /// <summary>J03: the handler stores a channel's stimulus points and the last error in State and tells the
-        /// listeners (StimulusSettingUpdateMessage; ErrorMessage, which ErrorQueueManager hands to the queues of the
-        /// commands in flight); a removed error is a clearing ErrorMessage and reaches no queue.</summary>
+        /// <summary>J03: the handler stores a channel's stimulus points in State and tells the listeners
+        /// (StimulusSettingUpdateMessage).</summary>
         [Fact]
-        public void Notifications_StoreStimulusAndLastErrorAndTellTheListeners()
+        public void Stimulus_points_are_stored_for_their_channel_and_announced()
         {
             var state = ProgramState.State;
             var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
             var stimulus = new List<StimulusSettingUpdateMessage>();
-            var errors = new List<ErrorMessage>();
-            var queue = new ConcurrentQueue<int>();
             var recipient = new object();
             Messenger.Default.Register<StimulusSettingUpdateMessage>(recipient, stimulus.Add);
-            Messenger.Default.Register<ErrorMessage>(recipient, errors.Add);
-            ErrorQueueManager.Instance.RegisterErrorsQueue(queue);
             var before = state.ChannelsData[2].StimulusValues;
             try
             {
                 handler.StimulusPointsUpdate(2, new List<double> { 1e6, 2e6, 3e6 });
-                handler.AddErrorUpdate(-100);
 
                 Assert.Equal(new[] { 1e6, 2e6, 3e6 }, state.ChannelsData[2].StimulusValues);
                 Assert.Equal(2, Assert.Single(stimulus).ChannelNumber);
-                Assert.Equal(-100, state.LastErrorMessage.ScpiErrorId);
-                Assert.Equal(-100, Assert.Single(errors).ScpiErrorId);
-                Assert.Equal(new[] { -100 }, queue);
-
-                handler.RemoveErrorUpdate();
-
-                Assert.True(state.LastErrorMessage.IsClearErrorsMessage);
-                Assert.True(errors.Last().IsClearErrorsMessage);
-                Assert.Equal(new[] { -100 }, queue);
             }
             finally
             {
                 if (before != null) handler.StimulusPointsUpdate(2, before.ToList());
-                ErrorQueueManager.Instance.UnregisterErrorsQueue(queue);
                 Messenger.Default.Unregister(recipient);
+            }
+        }
+
+        /// <summary>J03 / J04 errors: a query the instrument cannot answer, sent by ScpiCommand through the locator's
+        /// API, comes back with the SCPI error the instrument reports through its error callback (ErrorQueueManager
+        /// hands it to the send's own queue, an error reported after the send is not added); the handler keeps it as
+        /// the last error, which the next send clears.</summary>
+        [Fact]
+        public void Errors_reported_during_a_send_are_returned_with_it_and_the_last_is_kept()
+        {
+            var state = ProgramState.State;
+            var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
+            try
+            {
+                handler.RegisterCallbacks();
+
+                var result = new ScpiCommand(":UNDefined:HEADer?").Send(true, false).Result;
+                Assert.Equal(-113, state.LastErrorMessage.ScpiErrorId);
+                handler.AddErrorUpdate(-222);
+                Assert.Equal(new[] { -113 }, result.Errors);
+
+                new ScpiCommand("*OPC?").Send(true, false).Wait();
+                Assert.True(state.LastErrorMessage.IsClearErrorsMessage);
+            }
+            finally
+            {
+                ViewModelLocator.Cleanup();
+                Messenger.Default.Unregister(handler);
             }
         }
     }

@@ -1,14 +1,10 @@
-// J04 SCPI commands: the text ScpiCommand renders from a key's template with the locator's State, the parameters
-// as the instrument reads them, and the errors returned with a send (Send itself reaches the WPF dispatcher).
-using System.Collections.Concurrent;
+// J04 SCPI commands: the text ScpiCommand renders from a key's template with the locator's State and the parameters
+// as the instrument reads them (the errors returned with a send: InstrumentApiTests).
 using System.Globalization;
 using System.Threading;
-using GalaSoft.MvvmLight.Messaging;
 using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.Services.VnaApiInterface;
-using VnaApplication.ViewModel;
-using VnaApplication.ViewModel.Messages;
 using Xunit;
 using static VnaApplication.Tests.ProgramState;
 
@@ -51,21 +47,6 @@ namespace VnaApplication.Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
-        }
-
-        /// <summary>Send registers its own error queue around the API call; the errors ApiCallbacksHandler.AddErrorUpdate
-        /// announces meanwhile are returned with the result, a clear-errors message is not an error.</summary>
-        [Fact]
-        public void Errors_reported_during_a_send_are_returned_with_it()
-        {
-            var errors = new ConcurrentQueue<int>();
-            ErrorQueueManager.Instance.RegisterErrorsQueue(errors);
-            Messenger.Default.Send(new ErrorMessage(-113));
-            Messenger.Default.Send(new ErrorMessage());
-            ErrorQueueManager.Instance.UnregisterErrorsQueue(errors);
-            Messenger.Default.Send(new ErrorMessage(-222));
-
-            Assert.Equal(new[] { -113 }, errors);
         }
     }
 }
