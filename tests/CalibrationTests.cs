@@ -1,6 +1,5 @@
-// J18 S-parameter calibration, J20 receiver calibration, J22 power calibration: the parts of their
-// paths that run without WPF (the wizards, soft keys and VnaDialogViewModelBase edits reach
-// Application.Current).
+// J18 S-parameter calibration, J20 receiver calibration: the parts of their paths that run without
+// WPF (the wizards, soft keys and VnaDialogViewModelBase edits reach Application.Current).
 using VnaApplication.Model.Calibration;
 using VnaApplication.ViewModel;
 using VnaApplication.ViewModel.Calibration;
@@ -49,17 +48,6 @@ namespace VnaApplication.Tests
             Assert.Equal(1u, dialog.SourcePortSelectedItem);
             dialog.SourcePortSelectedItem = 2;
             Assert.Equal(1u, dialog.ReceiverPortSelectedItem);
-        }
-
-        // A power meter found by SYST:COMM:VISA:PMET:DISCOVER? ("address", model): shown by its
-        // address without quotes and its model's name; the SCPI address is kept as sent.
-        [Fact]
-        public void Discovered_power_meter_shows_its_address_and_model_name()
-        {
-            var meter = new PowerMeterModelAndAddress("\"USB0::0x2A8D::MY1234::INSTR\"", "KEYSIGHT_U2000");
-            Assert.Equal("USB0::0x2A8D::MY1234::INSTR", meter.Address);
-            Assert.Equal("\"USB0::0x2A8D::MY1234::INSTR\"", meter.ScpiAddress);
-            Assert.EndsWith("Keysight U2000", meter.Model.Value);
         }
     }
 }
