@@ -67,7 +67,7 @@ namespace VnaApplication.Tests
         /// <summary>USB disconnect and change events never lead to a connection and leave the last instrument; a lost
         /// calibration forgets it, so no reconnect follows.</summary>
         [Fact]
-        public void Discovery_IgnoresUsbEventsAndForgetsTheInstrumentOnLostCalibration()
+        public void Usb_events_are_ignored_and_a_lost_calibration_forgets_the_instrument()
         {
             WithManager(manager =>
             {

@@ -25,7 +25,7 @@ namespace VnaApplication.Tests
         /// the instrument's start-up reports reach State through the handler (and are announced), the active channel
         /// follows the active window and every trace gets its Y-axis label.</summary>
         [Fact]
-        public void StartUp_StoresTheInstrumentsReportsFollowsTheActiveChannelAndSetsTheYAxisLabels()
+        public void Start_up_stores_the_instruments_reports_follows_the_active_channel_and_sets_the_y_axis_labels()
         {
             var state = ProgramState.State;
             var handler = ViewModelLocator.Instance.ApiCallbacksHandler;
@@ -62,7 +62,7 @@ namespace VnaApplication.Tests
         /// <summary>J03 rests on State.Update: a report is a change (and is announced) only when its value or its range
         /// changes; a report without a range keeps the range held.</summary>
         [Fact]
-        public void StateUpdate_IsAChangeOnlyWhenTheValueOrItsRangeChanges()
+        public void State_update_is_a_change_only_when_the_value_or_its_range_changes()
         {
             var state = new State();
             var key = new StateDataItemKey("state.Channel.StimulusSettings.NumberOfPoints", 0);
@@ -78,7 +78,7 @@ namespace VnaApplication.Tests
         /// <summary>J02: ViewModelLocator.Cleanup's ApiCallbacksHandler.Cleanup deinitializes the API (the instrument
         /// session ends) and unregisters the callbacks (the instrument's next reports reach nothing).</summary>
         [Fact]
-        public void Cleanup_DeinitializesTheApiAndUnregistersTheCallbacks()
+        public void Cleanup_deinitializes_the_api_and_unregisters_the_callbacks()
         {
             var stimulus = new List<StimulusSettingUpdateMessage>();
             var recipient = new object();

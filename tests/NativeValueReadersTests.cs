@@ -36,7 +36,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void TypeNames_MapScalarsEnumsStructsAndVectorElements()
+        public void Type_names_map_scalars_enums_structs_and_vector_elements()
         {
             var names = new TypeNameToCSType();
 
@@ -50,7 +50,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void ReadStruct_ReadsAnEnumFromFourBytesAndAStringByteByByte()
+        public void ReadStruct_reads_an_enum_from_four_bytes_and_a_string_byte_by_byte()
         {
             var format = WithNative(BitConverter.GetBytes(12u), p => PtrReaders.ReadStruct(p, 4, typeof(TRACE_DATA_FORMAT)));
             var text = WithNative(Encoding.ASCII.GetBytes("abc"), p => PtrReaders.ReadStruct(p, 3, typeof(string)));
@@ -60,7 +60,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void ReadList_StepsByTheStructSize()
+        public void ReadList_steps_by_the_struct_size()
         {
             var bytes = Frequency(1e6, FrequencyUnitsEnum.HZ).Concat(Frequency(2.5, FrequencyUnitsEnum.GHZ)).ToArray();
 
@@ -71,7 +71,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void ReadList_OfLicenceRecordsStepsByEachRecordsOwnLength()
+        public void ReadList_of_licence_records_steps_by_each_records_own_length()
         {
             int fields = typeof(LicenseInfoItemStruct).GetFields().Length;
             var first = Enumerable.Range(0, fields).Select(i => i == 0 ? "FEATURE-A" : "x");

@@ -50,7 +50,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void SessionAnswersTheLineProtocol()
+        public void Session_answers_the_line_protocol()
         {
             using (var c = Connect())
             {
@@ -92,7 +92,7 @@ namespace VnaApplication.Tests
         }
 
         [Fact]
-        public void InitFailsWithoutAKnownSerialAndASecondClientIsRejected()
+        public void Init_fails_without_a_known_serial_and_a_second_client_is_rejected()
         {
             using (var c = Connect())
             {

@@ -23,7 +23,7 @@ namespace VnaApplication.Tests
 
         /// <summary>J11 / J26: the key EnumViewModel builds for a value, ENUM_&lt;TYPE&gt;_&lt;VALUE&gt; upper-cased.</summary>
         [Fact]
-        public void EveryValueOfTheApiEnumsHasItsText()
+        public void Every_value_of_the_api_enums_has_its_text()
         {
             var missing = from t in typeof(SweepType).Assembly.GetTypes()
                           where t.IsEnum && t.Namespace == typeof(SweepType).Namespace
@@ -38,7 +38,7 @@ namespace VnaApplication.Tests
         /// <summary>J01 / J07: every element of the menu tree names a command key ViewModelLocator registers and a
         /// title text; every shortcut names an item of the tree (eight keys a menu, the rest in COMMAND_MORE).</summary>
         [Fact]
-        public void MenuTreeAndShortcutsNameWhatTheProgramKnows()
+        public void Menu_tree_and_shortcuts_name_what_the_program_knows()
         {
             var registered = Regex.Matches(Source("ViewModel/ViewModelLocator.cs"), "_CommandBaseFactory\\.Register\\(\"(\\w+)\"")
                 .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
@@ -73,7 +73,7 @@ namespace VnaApplication.Tests
 
         /// <summary>J13: each display layout places each window of its name once, as the panes w0..w15.</summary>
         [Fact]
-        public void LayoutsPlaceTheirWindowsOnce()
+        public void Layouts_place_their_windows_once()
         {
             foreach (var name in new[] { "D1", "D1_2", "D12", "D1_2_3", "D12_34", "D12_34_56", "D1_1_2", "D112", "D12_33", "D13_23",
                 "D123", "D1234_5678", "D123_456", "D123_456_789", "D11_23", "D12_13", "D1234", "D1_2_3_4", "D12_34_56_78",

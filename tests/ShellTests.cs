@@ -21,7 +21,7 @@ namespace VnaApplication.Tests
         /// <summary>J25: the status bar shows the text and description of the id the last ErrorMessage carries
         /// (ErrorId_M&lt;n&gt; for negative SCPI ids), and nothing once the error is removed.</summary>
         [Fact]
-        public void StatusBar_LastErrorTextAndDescriptionFollowTheErrorMessage()
+        public void Status_bar_last_error_text_and_description_follow_the_error_message()
         {
             var manager = new LocalizationManager();
 
@@ -37,7 +37,7 @@ namespace VnaApplication.Tests
         /// <summary>J26: switching the language (:GUI:CULTURE) sets the culture of both string tables, keeps the choice
         /// for the next start and re-evaluates every translated text; an unknown code reads as English.</summary>
         [Fact]
-        public void Language_SwitchSetsTheTablesCultureKeepsItAndRetranslatesTheTexts()
+        public void Language_switch_sets_the_tables_culture_keeps_it_and_retranslates_the_texts()
         {
             var saved = RegistryManager.Instrument.CurLang;
             var manager = new LocalizationManager();
