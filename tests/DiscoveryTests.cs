@@ -1,4 +1,4 @@
-// J05 connect an instrument: discovery through DiscoveryManager, the base of UsbDiscoveryManager and
+// J05 connect an instrument (and J06 Forget): discovery through DiscoveryManager, the base of UsbDiscoveryManager and
 // TcalDiscoveryManager, over USBDiscoverApiWrapper and the stand-in. The managers themselves take their API from
 // ViewModelLocator and connect through ScpiCommand with the busy indicator, which reaches the WPF dispatcher; the
 // stand-in is connected with the text UsbDiscoveryManager.ConnectAppToInstrument sends, through ScpiCommand without it.
