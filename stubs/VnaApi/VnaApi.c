@@ -30,6 +30,7 @@
 #define DISPLAY_DATA_FORMATTED     0  /* DisplayDataType.DATA (formatted data) */
 #define REASON_INITIAL_INVENTORY   0  /* CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED */
 #define REASON_CONFIGURATION_CHANGE 1 /* CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE */
+#define REASON_USB_CHANGE          2  /* CONNECTION_UPDATE_REASON.USB_CHANGE */
 #define ERROR_UNDEFINED_HEADER  (-113) /* SCPI error -113, "Undefined header" */
 #define NONE 255                      /* channel / trace: none */
 
@@ -366,15 +367,16 @@ static const char *lookup(const char *header)
     return NULL;
 }
 
-static void *report_usb_change(void *unused);
-static void *report_tcal_change(void *unused);
+static void *report_usb_change(void *reason);
+static void *report_tcal_change(void *reason);
 
 /* A connect or disconnect is reported to discovery from a thread of its own, as the instrument's software
-   reports it: the program's handler may send commands and wait for them. */
-static void report_later(void *(*report)(void *))
+   reports it: the program's handler may send commands and wait for them. A connect is a configuration
+   change; a disconnect only changes the list, so that the program does not connect again at once. */
+static void report_later(void *(*report)(void *), int reason)
 {
     pthread_t thread;
-    if (pthread_create(&thread, NULL, report, NULL) == 0) pthread_detach(thread);
+    if (pthread_create(&thread, NULL, report, (void *)(intptr_t)reason) == 0) pthread_detach(thread);
 }
 
 /* The returned text is freed by the managed marshaller, so it is always a malloc'ed copy. */
@@ -385,6 +387,7 @@ char *SendScpiCmd(const char *command)
     size_t n;
     char *reply = NULL;
     void *(*report)(void *) = NULL;
+    int reason = REASON_CONFIGURATION_CHANGE;
     int undefined = 0;
 
     if (command == NULL) return strdup("");
@@ -411,12 +414,14 @@ char *SendScpiCmd(const char *command)
         } else if (strcasecmp(header, "SYST:DISC") == 0 || strcasecmp(header, "SYSTem:DISConnect") == 0) {
             connected_uid[0] = '\0';
             report = report_usb_change;
+            reason = REASON_USB_CHANGE;
         } else if (strcasecmp(header, "SYST:ECAL:CONN") == 0 || strcasecmp(header, "SYSTem:ECAL:CONNect") == 0) {
             strncpy(tcal_connected_uid, value, sizeof tcal_connected_uid - 1);
             report = report_tcal_change;
         } else if (strcasecmp(header, "SYST:ECAL:DISC") == 0 || strcasecmp(header, "SYSTem:ECAL:DISConnect") == 0) {
             tcal_connected_uid[0] = '\0';
             report = report_tcal_change;
+            reason = REASON_USB_CHANGE;
         } else if (header[0] != '\0') {
             store(header, value);
         }
@@ -424,7 +429,7 @@ char *SendScpiCmd(const char *command)
     pthread_mutex_unlock(&lock);
     /* A query of a header it holds no value for is answered as an undefined header. */
     if (undefined && add_error_cb) add_error_cb(ERROR_UNDEFINED_HEADER, "Undefined header", header);
-    if (report) report_later(report);
+    if (report) report_later(report, reason);
     return reply ? reply : strdup("");
 }
 
@@ -457,17 +462,15 @@ static void report_record(DiscoverCb cb, const char *const record[14], int reaso
     if (cb) cb(buffer, 1, reason);
 }
 
-static void *report_usb_change(void *unused)
+static void *report_usb_change(void *reason)
 {
-    (void)unused;
-    report_record(discover_cb, RECORD, REASON_CONFIGURATION_CHANGE);
+    report_record(discover_cb, RECORD, (int)(intptr_t)reason);
     return NULL;
 }
 
-static void *report_tcal_change(void *unused)
+static void *report_tcal_change(void *reason)
 {
-    (void)unused;
-    report_record(tcal_discover_cb, TCAL_RECORD, REASON_CONFIGURATION_CHANGE);
+    report_record(tcal_discover_cb, TCAL_RECORD, (int)(intptr_t)reason);
     return NULL;
 }
 
