@@ -36,10 +36,12 @@ namespace VnaApplication
                 // deferred Show below runs.
                 Hide();
                 WindowState = System.Windows.WindowState.Minimized;
-                InitializeComponent();
                 // Built here, not by a XAML binding (whose engine would swallow the exception), so a
-                // failure to load VnaApi.dll reaches the catch below.
-                DataContext = ViewModel.ViewModelLocator.Instance.Main;
+                // failure to load VnaApi.dll reaches the catch below; and before InitializeComponent,
+                // whose bindings to the locator (the status bar) read the state its start-up reports.
+                var main = ViewModel.ViewModelLocator.Instance.Main;
+                InitializeComponent();
+                DataContext = main;
                 // The order of this list is the index space used by ActiveWindow and GraphWindows,
                 // so pane n must sit at index n.
                 _windows = new List<RadPane> { w0, w1, w2, w3, w4, w5, w6, w7, w8, w9, w10, w11, w12, w13, w14, w15 };
