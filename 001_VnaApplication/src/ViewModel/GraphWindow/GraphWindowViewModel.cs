@@ -47,6 +47,8 @@ namespace VnaApplication.ViewModel.GraphWindow
             WindowId = windowId;
             _NumberOfWindows = Convert.ToInt32(_State.GetItem("state.NumberOfGraphWindows"));
 
+            // The sweep handler comes first: the trace list places each trace's markers through it.
+            _SweepTypeStateManager = new SweepTypeStateManager(this);
             TracesInfo = new TracesInfoViewModel(this);
             TracesManager = new TracesDataManagerViewModel(this);
             BandwidthMarkersManager = new BandwidthMarkersManagerViewModel(this);
@@ -55,7 +57,6 @@ namespace VnaApplication.ViewModel.GraphWindow
             TracesManager.UpdateSelectedTrace(Convert.ToInt32(_State.GetWindowItem("state.GraphWindow[].ActiveTrace", WindowId)));
             BandwidthMarkersManager.Init();
             GatingMarkersManagerViewModel = new GatingMarkersManagerViewModel(this);
-            _SweepTypeStateManager = new SweepTypeStateManager(this);
             _SweepTypeStateManager.SetChannel(ChannelNumber);
 
             MessengerInstance.Register<UpdateWindowPropertyMessage>(this, UpdateWindowPropertyMessage.GenerateToken("state.GraphWindow[].ChannelId", WindowId), e =>
