@@ -72,8 +72,26 @@ namespace Telerik.Windows.Controls.ChartView
         internal virtual double FromRatio(double ratio) => Minimum + ratio * (Maximum - Minimum);
     }
 
+    /// <summary>MajorStep (0: chosen by the axis) and TickOrigin (the value a tick falls on) are held.</summary>
     public class LinearAxis : NumericalAxis
     {
+        public static readonly DependencyProperty MajorStepProperty = DependencyProperty.Register(
+            "MajorStep", typeof(double), typeof(LinearAxis), new PropertyMetadata(0.0));
+
+        public double MajorStep
+        {
+            get => (double)GetValue(MajorStepProperty);
+            set => SetValue(MajorStepProperty, value);
+        }
+
+        public static readonly DependencyProperty TickOriginProperty = DependencyProperty.Register(
+            "TickOrigin", typeof(double), typeof(LinearAxis), new PropertyMetadata(0.0));
+
+        public double TickOrigin
+        {
+            get => (double)GetValue(TickOriginProperty);
+            set => SetValue(TickOriginProperty, value);
+        }
     }
 
     /// <summary>Values are placed by their logarithm (the base does not change the placement).</summary>
