@@ -328,9 +328,11 @@ namespace VnaApplication.ViewModel.Commands
                 {
                     Messenger.Default.Register<PropertyPathMessage>(this, "state.Channel.ActiveTrace", e =>
                     {
-                        // Trace changes on other channels are ignored.
+                        // Trace changes on other channels are ignored. Active markers are per trace, so
+                        // the new trace brings its own.
                         if (e.Channel == _MultiWindowManager.ActiveChannel)
-                            Key = new PropertyKey(Key.Path, Key.ChannelId, Convert.ToInt32(e.Value), Key.MarkerNumber);
+                            Key = new PropertyKey(Key.Path, Key.ChannelId, Convert.ToInt32(e.Value)
+                                                  , IsPropertyMarkerDepended ? (int?)_State.GetActiveMarker(e.Channel.Value, Convert.ToInt32(e.Value)) : Key.MarkerNumber);
                     });
                 }
 
