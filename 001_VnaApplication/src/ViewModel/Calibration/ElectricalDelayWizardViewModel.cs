@@ -93,7 +93,7 @@ namespace VnaApplication.ViewModel.Calibration
                     // again. Once the converted values match, nothing more is set.
                     if (((Length)DialogProperties[DELAY_LENGTH].Property).GetAsDefaultUnit().Value != delayLengthObject.GetAsDefaultUnit().Value)
                     {
-                        DialogProperties[DELAY_LENGTH].SetAndUpdateProperty((Length)delayLengthObject.Normalize);
+                        DialogProperties[DELAY_LENGTH].Property = (Length)delayLengthObject.Normalize;
                     }
                 }
                 catch { }
@@ -117,7 +117,7 @@ namespace VnaApplication.ViewModel.Calibration
 
                     if (((Time)DialogProperties[DELAY_TIME].Property).GetAsDefaultUnit().Value != delayTimeObject.GetAsDefaultUnit().Value)
                     {
-                        DialogProperties[DELAY_TIME].SetAndUpdateProperty((Time)delayTimeObject.Normalize);
+                        DialogProperties[DELAY_TIME].Property = (Time)delayTimeObject.Normalize;
                     }
                 }
                 catch { }
