@@ -202,7 +202,8 @@ namespace VnaApplication.ViewModel.Calibration
                 crvm.SetInitParameters(null, "CalibrationRecord", String.Format("line{0}{1}", a, b),
                     String.Format(":SENS{{ch}}:CORR:COLL:TRLL {0},{1};*OPC?;:SENS{{ch}}:CORR:COLL:TRLL {2},{3};*OPC?", a, b, b, a), "", "");
                 crvm.Title = new TranslatedItem(() => String.Format(Resources.PORTS_FORMAT, a, b));
-                crvm.PortName = String.Format("Port {0} {1}", a, b);
+                // The step status is keyed by port name and title, which the Thru of the same pair shares.
+                crvm.PortName = String.Format("Line {0} {1}", a, b);
                 return crvm;
             });
             section.CalibrationRecords = new ObservableCollection<CalibrationRecordViewModel>(records);
