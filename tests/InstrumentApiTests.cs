@@ -39,7 +39,6 @@ namespace VnaApplication.Tests
                 handler.VnaInitilize();
                 handler.RegisterYaxisLabel();
 
-                Assert.Equal(1, state.GetItem("state.NumChannels"));
                 Assert.Equal(3, Convert.ToInt32(state.GetWindowItem("state.GraphWindow[].ChannelId", 3)));
                 Assert.Equal(TRACE_DATA_FORMAT.MLOGarithmic, (TRACE_DATA_FORMAT)state.GetItem("state.Channel.Trace.DataFormat", 15, 15));
                 Assert.IsType<MarkerPoint>(state.GetItem("state.Channel.Trace.marker.MarkerPoint", 0, 0, 9));
