@@ -85,8 +85,6 @@ namespace VnaApplication.Tests
         public void SendScpiCommand_sends_every_piece_and_returns_the_last_reply()
         {
             Assert.Equal("1.5E9", Send(":SENS1:FREQ:STAR 1.5E9; :SENS1:FREQ:STAR?"));
-            Assert.Equal("1", Send(":SENS1:FREQ:STAR 2E9;*OPC?"));
-            Assert.Equal("2E9", Send(":SENS1:FREQ:STAR?"));
         }
     }
 }

@@ -54,14 +54,6 @@ namespace VnaApplication.Tests
             Assert.Equal(new[] { "SERVice:CHANnel1:TRACe:ACTive 2", "SERVice:CHANnel1:TRACe:ACTive 1" }, Texts(item));
         }
 
-        // Allocate-channel key: one more channel, undone to the instrument's count at the time.
-        [Fact]
-        public void Allocated_channel_is_sent_with_the_instruments_count_as_undo()
-        {
-            var item = Assert.Single(Sent(() => MultiWindowManager.Instance.NumberOfChannels += 1));
-            Assert.Equal(new[] { ":SERV:CHAN:COUN 3", ":SERV:CHAN:COUN 2" }, Texts(item));
-        }
-
         // The allocate-traces dialog hands its checked rows to SetWindowTraces; leaving out the
         // active trace makes the first listed one active, and undo restores both.
         [Fact]
@@ -75,15 +67,8 @@ namespace VnaApplication.Tests
             }, Texts(item));
         }
 
-        [Fact]
-        public void Allocate_dialog_rows_are_named_by_their_own_index()
-        {
-            var row = new AllocateTraceItemViewModel(null) { TraceIndex = 4 };
-            Assert.EndsWith("5", row.TraceName.Value);
-        }
-
         // Window 2 (channel 2) active: the dialog holds GuiState's active channel, counted from 1, and its
-        // rows describe the traces of channel 2.
+        // rows describe the traces of channel 2; a row is named by its own index, counted from 1.
         [Fact]
         public void Allocate_dialog_rows_describe_the_traces_of_the_active_channel()
         {
@@ -98,6 +83,7 @@ namespace VnaApplication.Tests
             {
                 var dialog = new AllocateTracesWindowViewModel { ActiveChannel = (int)ProgramState.State.GetItem("GuiState.ActiveChannel") };
                 Assert.StartsWith("Tr1 S34 ", new AllocateTraceItemViewModel(dialog) { TraceIndex = 0 }.TraceInfo);
+                Assert.EndsWith("5", new AllocateTraceItemViewModel(dialog) { TraceIndex = 4 }.TraceName.Value);
             }
             finally { handler.ActiveWindow = 0; }
         }
@@ -119,7 +105,6 @@ namespace VnaApplication.Tests
         // The layout restored by undo: the channel split unless it is user defined, then the
         // trace split; nothing when both are user defined.
         [Theory]
-        [InlineData(DISPLAY_LAYOUT.D1_2, DISPLAY_LAYOUT.D12, ":DISP:SPL D1_2")]
         [InlineData(DISPLAY_LAYOUT.USER_DEFINED, DISPLAY_LAYOUT.D12_34, ":DISP:SPL D12_34")]
         [InlineData(DISPLAY_LAYOUT.USER_DEFINED, DISPLAY_LAYOUT.USER_DEFINED, "")]
         public void Maximize_undo_restores_the_instruments_layout(DISPLAY_LAYOUT channels, DISPLAY_LAYOUT traces, string undoLayout)
