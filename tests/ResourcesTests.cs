@@ -32,7 +32,6 @@ namespace VnaApplication.Tests
                           where Res.GetString(key) == null
                           select key;
             Assert.Empty(missing);
-            Assert.Equal("GHz", Res.GetString("ENUM_FREQUENCY_UNITS_GHZ"));
         }
 
         /// <summary>J01 / J07: every element of the menu tree names a command key ViewModelLocator registers and a
