@@ -84,7 +84,7 @@ namespace VnaApplication.Tests
         }
 
         /// <summary>J06 Forget (TcalConfigureViewModel) drops the name given to the T-Cal module, so the next
-        /// discovery shows it unnamed (slip: the instrument's key was removed instead).</summary>
+        /// discovery shows it unnamed.</summary>
         [Fact]
         public void Forget_drops_the_name_given_to_a_tcal_module()
         {

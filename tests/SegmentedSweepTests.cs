@@ -1,5 +1,6 @@
 // J23 segmented sweep: the dialog's segment table, built from the instrument's segments, validated.
 using System.Collections.Generic;
+using VnaApplication.Model;
 using VnaApplication.Model.VnaStateTypes;
 using VnaApplication.Services.VnaApiInterface;
 using VnaApplication.ViewModel;
@@ -65,6 +66,22 @@ namespace VnaApplication.Tests
             Assert.True(dialog.ValidateSegements());
             dialog.SweepSegments[0].Stop.ValueWithUnits = new Frequency(0.5, Frequency.Units.GHz);
             Assert.False(dialog.ValidateSegements());
+        }
+
+        // State.Update reports a change only when AreDiffrent says so, which asks CompareTo: an
+        // equal descriptor sent again by the instrument must compare as 0.
+        [Fact]
+        public void SegmentedSweepDescriptor_equal_copy_compares_as_no_change()
+        {
+            var sent = new SegmentedSweepDescriptor
+            {
+                SegmentedTime = 0.5, Mode = SegmentedSweepSpanMode.MODE1, PowerPerSegment = true,
+                NumberOfSegments = 3, NumberOfPoints = 201
+            };
+            Assert.Equal(0, sent.CompareTo(sent.Clone()));
+            var other = sent.Clone();
+            other.NumberOfPoints = 101;
+            Assert.Equal(1, sent.CompareTo(other));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace VnaApplication.Tests
             Assert.Equal(new[] { ":SENS1:FREQ:STAR 2000000000", ":SENS1:FREQ:STAR 1000000" }, Texts(item));
         }
 
-        // Slip: the kit of the sent command reaches its undo ({kit}).
+        // The kit of the sent command reaches its undo ({kit}).
         [Fact]
         public void DefaultUndo_keeps_kit()
         {
@@ -36,7 +36,7 @@ namespace VnaApplication.Tests
             Assert.Equal(":SENS1:CORR:COLL:CKIT3:LAB \"Old\"", item.UndoCommand.ToString());
         }
 
-        // Slip: Undo="#SetMarker()" restores the marker's state, the active marker and its position, with headers
+        // Undo="#SetMarker()" restores the marker's state, the active marker and its position, with headers
         // as the instrument reads them (no space after a colon).
         [Fact]
         public void SetMarker_undo_headers_have_no_space()
