@@ -12,32 +12,21 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         Cancel = 2,
     }
 
-    /// <summary>Open dialog for a file or, with <see cref="IsFolderPicker"/>, a folder.</summary>
+    /// <summary>Open dialog for a folder (the project always sets <see cref="IsFolderPicker"/>).</summary>
     public class CommonOpenFileDialog
     {
-        /// <summary>When true the dialog picks a folder instead of a file.</summary>
         public bool IsFolderPicker { get; set; }
 
-        /// <summary>The chosen file or folder path, after an Ok result.</summary>
+        /// <summary>The chosen folder path, after an Ok result.</summary>
         public string FileName { get; private set; } = "";
 
         public CommonFileDialogResult ShowDialog()
         {
-            if (IsFolderPicker)
-            {
-                using (var dlg = new FolderBrowserDialog())
-                {
-                    if (dlg.ShowDialog() != DialogResult.OK)
-                        return CommonFileDialogResult.Cancel;
-                    FileName = dlg.SelectedPath;
-                    return CommonFileDialogResult.Ok;
-                }
-            }
-            using (var dlg = new OpenFileDialog())
+            using (var dlg = new FolderBrowserDialog())
             {
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return CommonFileDialogResult.Cancel;
-                FileName = dlg.FileName;
+                FileName = dlg.SelectedPath;
                 return CommonFileDialogResult.Ok;
             }
         }

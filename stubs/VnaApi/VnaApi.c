@@ -371,8 +371,7 @@ static void *report_usb_change(void *reason);
 static void *report_tcal_change(void *reason);
 
 /* A connect or disconnect is reported to discovery from a thread of its own, as the instrument's software
-   reports it: the program's handler may send commands and wait for them. A connect is a configuration
-   change; a disconnect only changes the list, so that the program does not connect again at once. */
+   reports it: a connect as a configuration change, a disconnect as a USB change. */
 static void report_later(void *(*report)(void *), int reason)
 {
     pthread_t thread;

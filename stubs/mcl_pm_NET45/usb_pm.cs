@@ -9,9 +9,9 @@ namespace mcl_pm_NET45
     public class usb_pm
     {
         /// <summary>Serial number of the one simulated sensor.</summary>
-        public const string SimulatedSerial = "11900000001";
+        private const string SimulatedSerial = "11900000001";
         /// <summary>Model name of the one simulated sensor.</summary>
-        public const string SimulatedModel = "PWR-SIM-6G";
+        private const string SimulatedModel = "PWR-SIM-6G";
 
         private bool _open;
 
