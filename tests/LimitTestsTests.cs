@@ -40,6 +40,18 @@ namespace VnaApplication.Tests
             dialog.UnRegister();
         }
     
+        // The instrument reports a trace's table again after each change: State takes the new rows in place of the held ones.
+        [Fact]
+        public void Reported_limit_table_replaces_the_one_held()
+        {
+            var row = new LimitTableEntry { Type = LIMIT_ENTRY_TYPE.LIMIT_FREQ, BeginStimulus = 1e9, EndStimulus = 2e9 };
+            Report("state.Channel.Trace.LimitTestTable", new List<object> { row }, 0, 0);
+            row.EndStimulus = 3e9;
+            Report("state.Channel.Trace.LimitTestTable", new List<object> { row }, 0, 0);
+            var held = (IEnumerable<object>)ProgramState.State.GetItem("state.Channel.Trace.LimitTestTable", 0, 0);
+            Assert.Equal(3e9, ((LimitTableEntry)Assert.Single(held)).EndStimulus);
+        }
+
         [Fact]
         public void Ripple_table_shows_the_traces_bands_and_a_switched_band_is_a_change()
         {

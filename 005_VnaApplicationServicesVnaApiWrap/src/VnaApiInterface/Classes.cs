@@ -47,8 +47,12 @@ namespace VnaApplication.Services.VnaApiInterface
     /// null; read natively with Marshal.PtrToStructure.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public class RippleTestResult
+    public class RippleTestResult : System.IComparable
     {
         public double RippleValue;
+
+        /// <summary>State compares reported results with the ones it holds one by one (as IComparable):
+        /// 0 when the values match, else 1.</summary>
+        public int CompareTo(object obj) => RippleValue == ((RippleTestResult)obj).RippleValue ? 0 : 1;
     }
 }

@@ -100,13 +100,17 @@ namespace VnaApplication.Services.VnaApiInterface
     /// sends its rows.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct LimitTableEntry
+    public struct LimitTableEntry : System.IComparable
     {
         public LIMIT_ENTRY_TYPE Type;
         public double BeginStimulus;
         public double EndStimulus;
         public double BeginResponse;
         public double EndResponse;
+
+        /// <summary>State compares a reported table with the one it holds row by row (as IComparable):
+        /// 0 when every field matches, else 1.</summary>
+        public int CompareTo(object obj) => Equals(obj) ? 0 : 1;
     }
 
     /// <summary>
