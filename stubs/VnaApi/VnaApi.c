@@ -6,7 +6,8 @@
  * callbacks, reports at initialization the start-up state the program reads while it builds
  * its views (plain values, by loops over the slots), answers SendScpiCmd plainly, reports
  * one made-up instrument and one made-up T-Cal module to discovery, reports each connect or
- * disconnect to discovery, and answers a query it holds no value for with an SCPI error.
+ * disconnect to discovery, reports a T-Cal calibration's progress as done, and answers a
+ * query it holds no value for with an SCPI error.
  * It measures nothing. Built with gcc as libVnaApi.so, which Mono's DllImport("VnaApi.dll")
  * finds beside the assembly.
  *
@@ -28,17 +29,23 @@
 #define TRACE_SEVERITY_INFO        3  /* TRACE_SEVERITY.Info */
 #define FREQUENCY_UNIT_HZ          0  /* FrequencyUnitsEnum.HZ */
 #define DISPLAY_DATA_FORMATTED     0  /* DisplayDataType.DATA (formatted data) */
+#define TIME_UNIT_SEC              1  /* TimeUnitsEnum.SEC */
+#define STANDARD_TYPE_ARBI         4  /* STANDARD_TYPE.ARBI (0..3: OPEN, SHORt, LOAD, THRU) */
 #define REASON_INITIAL_INVENTORY   0  /* CONNECTION_UPDATE_REASON.INSTRUMENT_USB_CONNECTED */
 #define REASON_CONFIGURATION_CHANGE 1 /* CONNECTION_UPDATE_REASON.INSTRUMENT_CONFIGURATION_CHANGE */
 #define REASON_USB_CHANGE          2  /* CONNECTION_UPDATE_REASON.USB_CHANGE */
 #define ERROR_UNDEFINED_HEADER  (-113) /* SCPI error -113, "Undefined header" */
 #define NONE 255                      /* channel / trace: none */
 
-/* The slots the GUI reads at start-up: 16 windows, 16 channels of 16 traces, 10 markers, 20 kits.
-   One channel in one window is shown; window w shows channel w, which holds trace 0. */
+/* The slots the GUI reads at start-up: 16 windows, 16 channels of 16 traces, 10 markers, 20 kits of
+   8 subclasses and 21 standards, 2 ports. One channel in one window is shown; window w shows channel w,
+   which holds trace 0. */
 #define SLOTS 16
 #define NUM_MARKERS 10
 #define NUM_KITS 20
+#define NUM_SUBCLASSES 8
+#define NUM_STANDARDS 21
+#define NUM_PORTS 2
 
 typedef void (*PropertyUpdateCb)(const char *path, int channel, int trace, const char *type,
                                  const void *value, const void *min, const void *max, int size);
@@ -115,6 +122,11 @@ static void report_enum(const char *path, int ch, int tr, const char *type, int3
     report(path, ch, tr, type, &v, NULL, NULL, sizeof v);
 }
 
+static void report_string(const char *path, int ch, int tr, const char *v)
+{
+    report(path, ch, tr, "string", v, NULL, NULL, (int)strlen(v));
+}
+
 static void report_empty_list(const char *path, int ch, int tr, const char *element)
 {
     char type[160];
@@ -125,6 +137,15 @@ static void report_empty_list(const char *path, int ch, int tr, const char *elem
 /* ---- start-up ---------------------------------------------------------------------- */
 
 typedef struct { double value; } Power;                                   /* PowerStruct, dBm */
+typedef struct { double value; } Gain;                                    /* GainStruct, dB */
+typedef struct { double value; int32_t unit; } Time;                      /* TimeStruct, 16 bytes */
+typedef struct {                                                          /* SegmentedSweepDescriptorStruct */
+    double segmentedTime; int32_t mode;
+    int32_t ifBandwidthPerSegment, powerPerSegment, delayPerSegment, modePerSegment, sweepTimePerSegment;
+    uint32_t numberOfSegments, numberOfPoints;
+} SegmentedSweepDescriptor;
+typedef struct { int32_t type; double beginStimulus, endStimulus, maxRipple; } RippleBand; /* RippleBandStruct */
+#define INT_LIST "class std::vector<int,std::allocator<int> >"
 typedef struct { double stimulus; Complex graph, formatted; } MarkerPoint; /* MarkerPointStruct */
 typedef struct { double stimulus, response; int32_t isActive; } BandwidthMarker;
 
@@ -132,25 +153,82 @@ typedef struct { double stimulus, response; int32_t isActive; } BandwidthMarker;
 static const char *const TRACE_FLAGS_OFF[] = {
     "EnableMemoryTraceDisplay", "LimitTestEnable", "LimitTestEnableDisplayLines", "RippleTestEnable",
     "RippleTestEnableDisplayLines", "BandwidthTestEnable", "BandwidthTestDisplayMarker",
-    "BandwidthTestDisplayValues", "TimeDomainState.TimeDomainStateEnabled"
+    "BandwidthTestDisplayValues", "TimeDomainState.TimeDomainStateEnabled", "TimeDomainState.GatingEnabled"
 };
 static const char *const TRACE_ZEROS[] = {
     "ReferenceLevel", "ElectricalDelayPhaseOffset", "BandwidthTestResultBandwidth",
     "TimeDomainState.TimeDomainStart", "TimeDomainState.TimeDomainStop", "TimeDomainState.TimeDomainCenter",
     "TimeDomainState.TimeDomainSpan", "TimeDomainState.GateStart", "TimeDomainState.GateStop",
-    "TimeDomainState.GateCenter", "TimeDomainState.GateSpan"
+    "TimeDomainState.GateCenter", "TimeDomainState.GateSpan", "ElectricalDelayTime", "BandwidthTestMax",
+    "BandwidthTestMin"
 };
 static const char *const MARKER_FLAGS_OFF[] = { "Enabled", "BandwidthSearchEnable", "NotchSearchEnable" };
 static const char *const MARKER_ZEROS[] = {
     "BandwidthResultBandwidth", "BandwidthResultCenterFreq", "BandwidthResultQVal",
-    "NotchResultBandwidth", "NotchResultCenterFreq", "NotchResultQVal"
+    "NotchResultBandwidth", "NotchResultCenterFreq", "NotchResultQVal", "PeakExcursion",
+    "BandwidthSearchThreshold", "NotchSearchThreshold"
+};
+/* The numbers of a calibration standard that start at zero. */
+static const char *const STANDARD_ZEROS[] = {
+    "Delay", "Arbitrary", "C0", "C1", "C2", "C3", "L0", "L1", "L2", "L3", "Loss"
 };
 #define COUNT(a) ((int)(sizeof a / sizeof a[0]))
+
+/* A kit's subclasses (each port: Open 1, Short 2, Load 3, TRL reflect 2, thru / TRL thru / line 4 from
+   either port) and its standards (1 to 4 an open, short, load and thru, the rest arbitrary). */
+static void report_kit(int k)
+{
+    char path[96], label[24];
+    int32_t thru[NUM_PORTS] = { 4, 4 };
+    Frequency fmin = { 0, FREQUENCY_UNIT_HZ }, fmax = { STOP_HZ, FREQUENCY_UNIT_HZ };
+    int s, p, n, i;
+
+    for (s = 0; s < NUM_SUBCLASSES; s++) {
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Subclasses[%d].Label", k, s);
+        snprintf(label, sizeof label, "Subclass %d", s + 1);
+        report_string(path, NONE, NONE, label);
+        for (p = 0; p < NUM_PORTS; p++) {
+            static const char *const roles[] = { "Open", "Short", "Load", "TrlReflect" };
+            static const char *const lists[] = { "Thru", "TrlThru", "TrlLine" };
+            static const int32_t ids[] = { 1, 2, 3, 2 };
+            for (i = 0; i < COUNT(roles); i++) {
+                snprintf(path, sizeof path, "state.CalibrationKits[%d].Subclasses[%d].Ports[%d].%s", k, s, p, roles[i]);
+                report_int(path, NONE, NONE, ids[i]);
+            }
+            for (i = 0; i < COUNT(lists); i++) {
+                snprintf(path, sizeof path, "state.CalibrationKits[%d].Subclasses[%d].Ports[%d].%s", k, s, p, lists[i]);
+                report(path, NONE, NONE, INT_LIST, thru, NULL, NULL, sizeof thru);
+            }
+        }
+    }
+    for (n = 0; n < NUM_STANDARDS; n++) {
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].Label", k, n);
+        snprintf(label, sizeof label, "Standard %d", n + 1);
+        report_string(path, NONE, NONE, label);
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].File", k, n);
+        report_string(path, NONE, NONE, "");
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].Type", k, n);
+        report_enum(path, NONE, NONE, "enum STANDARD_TYPE", n < 4 ? n : STANDARD_TYPE_ARBI);
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].Character", k, n);
+        report_enum(path, NONE, NONE, "enum STANDARD_CHARACTER", 0);  /* COAXial */
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].FMin", k, n);
+        report(path, NONE, NONE, "class Frequency", &fmin, NULL, NULL, sizeof fmin);
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].FMax", k, n);
+        report(path, NONE, NONE, "class Frequency", &fmax, NULL, NULL, sizeof fmax);
+        snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].Z0", k, n);
+        report_double(path, NONE, NONE, 50);
+        for (i = 0; i < COUNT(STANDARD_ZEROS); i++) {
+            snprintf(path, sizeof path, "state.CalibrationKits[%d].Standards[%d].%s", k, n, STANDARD_ZEROS[i]);
+            report_double(path, NONE, NONE, 0);
+        }
+    }
+}
 
 static void report_instrument(void)
 {
     char path[96], label[16];
-    int w, k;
+    double rc = 100, rcmin = 1, rcmax = 150;
+    int w, k, p;
 
     report_int("state.NumChannels", NONE, NONE, 1);
     report_uint("state.NumberOfGraphWindows", NONE, NONE, 1);
@@ -165,6 +243,13 @@ static void report_instrument(void)
     report_bool("state.Port1LedStatus", NONE, NONE, 0);
     report_bool("state.Port2LedStatus", NONE, NONE, 0);
     report_bool("state.StateFileSaveAll", NONE, NONE, 0);
+    report_bool("state.TcalIsTemperatureStable", NONE, NONE, 1);
+    report_bool("state.EnableFrequencyDisplay", NONE, NONE, 1);
+    report_bool("state.EnableDisplayUpdate", NONE, NONE, 1);
+    report_double("state.Impedance", NONE, NONE, 50);
+    report_string("state.PowerMeterID", NONE, NONE, "");
+    report_string("state.PcHostId", NONE, NONE, "PC-HOST-0001");
+    report_string("state.InstrumentHostId", NONE, NONE, "SV1000123-HOST");
     report_enum("state.SplitToChannelsDisplayLayout", NONE, NONE, "enum DISPLAY_LAYOUT", 0);  /* D1 */
     report_enum("state.SplitToTacesDisplayLayout", NONE, NONE, "enum DISPLAY_LAYOUT", 0);
     report_enum("state.DisplayColorScheme", NONE, NONE, "enum DISPLAY_COLOR_SCHEME", 0);  /* NORMal */
@@ -173,10 +258,17 @@ static void report_instrument(void)
     report_enum("state.InstrumentMeasurementState", NONE, NONE, "enum INSTRUMENT_MEASUREMENT_STATE",
                 MEASUREMENT_IN_PROGRESS);
     report_empty_list("state.Options", NONE, NONE, "struct LicenseInfoItem");
+    for (p = 0; p < NUM_PORTS; p++) {
+        snprintf(path, sizeof path, "state.InstrumentPowerCalibrationState.RCFactor%d", p);
+        report(path, NONE, NONE, "double", &rc, &rcmin, &rcmax, sizeof rc);
+        snprintf(path, sizeof path, "state.InstrumentPowerCalibrationState.PowerSensorCalibrationTable%d", p);
+        report_empty_list(path, NONE, NONE, "class PowerSensorFactor");
+    }
     for (k = 0; k < NUM_KITS; k++) {
         snprintf(path, sizeof path, "state.CalibrationKits[%d].Label", k);
         snprintf(label, sizeof label, "Kit %d", k + 1);
-        report(path, NONE, NONE, "string", label, NULL, NULL, (int)strlen(label));
+        report_string(path, NONE, NONE, label);
+        report_kit(k);
     }
     /* A window's channel must be known before the active window is set. */
     for (w = 0; w < SLOTS; w++) {
@@ -184,7 +276,7 @@ static void report_instrument(void)
         snprintf(path, sizeof path, "state.GraphWindow[%d].ChannelId", w);
         report_int(path, NONE, NONE, w);
         snprintf(path, sizeof path, "state.GraphWindow[%d].TracesIds", w);
-        report(path, NONE, NONE, "class std::vector<int,std::allocator<int> >", traces, NULL, NULL, sizeof traces);
+        report(path, NONE, NONE, INT_LIST, traces, NULL, NULL, sizeof traces);
         snprintf(path, sizeof path, "state.GraphWindow[%d].ActiveTrace", w);
         report_int(path, NONE, NONE, 0);
     }
@@ -195,8 +287,19 @@ static void report_channel(int ch)
 {
     Frequency start = { START_HZ, FREQUENCY_UNIT_HZ }, stop = { STOP_HZ, FREQUENCY_UNIT_HZ };
     Frequency center = { (START_HZ + STOP_HZ) / 2, FREQUENCY_UNIT_HZ }, span = { STOP_HZ - START_HZ, FREQUENCY_UNIT_HZ };
-    Power pstart = { -10 }, pstop = { 0 }, pspan = { 10 };
+    Power pstart = { -10 }, pstop = { 0 }, pspan = { 10 }, pcenter = { -5 };
+    Power level = { -10 }, levelmin = { -50 }, levelmax = { 10 };
+    Frequency ifbw = { 1e3, FREQUENCY_UNIT_HZ }, ifbwmin = { 10, FREQUENCY_UNIT_HZ }, ifbwmax = { 5e5, FREQUENCY_UNIT_HZ };
+    Frequency cw = { 1e9, FREQUENCY_UNIT_HZ }, wgc = { 1e9, FREQUENCY_UNIT_HZ };
+    Time zero = { 0, TIME_UNIT_SEC }, tmax = { 100, TIME_UNIT_SEC }, actual = { 0.01, TIME_UNIT_SEC };
+    Gain loss = { 0 };
+    Frequency freq1 = { 1e9, FREQUENCY_UNIT_HZ }, freq2 = { 2e9, FREQUENCY_UNIT_HZ };
+    SegmentedSweepDescriptor segmented = { 0, 0, 0, 0, 0, 0, 0, 0, 0 };
     int32_t points = NUM_POINTS, pmin = 2, pmax = 10001;
+    int32_t tcalPath[NUM_PORTS] = { 0, 1 }, average = 1, averagemin = 1, averagemax = 100;
+    double tolerance = 0.1, tolerancemin = 0, tolerancemax = 5;
+    char path[112];
+    int p;
 
     report_int("state.Channel.ActiveTrace", ch, NONE, 0);
     report_uint("state.Channel.NumberOfTraces", ch, NONE, 1);
@@ -217,6 +320,55 @@ static void report_channel(int ch)
     report("state.Channel.StimulusSettings.PowerSettings.Stop", ch, NONE, "class Power", &pstop, NULL, NULL, sizeof pstop);
     report("state.Channel.StimulusSettings.PowerSettings.Span", ch, NONE, "class Power", &pspan, NULL, NULL, sizeof pspan);
     report("state.Channel.StimulusSettings.NumberOfPoints", ch, NONE, "int", &points, &pmin, &pmax, sizeof points);
+    report("state.Channel.StimulusSettings.PowerSettings.Center", ch, NONE, "class Power", &pcenter, NULL, NULL, sizeof pcenter);
+    report("state.Channel.StimulusSettings.PowerSettings.Frequency", ch, NONE, "class Frequency", &cw, NULL, NULL, sizeof cw);
+    report("state.Channel.StimulusSettings.PowerLevel", ch, NONE, "class Power", &level, &levelmin, &levelmax, sizeof level);
+    report("state.Channel.IfBandwidth", ch, NONE, "class Frequency", &ifbw, &ifbwmin, &ifbwmax, sizeof ifbw);
+    report("state.Channel.RequestedSweepTime", ch, NONE, "class Time", &zero, &zero, &tmax, sizeof zero);
+    report("state.Channel.SweepDelay", ch, NONE, "class Time", &zero, &zero, &tmax, sizeof zero);
+    report("state.Channel.ActualSweepTime", ch, NONE, "class Time", &actual, NULL, NULL, sizeof actual);
+    report_enum("state.Channel.XSpacingMode", ch, NONE, "enum CHANNEL_X_SPACING_MODE", 0);  /* LINear */
+    report_bool("state.Channel.AveragingEnabled", ch, NONE, 0);
+    report_int("state.Channel.AveragingCount", ch, NONE, 1);
+    report_bool("state.Channel.EnableChannelTitleDisplay", ch, NONE, 0);
+    report_empty_list("state.Channel.StimulusSettings.SweepSegments", ch, NONE, "class SweepSegmentEntry");
+    report("state.Channel.StimulusSettings.SegmentedSweepDescriptor", ch, NONE, "class SegmentedSweepDescriptor",
+           &segmented, NULL, NULL, sizeof segmented);
+    report_int("state.Channel.CalibrationState.SelectedSubclass", ch, NONE, 1);
+    report_double("state.Channel.CalibrationState.VelocityFactor", ch, NONE, 1);
+    report_enum("state.Channel.CalibrationState.ElectricalDelayMedium", ch, NONE, "enum ELECTRICAL_DELAY_MEDIUM", 0);  /* COAX */
+    report("state.Channel.CalibrationState.ElectricalDelayWGC", ch, NONE, "class Frequency", &wgc, NULL, NULL, sizeof wgc);
+    report_bool("state.Channel.CalibrationState.PortExtensionEnabled", ch, NONE, 0);
+    report_enum("state.Channel.CalibrationState.TcalCharacterizationID", ch, NONE, "UCHAR", 0);  /* factory */
+    report_bool("state.Channel.CalibrationState.TcalAutoOrientation", ch, NONE, 1);
+    report("state.Channel.CalibrationState.TcalPath", ch, NONE, INT_LIST, tcalPath, NULL, NULL, sizeof tcalPath);
+    report_uint("state.Channel.CalibrationState.TcalProgressPercent", ch, NONE, 0);
+    for (p = 0; p < NUM_PORTS; p++) {
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].Delay", p);
+        report(path, ch, NONE, "class Time", &zero, NULL, NULL, sizeof zero);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].DcLoss", p);
+        report(path, ch, NONE, "class Gain", &loss, NULL, NULL, sizeof loss);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].LossCorrection1Enabled", p);
+        report_bool(path, ch, NONE, 0);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].LossCorrection2Enabled", p);
+        report_bool(path, ch, NONE, 0);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].Loss1", p);
+        report(path, ch, NONE, "class Gain", &loss, NULL, NULL, sizeof loss);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].Loss2", p);
+        report(path, ch, NONE, "class Gain", &loss, NULL, NULL, sizeof loss);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].Freq1", p);
+        report(path, ch, NONE, "class Frequency", &freq1, NULL, NULL, sizeof freq1);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PortExtensionState[%d].Freq2", p);
+        report(path, ch, NONE, "class Frequency", &freq2, NULL, NULL, sizeof freq2);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PowerCalibrationState.PortStates%d.LossCompensationTable", p);
+        report_empty_list(path, ch, NONE, "class LossCompensationData");
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PowerCalibrationState.PortStates%d.AverageFactor", p);
+        report(path, ch, NONE, "int", &average, &averagemin, &averagemax, sizeof average);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PowerCalibrationState.PortStates%d.Tolerance", p);
+        report(path, ch, NONE, "double", &tolerance, &tolerancemin, &tolerancemax, sizeof tolerance);
+        snprintf(path, sizeof path, "state.Channel.CalibrationState.PowerCalibrationState.PortStates%d.LossEnable", p);
+        report_bool(path, ch, NONE, 0);
+    }
 }
 
 /* What the GUI reads of every trace slot (Y-axis label, limit-test banner). */
@@ -226,6 +378,8 @@ static void report_trace_slot(int ch, int tr)
     report_enum("state.Channel.Trace.MeasurementParameter", ch, tr, "enum MEASUREMENT_PARAMETER", MEAS_PARAM_S21);
     report_enum("state.Channel.Trace.PhaseFormat", ch, tr, "enum TRACE_PHASE_FORMAT", 0);  /* DEGrees */
     report_bool("state.Channel.Trace.TestFailed", ch, tr, 0);
+    report_int("state.Channel.Trace.SourcePort", ch, tr, 1);
+    report_int("state.Channel.Trace.ReceivePort", ch, tr, 2);
 }
 
 /* The rest of a trace that exists. */
@@ -233,14 +387,15 @@ static void report_trace(int ch, int tr)
 {
     char path[96];
     BandwidthMarker bw = { 0, 0, 0 };
+    RippleBand band = { 1, START_HZ, STOP_HZ, 1 };
     int i;
 
     report_enum("state.Channel.Trace.MemoryOperation", ch, tr, "enum MEMORY_OPERATION", 0);  /* NORMal */
     report_enum("state.Channel.Trace.RippleTestDisplayType", ch, tr, "enum RIPPLE_TEST_DISPLAY_TYPE", 0);  /* OFF */
     report_enum("state.Channel.Trace.TimeDomainState.TimeDomainDisplayUnits", ch, tr, "enum TIME_DOMAIN_DISPLAY_UNITS", 0);
+    report_enum("state.Channel.Trace.TimeDomainState.TimeDomainTransformType", ch, tr, "enum TIME_DOMAIN_TRANSFORM_TYPE", 0);
+    report_enum("state.Channel.Trace.TimeDomainState.GateType", ch, tr, "enum GATE_TYPE", 0);  /* BPASs */
     report_int("state.Channel.Trace.ActiveMarkerIndex", ch, tr, 0);
-    report_int("state.Channel.Trace.SourcePort", ch, tr, 1);
-    report_int("state.Channel.Trace.ReceivePort", ch, tr, 2);
     report_int("state.Channel.Trace.ReferencePosition", ch, tr, 5);
     report_uint("state.Channel.Trace.RippleTestDisplayedBand", ch, tr, 0);
     report_double("state.Channel.Trace.ScalePerDivision", ch, tr, 10);
@@ -254,6 +409,9 @@ static void report_trace(int ch, int tr)
         report_double(path, ch, tr, 0);
     }
     report_empty_list("state.Channel.Trace.RippleTestResults", ch, tr, "class RippleTestResult");
+    report_empty_list("state.Channel.Trace.LimitTestTable", ch, tr, "class LimitTableEntry");
+    report("state.Channel.Trace.RippleTestTable", ch, tr, "class std::vector<class RippleBand,std::allocator<class RippleBand> >",
+           &band, NULL, NULL, sizeof band);
     report("state.Channel.Trace.BandwidthTestMarker1", ch, tr, "struct BandwidthMarker", &bw, NULL, NULL, sizeof bw);
     report("state.Channel.Trace.BandwidthTestMarker2", ch, tr, "struct BandwidthMarker", &bw, NULL, NULL, sizeof bw);
 }
@@ -272,6 +430,10 @@ static void report_marker(int ch, int tr, int m)
         snprintf(path, sizeof path, "state.Channel.Trace.marker%d.%s", m, MARKER_ZEROS[i]);
         report_double(path, ch, tr, 0);
     }
+    snprintf(path, sizeof path, "state.Channel.Trace.marker%d.SearchRangeStart", m);
+    report_double(path, ch, tr, START_HZ);
+    snprintf(path, sizeof path, "state.Channel.Trace.marker%d.SearchRangeStop", m);
+    report_double(path, ch, tr, STOP_HZ);
     snprintf(path, sizeof path, "state.Channel.Trace.marker%d.Mode", m);
     report_enum(path, ch, tr, "enum ValueModes", 0);  /* OFF */
     snprintf(path, sizeof path, "state.Channel.Trace.marker%d.MarkerPoint", m);
@@ -370,8 +532,17 @@ static const char *lookup(const char *header)
 static void *report_usb_change(void *reason);
 static void *report_tcal_change(void *reason);
 
+/* A T-Cal calibration (":SENS<n>:CORR:COLL:ECAL:SOLT<k>") is reported on its channel from 0 to 100 percent. */
+static void *report_tcal_progress(void *channel)
+{
+    report_uint("state.Channel.CalibrationState.TcalProgressPercent", (int)(intptr_t)channel, NONE, 0);
+    report_uint("state.Channel.CalibrationState.TcalProgressPercent", (int)(intptr_t)channel, NONE, 100);
+    return NULL;
+}
+
 /* A connect or disconnect is reported to discovery from a thread of its own, as the instrument's software
-   reports it: a connect as a configuration change, a disconnect as a USB change. */
+   reports it: a connect as a configuration change, a disconnect as a USB change. So is a T-Cal calibration's
+   progress. */
 static void report_later(void *(*report)(void *), int reason)
 {
     pthread_t thread;
@@ -387,7 +558,7 @@ char *SendScpiCmd(const char *command)
     char *reply = NULL;
     void *(*report)(void *) = NULL;
     int reason = REASON_CONFIGURATION_CHANGE;
-    int undefined = 0;
+    int undefined = 0, channel, used = 0;
 
     if (command == NULL) return strdup("");
     n = strcspn(command, " ?");
@@ -421,6 +592,9 @@ char *SendScpiCmd(const char *command)
             tcal_connected_uid[0] = '\0';
             report = report_tcal_change;
             reason = REASON_USB_CHANGE;
+        } else if (sscanf(header, ":SENS%d:CORR:COLL:ECAL:SOLT%*d%n", &channel, &used) == 1 && header[used] == '\0') {
+            report = report_tcal_progress;
+            reason = channel - 1;  /* handed on to the report: the channel, counted from 0 */
         } else if (header[0] != '\0') {
             store(header, value);
         }
