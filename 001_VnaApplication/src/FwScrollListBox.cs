@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows;
+using System.Windows.Media;
 
 namespace VnaApplication
 {
@@ -19,10 +20,13 @@ namespace VnaApplication
                 var eventArg = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
                 eventArg.RoutedEvent = MouseWheelEvent;
                 eventArg.Source = sender;
-                // The wheel event is re-raised on the logical parent so an outer scroll viewer
-                // scrolls. The list itself never scrolls by wheel, and a null Parent throws.
-                UIElement parent = (((Control)sender).Parent) as UIElement;
-                parent.RaiseEvent(eventArg);
+                // The wheel event is re-raised on the logical parent (or else the visual parent) so an
+                // outer scroll viewer scrolls. Only when there is no parent does the list scroll by wheel.
+                UIElement parent = ((((Control)sender).Parent) as UIElement) ?? (VisualTreeHelper.GetParent((DependencyObject)sender) as UIElement);
+                if (parent != null)
+                    parent.RaiseEvent(eventArg);
+                else
+                    e.Handled = false;
             }
         }
     }
