@@ -34,8 +34,8 @@ namespace VnaApplication.Model
             // Every index becomes "[]"; Channel and Trace are then written without brackets. For
             // example "A.Channel[2].Trace[5].B[3]" gives "A.Channel.Trace.B[]".
             string res = _BraketsRegEx.Replace(propertyPathWithArgs, "[]");
-            res = res.Replace(".Channel[]", ".Channel.");
-            res = res.Replace(".Trace[]", ".Trace.");
+            res = res.Replace(".Channel[].", ".Channel.");
+            res = res.Replace(".Trace[].", ".Trace.");
             return res;
         }
 
