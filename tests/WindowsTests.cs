@@ -55,7 +55,8 @@ namespace VnaApplication.Tests
         }
 
         // The allocate-traces dialog hands its checked rows to SetWindowTraces; leaving out the
-        // active trace makes the first listed one active, and undo restores both.
+        // active trace makes the first listed one active, and undo restores both, on the channel
+        // of the window the traces go to (window 2 shows channel 2 while channel 1 is active).
         [Fact]
         public void Allocated_traces_without_the_active_one_make_the_first_active()
         {
@@ -64,6 +65,12 @@ namespace VnaApplication.Tests
             {
                 ":DISP:GRAP1:TRACes 2;SERVice:CHANnel1:TRACe:ACTive 2",
                 ":DISP:GRAP1:TRACes 1,2;SERVice:CHANnel1:TRACe:ACTive 1"
+            }, Texts(item));
+            item = Assert.Single(Sent(() => MultiWindowManager.Instance.SetWindowTraces(1, new List<int> { 1 })));
+            Assert.Equal(new[]
+            {
+                ":DISP:GRAP2:TRACes 2;SERVice:CHANnel2:TRACe:ACTive 2",
+                ":DISP:GRAP2:TRACes 1;SERVice:CHANnel2:TRACe:ACTive 1"
             }, Texts(item));
         }
 

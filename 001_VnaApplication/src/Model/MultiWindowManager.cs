@@ -124,12 +124,12 @@ namespace VnaApplication.Model
             if (traceIds.Count > 0 && !traceIds.Contains(currentActiveTrace))
             {
                 var undoCommand = new ScpiCommand(ScpiCommandsTemplates.SetActiveTrace);
-                undoCommand.Channel = ActiveChannel;
+                undoCommand.Channel = channelIdInWindow;
                 undoCommand.SetParameter(currentActiveTrace +1);
                 undoCommandStringBuilder.Append(undoCommand.ToString());
 
                 var activeTrace = new ScpiCommand(ScpiCommandsTemplates.SetActiveTrace);
-                activeTrace.Channel = ActiveChannel;
+                activeTrace.Channel = channelIdInWindow;
                 activeTrace.SetParameter(traceIds.First() + 1);
                 
                 var redoCommand = new ScpiCommand(command + activeTrace);
