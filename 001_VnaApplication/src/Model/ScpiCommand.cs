@@ -195,9 +195,9 @@ namespace VnaApplication.Model
                     scpiQuary.Channel = Channel;
                     scpiQuary.Trace = Trace;
                     scpiQuary.Marker = Marker;
-                    // Blocks on the queued query; calling this from the worker thread itself would
-                    // wait on a task queued behind the current one.
-                    replacementStr = scpiQuary.Send(false, true,false).Result.QueryResult;
+                    // Blocks on the query, which is sent at once rather than queued: rendering runs on
+                    // the worker thread, which would otherwise wait on a task queued behind its own.
+                    replacementStr = scpiQuary.Send(false, true, true).Result.QueryResult;
                 }
                 else
                 {
@@ -217,7 +217,7 @@ namespace VnaApplication.Model
 
                             if (TryGetPropertyStateValue(out value, moveMatch.Value))
                             {
-                                xPathSB.Replace(moveMatch.Value, value.ToString());
+                                xPathSB.Replace(moveMatch.Value, Convert.ToString(value, CultureInfo.InvariantCulture));
                             }
                             else
                                 throw new ArgumentException(string.Format("can't find path={0}, channel={1}, trace={2}, marker={3}", moveMatch.Value, Channel, Trace, Marker));
@@ -225,7 +225,7 @@ namespace VnaApplication.Model
 
                         // Works only if the expression evaluates to a number; XPath evaluates to a
                         // double for arithmetic.
-                        replacementStr = ((double)_dummyXDoc.XPathEvaluate(xPathSB.ToString())).ToString();
+                        replacementStr = ((double)_dummyXDoc.XPathEvaluate(xPathSB.ToString())).ToString(CultureInfo.InvariantCulture);
                     }
                 }
                 // Replaces the first remaining occurrence, so repeated identical tokens are filled
@@ -321,29 +321,42 @@ namespace VnaApplication.Model
                     Application.Current.Dispatcher.BeginInvoke(new Action(() => _locator.Main.IsBusyVM.SetIsBusy(true, BusyType.Processing)));
                 }
 
-                _log.Info(this.ToString());
-                ConcurrentQueue<int> errors = new ConcurrentQueue<int>();
-                // Errors reported while this command runs are collected into its own queue and
-                // returned with the result.
-                ErrorQueueManager.Instance.RegisterErrorsQueue(errors);
-                var scpiReasult = _locator.VnaAPi.SendScpiCommand(this.ToString());
-                ErrorQueueManager.Instance.UnregisterErrorsQueue(errors);
-                ScpiCommandResult result = new ScpiCommandResult(scpiReasult, errors);
-                // Results are logged only for queries, which end in '?'.
-                if (_log.IsInfoEnabled && Template.TrimEnd().LastOrDefault() == '?')
+                try
                 {
-                    _log.Info(string.Format("Scpi Result: {0}", result));
-                }
+                    _log.Info(this.ToString());
+                    ConcurrentQueue<int> errors = new ConcurrentQueue<int>();
+                    // Errors reported while this command runs are collected into its own queue and
+                    // returned with the result.
+                    ErrorQueueManager.Instance.RegisterErrorsQueue(errors);
+                    ScpiCommandResult result;
+                    try
+                    {
+                        var scpiReasult = _locator.VnaAPi.SendScpiCommand(this.ToString());
+                        result = new ScpiCommandResult(scpiReasult, errors);
+                    }
+                    finally
+                    {
+                        ErrorQueueManager.Instance.UnregisterErrorsQueue(errors);
+                    }
+                    // Results are logged only for queries, which end in '?'.
+                    if (_log.IsInfoEnabled && Template.TrimEnd().LastOrDefault() == '?')
+                    {
+                        _log.Info(string.Format("Scpi Result: {0}", result));
+                    }
 
                 
-                if (suppressUI)
-                {
-                    // Always restores dispatcher use to true after the send, not the value it had
-                    // before.
-                    _locator.ApiCallbacksHandler.UseDispatcher = true;
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => _locator.Main.IsBusyVM.SetIsBusy(false, BusyType.Processing)));
+                    return result;
                 }
-                return result;
+                finally
+                {
+                    if (suppressUI)
+                    {
+                        // Always restores dispatcher use to true after the send, not the value it had
+                        // before.
+                        _locator.ApiCallbacksHandler.UseDispatcher = true;
+                        Application.Current.Dispatcher.BeginInvoke(new Action(() => _locator.Main.IsBusyVM.SetIsBusy(false, BusyType.Processing)));
+                    }
+                }
             }
                                                );
             if (_IsScpiCommandWorkerEnable)
@@ -439,7 +452,7 @@ namespace VnaApplication.Model
                 Trace = this.Trace,
                 Marker = this.Marker,
                 Kit = this.Kit,
-                Parameters = this.Parameters,
+                Parameters = new List<object>(this.Parameters),
                 ParameterSeparator = this.ParameterSeparator,
                 UseDispatcher = this.UseDispatcher
             };
