@@ -19,10 +19,9 @@ namespace VnaApplication.Model.VnaStateTypes
         {
             // Throws InvalidCastException when obj is not a PowerSensor.
             PowerSensor obj2 = (PowerSensor)obj;
-            // Weights the calibration factor comparison ten times the frequency comparison.
-            // double.CompareTo returns -1, 0 or 1, so equal factors leave only the frequency
-            // result.
-            return Freq.CompareTo(obj2.Freq) + 10 * CalibrationFactor.CompareTo(obj2.CalibrationFactor);
+            // Orders by frequency; equal frequencies are ordered by calibration factor.
+            int cmp = Freq.CompareTo(obj2.Freq);
+            return cmp != 0 ? cmp : CalibrationFactor.CompareTo(obj2.CalibrationFactor);
         }
     }
 }
