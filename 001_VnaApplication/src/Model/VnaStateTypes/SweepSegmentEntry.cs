@@ -40,11 +40,11 @@ namespace VnaApplication.Model.VnaStateTypes
         {
             // Throws InvalidCastException when obj is not a SweepSegmentEntry.
             SweepSegmentEntry obj2 = (SweepSegmentEntry)obj;
-            // This is an equality test that returns 0 or 1, not an ordering. IFBandwidth and
-            // PowerLevel are left out of it, so two entries differing only in those fields compare
-            // as equal.
+            // This is an equality test that returns 0 or 1, not an ordering. Every field of the
+            // entry takes part in it.
             return (Start.CompareTo(obj2.Start) == 0 && Stop.CompareTo(obj2.Stop) == 0 && Span.CompareTo(obj2.Span) == 0 &&
                     Center.CompareTo(obj2.Center) == 0 && NumberOfPoints == obj2.NumberOfPoints && Delay.CompareTo(obj2.Delay) == 0 &&
+                    IFBandwidth.CompareTo(obj2.IFBandwidth) == 0 && PowerLevel.CompareTo(obj2.PowerLevel) == 0 &&
                     Mode == obj2.Mode && SegmentTime.CompareTo(obj2.SegmentTime) == 0) ? 0 : 1;
         }
     }
