@@ -32,7 +32,7 @@ namespace VnaApplication.Model.VnaStateTypes
         /// units.
         /// </summary>
         public override ValueWithUnits Min { get { return new U_FS(-50000, U_FS.Units.uU_FS); } }
-        public override ValueWithUnits Max { get { return new U_FS(-50000, U_FS.Units.U_FS); } }
+        public override ValueWithUnits Max { get { return new U_FS(50000, U_FS.Units.U_FS); } }
         /// <summary>
         /// Factors are relative to U_FS. For example, 5 U_FS equals 5000 mU_FS, which equals
         /// 5000000 uU_FS.
