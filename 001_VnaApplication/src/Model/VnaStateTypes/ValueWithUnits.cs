@@ -324,9 +324,8 @@ namespace VnaApplication.Model.VnaStateTypes
 
         public override int GetHashCode()
         {
-            // The hash uses the stored Value and unit, not the default-unit form that Equals
-            // compares.
-            return Value.GetHashCode() ^ this.ValueUnits.GetHashCode();
+            // The hash uses the default-unit form that Equals compares.
+            return GetValueAsDefaultUnit().GetHashCode() ^ ((int)DefaultUnit).GetHashCode();
         }
 
         public Type UnitType
