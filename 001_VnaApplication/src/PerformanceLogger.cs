@@ -145,7 +145,10 @@ namespace VnaApplication
             if (ret != null)
                 return ret;
             else
-                return GetProperty(obj.GetType(), name).GetValue(obj);
+            {
+                var p = GetProperty(obj.GetType(), name);
+                return (p == null && f != null) ? null : p.GetValue(obj);
+            }
         }
     }
 }
