@@ -266,15 +266,9 @@ namespace VnaApplication.View.GraphWindow
             var markerSource = (ObservableCollection<BandwidthMarkerViewModel>)sender;
             switch (e.Action)
             {
+                // Every change rebuilds all bandwidth annotations from the source in its current
+                // order, rather than applying the change item by item.
                 case NotifyCollectionChangedAction.Remove:
-                    {
-                        foreach (var bw in _BwMarkers)
-                            this.GraphChart.Annotations.Remove(bw);
-                        _BwMarkers.Clear();
-                    }
-                    break;
-                // Every other change rebuilds all bandwidth annotations from the source in its
-                // current order, rather than applying the change item by item.
                 case NotifyCollectionChangedAction.Add:
                 case NotifyCollectionChangedAction.Replace:
                 case NotifyCollectionChangedAction.Move:
