@@ -35,8 +35,8 @@ namespace VnaApplication.View.GraphWindow
             _TracesInfo = tracesInfo;
             _adornedElement = adornedElement;
             
-            // With no traces info there are no subscriptions, but SetStimulusMarkersAdorners below
-            // still reads _TracesInfo.Items.
+            // With no traces info there are no subscriptions, and SetStimulusMarkersAdorners below
+            // is skipped.
             if (_TracesInfo != null)
             {
                 _TracesInfo.PropertyChanged += _TracesInfo_PropertyChanged;
@@ -51,7 +51,8 @@ namespace VnaApplication.View.GraphWindow
                 { typeof(StimulusMarkersPanel), () => new StimulusMarkerAdornerPanelItem((StimulusMarkersPanel)_adornedElement) }
             };
 
-            SetStimulusMarkersAdorners();
+            if (_TracesInfo != null)
+                SetStimulusMarkersAdorners();
         }
 
         //Event Listners
