@@ -22,10 +22,11 @@ namespace VnaApplication.ViewModel.Calibration
         public CalibrationWizardsManagerViewModel()
         {
             // The channel is taken once at construction, so later state updates come only from
-            // that channel.
-            CalibrationMethodState = (SPARAMS_CALIBRATION_STATE)_State.GetItem("state.Channel.CalibrationState.CalibrationMethodState", MultiWindowManager.Instance.ActiveChannel);
+            // that channel, and only that channel's calibration data is cleared.
+            _Channel = MultiWindowManager.Instance.ActiveChannel;
+            CalibrationMethodState = (SPARAMS_CALIBRATION_STATE)_State.GetItem("state.Channel.CalibrationState.CalibrationMethodState", _Channel);
 
-            MessengerInstance.Register<UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("state.Channel.CalibrationState.CalibrationMethodState", MultiWindowManager.Instance.ActiveChannel),
+            MessengerInstance.Register<UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("state.Channel.CalibrationState.CalibrationMethodState", _Channel),
                (e) => CalibrationMethodState = (SPARAMS_CALIBRATION_STATE)e.Value);
         }
 
@@ -45,9 +46,11 @@ namespace VnaApplication.ViewModel.Calibration
             }
         }
 
+        private readonly int _Channel;
+
         private void ClearCalibrationState()
         {
-            _CalibrationState.Clear(MultiWindowManager.Instance.ActiveChannel);
+            _CalibrationState.Clear(_Channel);
             CurrentCalibrationWizardVm = null;
         }
 
