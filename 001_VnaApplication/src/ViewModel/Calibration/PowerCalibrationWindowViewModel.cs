@@ -167,10 +167,16 @@ namespace VnaApplication.ViewModel.Calibration
                 {
                     AvilablePowerMeters = discoveredPowerMeters;
                     // Keeps the previous choice if the same address shows up again after a
-                    // refresh. Otherwise the first discovered meter is selected. On the first
-                    // discovery the selection is the stub, so the lookup compares against the
-                    // stub's address.
+                    // refresh. Otherwise the saved meter from state is selected if it is listed,
+                    // else the first discovered meter. On the first discovery the selection is the
+                    // stub, so the first lookup compares against the stub's address.
                     int index = AvilablePowerMeters.FindIndex((pm) => pm.Address == SelectedPowerMeterModel?.Address);
+                    if (index < 0)
+                    {
+                        string savedAddr = ViewModelLocator.Instance.State.GetItem("state.PowerMeterID") as string;
+                        if (!string.IsNullOrEmpty(savedAddr))
+                            index = AvilablePowerMeters.FindIndex((pm) => pm.ScpiAddress.Replace("\"", "") == savedAddr);
+                    }
                     if (index >= 0)
                         SelectedPowerMeterModel = AvilablePowerMeters[index];
                     else
