@@ -35,6 +35,7 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
         private bool _InitWindow = true;
         private bool is2Ports;
         private ScpiCommand _scpiCommand;
+        private CommandBase _commandBase;
         private string _TextButton, _CloseButtonLabel;
         private uint _ProgressBarValue;
         private bool _IsTcalEnable = true;
@@ -72,11 +73,11 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
             {
                 _VnaPortA = value;
                 // The first assignment comes from UpdateChosenPorts during Init, before TcalPorts
-                // exists, so it must not send a path command. Every later change resends the
-                // one-port path.
+                // exists, so it must not send a path command. Later changes resend the one-port
+                // path in one-port mode with manual orientation.
                 if (_InitWindow)
                     _InitWindow = false;
-                else
+                else if (!Is2Ports && !DialogProperties[RadioButtonAuto].Property)
                 {
                     OnePortTcalPath();
                 }
@@ -246,8 +247,9 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                 ? commandBase.Param1Splited.Skip(1).First()
                 : null);
 
-            // The command keeps the port numbers as they are at this point. Only the one-port case
-            // rewrites its parameter before sending.
+            // The command keeps the port numbers as they are at this point. Both cases update the
+            // ports before sending.
+            _commandBase = commandBase;
             _scpiCommand = new ScpiCommand(commandBase.ScpiCmd, VnaPortA, VnaPortB);
         }
 
@@ -364,6 +366,8 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                 // Init, because it may have changed since.
                 if (!Is2Ports)
                     _scpiCommand.SetParameter((object)VnaPortA);
+                else
+                    _scpiCommand = new ScpiCommand(_commandBase.ScpiCmd, VnaPortA, VnaPortB);
                 _scpiCommand.Send(true, true).Forget();
             },
                 () => IsCalibrateProgressBar == false);
