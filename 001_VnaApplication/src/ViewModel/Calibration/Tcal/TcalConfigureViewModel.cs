@@ -238,13 +238,12 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
             {
                 Action action = new Action(() =>
                 {
-                    // Clearing the list first makes FillItems take its replace branch, so every
-                    // discovery message builds a new collection.
-                    Instruments = null;
+                    // FillItems merges into the existing list when it has rows, and builds a new
+                    // collection otherwise.
                     FillItems(msg.DiscoverdInstruments);
                     // An existing selection is kept. Only when nothing is selected does the
                     // connected module, if any, become the selection.
-                    SelectedInstrument = SelectedInstrument ?? Instruments.SingleOrDefault(I => I.IsConnected);
+                    SelectedInstrument = SelectedInstrument ?? Instruments?.SingleOrDefault(I => I.IsConnected);
                     RaiseCanExcuteChangedCommands();
                 });
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(action);
