@@ -202,7 +202,7 @@ namespace VnaApplication.ViewModel.Commands
                             : OperationState.Failed;
 
             //Update the state of the selected record
-            _CalibrationState.SetValue(MultiWindowManager.Instance.ActiveChannel, PortName, Title.ToString(), finalCalState == OperationState.Completed);
+            _CalibrationState.SetValue(MultiWindowManager.Instance.ActiveChannel, PortName, Title.ToString(), OperationState != OperationState.Canceled && finalCalState == OperationState.Completed);
 
             // Update command status.
             IsDone = (OperationState != OperationState.Canceled && finalCalState == OperationState.Completed);
