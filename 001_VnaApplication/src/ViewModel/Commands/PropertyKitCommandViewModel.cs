@@ -10,6 +10,7 @@ namespace VnaApplication.ViewModel.Commands
     /// </summary>
     public class PropertyKitCommandViewModel : SelectedKitCommandViewModel
     {
+        private object _displayValueToken;
         
 
         public override void SetInitParameters(XElement elelemt, string typeKey, string param1, string param2, string undoTemplate, string commandName)
@@ -45,11 +46,14 @@ namespace VnaApplication.ViewModel.Commands
 
         /// <summary>
         /// Hides the base method of the same name, so it watches PropertyPath itself rather than
-        /// PropertyPath + ".Label". Every call adds one more registration.
+        /// PropertyPath + ".Label". Every call replaces the previous registration.
         /// </summary>
         protected void UpdateDisplayValue()
         {
-            MessengerInstance.Register<Messages.UpdateGenericPropertyMessage>(this, Messages.UpdateGenericPropertyMessage.GenerateToken(PropertyPath),
+            if (_displayValueToken != null)
+                MessengerInstance.Unregister<Messages.UpdateGenericPropertyMessage>(this, _displayValueToken);
+            _displayValueToken = Messages.UpdateGenericPropertyMessage.GenerateToken(PropertyPath);
+            MessengerInstance.Register<Messages.UpdateGenericPropertyMessage>(this, _displayValueToken,
             e =>
             {
                 Label = Convert.ToString(e.Value);
