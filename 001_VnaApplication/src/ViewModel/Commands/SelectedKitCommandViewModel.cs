@@ -44,6 +44,7 @@ namespace VnaApplication.ViewModel.Commands
                 // Reading the kit number also rebuilds PropertyPath through the SelectedKitId
                 // setter.
                 SelectedKitId = Convert.ToInt32(ViewModelLocator.Instance.State.GetItem("state.Channel.CalibrationState.KitNumber", ActiveChannel));
+                OnSelectedKitChanged();
                 Messenger.Default.Register<Messages.UpdatePropertyMessage>(this, UpdatePropertyMessage.GenerateToken("state.Channel.CalibrationState.KitNumber", ActiveChannel),
                 e =>
                     {
@@ -130,10 +131,15 @@ namespace VnaApplication.ViewModel.Commands
             UpdateDisplayValue();
         }
 
+        private string _labelPath;
+
         protected void UpdateDisplayValue()
         {
-            // Each call adds a label subscription for the current path; paths used before are not
-            // unregistered.
+            // Each call replaces the label subscription of the previous path with one for the
+            // current path.
+            if (_labelPath != null)
+                MessengerInstance.Unregister<Messages.UpdateGenericPropertyMessage>(this, Messages.UpdateGenericPropertyMessage.GenerateToken(_labelPath + ".Label"));
+            _labelPath = PropertyPath;
             MessengerInstance.Register<Messages.UpdateGenericPropertyMessage>(this, Messages.UpdateGenericPropertyMessage.GenerateToken(PropertyPath + ".Label"),
             e =>
             {
