@@ -14,9 +14,9 @@ namespace VnaApplication.ViewModel.Common
         }
         public ValueWithUnitsViewModel()
         {
-            // The parameterless constructor reaches the setter with default(T); a null value there
+            // The parameterless constructor reaches the setter with a new T; a null value there
             // would fail when Units is built from it.
-            ValueWithUnits = default(T);
+            ValueWithUnits = new T();
         }
 
         public T ValueWithUnits
