@@ -159,9 +159,9 @@ namespace VnaApplication.ViewModel.Common
                 // Only the first attribute is read even though several are allowed per property.
                 var attrib = (VnaStateDialogPropertyAttribute)p.GetCustomAttributes(typeof(VnaStateDialogPropertyAttribute), true).FirstOrDefault(e => e is VnaStateDialogPropertyAttribute);
                 // Pushes current CLR values into the dialog entries before collecting commands, so
-                // edits made directly on properties are sent too; the key is the attribute's Name,
-                // which AddProperty set to the property name.
-                DialogProperties[attrib.StatePropertyVM.Name].SetAndUpdateProperty(p.GetValue(this));
+                // edits made directly on properties are sent too; the key is the property name,
+                // which AddProperty keyed by the property name.
+                DialogProperties[p.Name].SetAndUpdateProperty(p.GetValue(this));
             }
             var list = DialogProperties.Where(p => p.Value.ScpiCommand != null && p.Value.IsModify).Select(p => p.Value.ScpiCommand).ToList();
             return list;
