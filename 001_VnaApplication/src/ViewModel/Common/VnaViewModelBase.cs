@@ -197,7 +197,7 @@ namespace VnaApplication.ViewModel.Common
                 {
                     // Properties of PropertyPathProperty type receive the full message, including
                     // min and max; all others receive only the converted value.
-                    RegisterPropertyPathMessage<object>(vPath.Path, e => propInfo.SetValue(this, e.Value), true);
+                    RegisterPropertyPathMessage<object>(vPath.Path, e => propInfo.SetValue(this, Activator.CreateInstance(propInfo.PropertyType, e.Msg)), true);
                 }
                 else
                     RegisterPropertyAndStart(vPath.Path, e => propInfo.SetValue(this, e));
@@ -212,6 +212,11 @@ namespace VnaApplication.ViewModel.Common
                 var vPath = (VnaStatePropertyAttribute)propInfo.GetCustomAttributes(typeof(VnaStatePropertyAttribute), true).FirstOrDefault(e => e is VnaStatePropertyAttribute);
                 // Each refresh reads state synchronously for every tagged property, which costs
                 // one lookup per property on each selection change.
+                if (propInfo.PropertyType.IsGenericType && propInfo.PropertyType.GetGenericTypeDefinition() == typeof(PropertyPathProperty<>))
+                {
+                    RunPropertyPathMessageAction<object>(vPath.Path, e => propInfo.SetValue(this, Activator.CreateInstance(propInfo.PropertyType, e.Msg)), GetPathWithParams(vPath.Path).Params);
+                    continue;
+                }
                 var value = ConvertValue(ViewModelLocator.Instance.State.GetItem(vPath.Path, GetPathWithParams(vPath.Path).Params));
                 propInfo.SetValue(this, value);
             }
