@@ -202,10 +202,20 @@ namespace VnaApplication.ViewModel.ConnectionManager
                         var busyType = SelectedItem.InstrumentRecord.ActivationStatus == VnaApplication.Services.VnaApiInterface.ActivationStatus.Activated ?
                                                                 BusyType.Connecting : BusyType.Activating;
                         IsBusyVM.SetIsBusy(true, busyType);
-                        // If this call throws, the busy state is never cleared, and the window
-                        // then refuses to close.
-                        ViewModelLocator.Instance.UsbDiscoveryManager.ConnectAppToInstrument(UID);
-                        IsBusyVM.SetIsBusy(false, busyType);
+                        // The busy state is cleared even if this call throws, so the window can
+                        // still close.
+                        try
+                        {
+                            ViewModelLocator.Instance.UsbDiscoveryManager.ConnectAppToInstrument(UID);
+                        }
+                        catch (Exception ex)
+                        {
+                            _log.Error("Connecting to instrument failed", ex);
+                        }
+                        finally
+                        {
+                            IsBusyVM.SetIsBusy(false, busyType);
+                        }
                     });
                 }
             }, () => SelectedItem != null && SelectedItem.CanConnect);
