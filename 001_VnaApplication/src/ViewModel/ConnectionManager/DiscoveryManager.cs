@@ -61,10 +61,16 @@ namespace VnaApplication.ViewModel.ConnectionManager
                         {
                             log.Fatal("FatalSystemError property = true ( restarting connection )");
                             ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(true, BusyType.ReconnectingFromExecption);
-                            string lastConnectedInstrument = GetConnectedInstrument();
-                            DisconnectAppFromInstrument();
-                            ConnectAppToInstrument(lastConnectedInstrument);
-                            ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(false, BusyType.ReconnectingFromExecption);
+                            try
+                            {
+                                string lastConnectedInstrument = GetConnectedInstrument();
+                                DisconnectAppFromInstrument();
+                                ConnectAppToInstrument(lastConnectedInstrument);
+                            }
+                            finally
+                            {
+                                ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(false, BusyType.ReconnectingFromExecption);
+                            }
                         }
                     );
                     }
@@ -153,24 +159,30 @@ namespace VnaApplication.ViewModel.ConnectionManager
                         Task.Run(() =>
                         {
                             ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(true, BusyType.Reconnecting);
-                            log.Info($"PowerModes.Resume: Delay 20 Sec");
-                            // The two 20-second waits give the devices time to settle after wake.
-                            // _inSuspendMode stays true for about 40 seconds plus the SCPI time.
-                            Task.Delay(TimeSpan.FromSeconds(20)).Wait();
-                            log.Info($"PowerModes.Resume: Disconnect");
-                            DisconnectAppFromInstrument();
-                            log.Info($"PowerModes.Resume: Saving tmp state");
-                            // State is saved after the disconnect and reloaded after the
-                            // reconnect, so the instrument comes back with its pre-suspend setup.
-                            SaveTemporaryState();
-                            log.Info($"PowerModes.Resume: Delay 20 Sec");
-                            Task.Delay(TimeSpan.FromSeconds(20)).Wait();
-                            log.Info($"PowerModes.Resume: Connect to {LastConnectedInstrument }");
-                            ConnectAppToInstrument(LastConnectedInstrument);
-                            log.Info($"PowerModes.Resume: Loading tmp state");
-                            LoadTemporaryState();
-                            ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(false, BusyType.Reconnecting);
-                            _inSuspendMode = false;
+                            try
+                            {
+                                log.Info($"PowerModes.Resume: Delay 20 Sec");
+                                // The two 20-second waits give the devices time to settle after wake.
+                                // _inSuspendMode stays true for about 40 seconds plus the SCPI time.
+                                Task.Delay(TimeSpan.FromSeconds(20)).Wait();
+                                log.Info($"PowerModes.Resume: Disconnect");
+                                DisconnectAppFromInstrument();
+                                log.Info($"PowerModes.Resume: Saving tmp state");
+                                // State is saved after the disconnect and reloaded after the
+                                // reconnect, so the instrument comes back with its pre-suspend setup.
+                                SaveTemporaryState();
+                                log.Info($"PowerModes.Resume: Delay 20 Sec");
+                                Task.Delay(TimeSpan.FromSeconds(20)).Wait();
+                                log.Info($"PowerModes.Resume: Connect to {LastConnectedInstrument }");
+                                ConnectAppToInstrument(LastConnectedInstrument);
+                                log.Info($"PowerModes.Resume: Loading tmp state");
+                                LoadTemporaryState();
+                            }
+                            finally
+                            {
+                                ViewModelLocator.Instance.Main.IsBusyVM.SetIsBusy(false, BusyType.Reconnecting);
+                                _inSuspendMode = false;
+                            }
                         });
                     }
                     else
