@@ -153,9 +153,10 @@ namespace VnaApplication.ViewModel.DataEntryBar
 
         protected virtual void UpdateIsOkEnabled()
         {
-            // For a value-type T the null checks are always true, so only the inclusive range
-            // decides. For example, with Min 1 and Max 10, both 1 and 10 enable OK.
-            IsOkEnabled = MinValue != null && MaxValue != null && sendValueAsT.CompareTo(MinValue) >= 0 && sendValueAsT.CompareTo(MaxValue) <= 0;
+            // OK stays disabled until a value has been stored. For a value-type T the MinValue and
+            // MaxValue null checks are always true, so only the inclusive range decides. For example,
+            // with Min 1 and Max 10, both 1 and 10 enable OK.
+            IsOkEnabled = SendValueObj != null && MinValue != null && MaxValue != null && sendValueAsT.CompareTo(MinValue) >= 0 && sendValueAsT.CompareTo(MaxValue) <= 0;
         }
 
         public ICommand KeyDownCommand { get; private set; }
