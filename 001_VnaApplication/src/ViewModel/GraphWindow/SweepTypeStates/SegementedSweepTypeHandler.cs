@@ -74,9 +74,8 @@ namespace VnaApplication.ViewModel.GraphWindow.SweepTypeStates
         {
             get
             {
-                // Reading this before the state has supplied a value throws, because Value is
-                // taken from an empty nullable.
-                return new System.Nullable<Services.VnaApiInterface.CHANNEL_X_SPACING_MODE>(_SegmentedSweepSpacingMode.Value);
+                // Null until the state has supplied a value.
+                return _SegmentedSweepSpacingMode;
             }
             private set
             {
