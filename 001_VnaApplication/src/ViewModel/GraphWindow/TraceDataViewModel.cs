@@ -322,12 +322,13 @@ namespace VnaApplication.ViewModel.GraphWindow
 
                 // IsVisible reads the time-domain flag of this trace, so a change to that flag
                 // must raise it again. Changes to the selected trace's flag arrive under that
-                // trace's own number and are filtered out here.
+                // trace's own number and also raise it, since the comparison depends on both.
                 MessengerInstance.Register<PropertyPathMessage>(this,
                     "state.Channel.Trace.TimeDomainState.TimeDomainStateEnabled",
                     e =>
                     {
-                        if (e.Channel == Channel && e.Trace == TraceId)
+                        if (e.Channel == Channel && (e.Trace == TraceId
+                            || e.Trace == GraphWindow?.TracesInfo?.SelectedItem?.TraceNumber))
                         {
                             UpdateVisibility();
                         }
