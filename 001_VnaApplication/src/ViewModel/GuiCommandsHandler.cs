@@ -74,7 +74,9 @@ namespace VnaApplication.ViewModel
                         {
                             // Rebuilds each file's path under the temp folder, keeping the
                             // subfolder layout.
-                            File.Copy(file, file.Replace(dir.FullName, Path.Combine(tempFolder, dir.Name)), true);
+                            var target = file.Replace(dir.FullName, Path.Combine(tempFolder, dir.Name));
+                            Directory.CreateDirectory(Path.GetDirectoryName(target));
+                            File.Copy(file, target, true);
                         }
                     }
                         
