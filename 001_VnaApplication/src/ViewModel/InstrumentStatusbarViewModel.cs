@@ -196,7 +196,7 @@ namespace VnaApplication.ViewModel
             }
         }
 
-        private double _IconsOpacity;
+        private double _IconsOpacity = 1.0;
         public double IconsOpacity
         {
             get { return _IconsOpacity; }
