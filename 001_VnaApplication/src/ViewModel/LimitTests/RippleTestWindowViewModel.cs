@@ -4,6 +4,7 @@ using VnaApplication.ViewModel.Localization;
 using GalaSoft.MvvmLight.Command;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using VnaApplication.Properties;
 using VnaApplication.Model.VnaStateTypes;
@@ -103,9 +104,9 @@ namespace VnaApplication.ViewModel.LimitTests
             // For example, an active band from 1 to 2 in default units with ripple 0.5 becomes "1,
             // 1, 2, 0.5".
             var temp = RippleTestTable.Select(e => ((e.IsActive) ? "1" : "0") + ", " +
-                        string.Format("{0}, ", e.BeginStimulus.ValueWithUnits.GetValueAsDefaultUnit()) +
-                        string.Format("{0}, ", e.EndStimulus.ValueWithUnits.GetValueAsDefaultUnit()) +
-                        string.Format("{0}", e.MaximumRipple.ValueWithUnits.GetValueAsDefaultUnit()));
+                        string.Format(CultureInfo.InvariantCulture, "{0}, ", e.BeginStimulus.ValueWithUnits.GetValueAsDefaultUnit()) +
+                        string.Format(CultureInfo.InvariantCulture, "{0}, ", e.EndStimulus.ValueWithUnits.GetValueAsDefaultUnit()) +
+                        string.Format(CultureInfo.InvariantCulture, "{0}", e.MaximumRipple.ValueWithUnits.GetValueAsDefaultUnit()));
             // Bands are joined with "," and no space, while values inside a band use ", "; the
             // joined string stays one flat list.
             string str = string.Join(",", temp);
