@@ -33,6 +33,8 @@ namespace VnaApplication.ViewModel.PopupWindows
                 ViewModelLocator.Instance.State.GetMinMaxItem("state.Channel.StimulusSettings.FrequencySettings.Start", MultiWindowManager.Instance.ActiveChannel));
             Stop = new DialogPropertyWithUnitsViewModel<Frequency>(_SweepSegmentEntry.Stop,
                 ViewModelLocator.Instance.State.GetMinMaxItem("state.Channel.StimulusSettings.FrequencySettings.Stop", MultiWindowManager.Instance.ActiveChannel));
+            Span = _Span;
+            Center = _Center;
             // Must run after Start and Stop are replaced, since Span and Center are derived from
             // the new wrappers.
             UpdateSpanCenterByStartStop();
