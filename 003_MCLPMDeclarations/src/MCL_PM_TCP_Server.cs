@@ -235,13 +235,20 @@ namespace MCL_PM_Declarations
                         {
                             Console.WriteLine(e.Message);
                         }
-                        pm.Close_Sensor();
-                        Console.WriteLine("Disconnected: {0}", soc.RemoteEndPoint);
-                        soc.Close();
-                        // The lock is released only after the sensor and socket are closed, so the
-                        // next client starts with no sensor open. This runs on the same task
-                        // thread that took the lock, which Monitor.Exit requires.
-                        System.Threading.Monitor.Exit(_ConnectionLock);
+                        try
+                        {
+                            pm.Close_Sensor();
+                            Console.WriteLine("Disconnected: {0}", soc.RemoteEndPoint);
+                            soc.Close();
+                        }
+                        finally
+                        {
+                            // The lock is released only after closing the sensor and socket has
+                            // been attempted, so the next client starts with no sensor open. This
+                            // runs on the same task thread that took the lock, which Monitor.Exit
+                            // requires.
+                            System.Threading.Monitor.Exit(_ConnectionLock);
+                        }
                     }
                     else
                     {
