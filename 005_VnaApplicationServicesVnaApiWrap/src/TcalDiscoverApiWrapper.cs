@@ -97,7 +97,7 @@ namespace VnaApplication.Services.VnaApiWrapper
                 instrumentInfoList.Add(instrumentRecord);
             }
 
-            TcalDiscoverCallBack.DiscoveredInstruments(instrumentInfoList, reason);
+            TcalDiscoverCallBack?.DiscoveredInstruments(instrumentInfoList, reason);
         }
 
         #endregion
