@@ -113,7 +113,18 @@ namespace VnaApplication.Services.VnaApiWrapper
                     object minValue = propertyMinValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMinValuePtr, propertyValueSize, propertyCsType);
                     object maxValue = propertyMaxValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMaxValuePtr, propertyValueSize, propertyCsType);
                     
-                    SendPropertyUpdate(propertyPath, channel, trace, values, minValue, maxValue);
+                    try
+                    {
+                        SendPropertyUpdate(propertyPath, channel, trace, values, minValue, maxValue);
+                    }
+                    catch (Exception e)
+                    {
+                        log.Error(string.Format("OnPropertyUpdateCallback: propertyPath={0}", propertyPath), e);
+                        if (Debugger.IsAttached)
+                        {
+                            throw;
+                        }
+                    }
                 }
                 else
                 {
