@@ -98,7 +98,7 @@ namespace VnaApplication.Services.VnaApiWrapper
                 instrumentInfoList.Add(instrumentRecord);
             }
 
-            USBDiscoverCallBack.DiscoveredInstruments(instrumentInfoList, reason);
+            USBDiscoverCallBack?.DiscoveredInstruments(instrumentInfoList, reason);
         }
 
         #endregion
