@@ -144,10 +144,10 @@ namespace VnaApplication.ViewModel.LimitTests
             scpiCommand.AddParameter(LimitTestTable.Count);
             var scpiStrings =
                 LimitTestTable.Select(e => $"{EnumToScpiParameter.Instance.ConvertValueToScpiParameter(e.EntryType.SelectedValue.Value)}, "
-                                         + $"{e.BeginStimulus.ValueWithUnits.GetValueAsDefaultUnit()},"
-                                         + $"{e.EndStimulus.ValueWithUnits.GetValueAsDefaultUnit()}," +
-                                          $"{e.BeginResponse.ValueWithUnits.GetValueAsDefaultUnit()}," +
-                                            $"{e.EndResponse.ValueWithUnits.GetValueAsDefaultUnit()}");
+                                         + FormattableString.Invariant($"{e.BeginStimulus.ValueWithUnits.GetValueAsDefaultUnit()},")
+                                         + FormattableString.Invariant($"{e.EndStimulus.ValueWithUnits.GetValueAsDefaultUnit()},") +
+                                          FormattableString.Invariant($"{e.BeginResponse.ValueWithUnits.GetValueAsDefaultUnit()},") +
+                                            FormattableString.Invariant($"{e.EndResponse.ValueWithUnits.GetValueAsDefaultUnit()}"));
             var concatenatedScpiStrings = string.Join(",", scpiStrings);
             scpiCommand.AddParameter(concatenatedScpiStrings);
             scpiCommand.Send().Forget();
