@@ -1,5 +1,5 @@
-// The rules by which 005 turns native type names and bytes into VnaApiInterface values
-// (TypeNameToCSType, PtrReaders), as VnaApiWrapper's property callback applies them.
+// The rules by which VnaApplication.Services.VnaApiWrapper turns native type names and bytes into
+// VnaApiInterface values (TypeNameToCSType, PtrReaders), as VnaApiWrapper's property callback applies them.
 using System;
 using System.Collections.Generic;
 using System.Linq;

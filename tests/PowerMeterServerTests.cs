@@ -8,7 +8,7 @@ using Xunit;
 namespace VnaApplication.Tests
 {
     /// <summary>
-    /// J29: the power sensor TCP server (003), started from its own Main as a process and spoken to
+    /// J29: the power sensor TCP server (MCL_PM_Declarations), started from its own Main as a process and spoken to
     /// over loopback, with the usb_pm stand-in behind it.
     /// </summary>
     public class PowerMeterServerTests : IDisposable

@@ -1,4 +1,4 @@
-// The resources the jobs read (001's Properties/Resources.resx with the menu tree, the shortcuts and the layouts),
+// The resources the jobs read (VnaApplication's Properties/Resources.resx with the menu tree, the shortcuts and the layouts),
 // read from the built VnaApplication assembly through a ResourceManager of the name the designer class uses.
 using System;
 using System.Collections.Generic;
@@ -19,7 +19,7 @@ namespace VnaApplication.Tests
         static readonly ResourceManager Res = new ResourceManager("VnaApplication.Properties.Resources", Assembly.Load("VnaApplication"));
 
         static string Source(string path, [CallerFilePath] string self = "") =>
-            File.ReadAllText(Path.Combine(Path.GetDirectoryName(self), "..", "001_VnaApplication", "src", path));
+            File.ReadAllText(Path.Combine(Path.GetDirectoryName(self), "..", "VnaApplication", "src", path));
 
         /// <summary>J11 / J26: the key EnumViewModel builds for a value, ENUM_&lt;TYPE&gt;_&lt;VALUE&gt; upper-cased.</summary>
         [Fact]

@@ -1,4 +1,4 @@
-// The instrument path through 005 (VnaApiWrapper, PtrReaders) with the native stand-in stubs/VnaApi
+// The instrument path through VnaApplication.Services.VnaApiWrapper (VnaApiWrapper, PtrReaders) with the native stand-in stubs/VnaApi
 // (libVnaApi.so beside this assembly) loaded: what the wrapper makes of the native callbacks and replies.
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 /*
  * STAND-IN for the instrument's native VnaApi library (VnaApi.dll), a device.
  *
- * A plain stand-in written from the callers in 005 (VnaApi.cs, USBDiscoverApi.cs,
- * TcalDiscoverApi.cs): it exports every entry point they import, keeps the registered
+ * A plain stand-in written from the callers in VnaApplication.Services.VnaApiWrapper (VnaApi.cs,
+ * USBDiscoverApi.cs, TcalDiscoverApi.cs): it exports every entry point they import, keeps the registered
  * callbacks, reports at initialization the start-up state the program reads while it builds
  * its views (plain values, by loops over the slots), answers SendScpiCmd plainly, reports
  * one made-up instrument and one made-up T-Cal module to discovery, reports each connect or
@@ -13,7 +13,8 @@
  *
  * Layouts follow PtrReaders / TypeNameToCSType: sizes are in bytes, enums are 4 bytes,
  * "bool" is a 4-byte BOOL, "class Frequency" is FrequencyStruct { double value; unit (4) }.
- * Enum numbers follow VnaApplication.Services.VnaApiInterface (005/src/VnaApiInterface).
+ * Enum numbers follow VnaApplication.Services.VnaApiInterface
+ * (VnaApplication.Services.VnaApiWrapper/src/VnaApiInterface).
  */
 #include <stdint.h>
 #include <stdio.h>

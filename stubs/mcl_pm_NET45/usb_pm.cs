@@ -1,6 +1,6 @@
 // Stand-in for a device: the driver assembly mcl_pm_NET45 of a USB power sensor, which is not
 // served here. It simulates one sensor plainly (fixed serial and model, a reading computed from the
-// frequency, no randomness) and holds only the members that 003 (MCL_PM_TCP_Server) calls.
+// frequency, no randomness) and holds only the members that MCL_PM_Declarations (MCL_PM_TCP_Server) calls.
 using System.Globalization;
 
 namespace mcl_pm_NET45

@@ -1,7 +1,7 @@
 namespace VnaApplication.Services.VnaApiInterface
 {
     // Enums of the instrument API; native values are 4 bytes. An enum registered in
-    // Model/EnumToScpiParameter.cs (001) has exactly the names of its table there, in table
+    // Model/EnumToScpiParameter.cs (VnaApplication) has exactly the names of its table there, in table
     // order; the others have the set of values the code tells apart. Where the value set comes
     // only from ENUM_* resource keys, the order is that of the keys (the native order is not
     // known).
