@@ -23,7 +23,7 @@ namespace VnaApplication.Model
             TracesFormatedMemory = new RadObservableCollection<TraceData>();
             // Sixteen trace slots are created up front, numbered 0 to 15, so a trace number can
             // index the collections directly.
-            for (var i = 0; i < 16; i++)
+            for (var i = 0; i < Constants.NUMBER_OF_TRACES; i++)
             {
                 TracesFormatedData.Add(new TraceData { TraceNumber = i, Data = new RadObservableCollection<PointData>() });
                 TracesFormatedMemory.Add(new TraceData { TraceNumber = i, Data = new RadObservableCollection<PointData>() });

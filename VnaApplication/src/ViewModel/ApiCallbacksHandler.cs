@@ -86,8 +86,8 @@ namespace VnaApplication.ViewModel
         public void RegisterYaxisLabel()
         {
             // init all charts
-            for (int channel = 0; channel < 16; channel++)
-                for (int trace = 0; trace < 16; trace++)
+            for (int channel = 0; channel < Constants.NUMBER_OF_CHANNELS; channel++)
+                for (int trace = 0; trace < Constants.NUMBER_OF_TRACES; trace++)
                     UpdateYaxisLabel(channel, trace);
 
             // register changes
@@ -181,9 +181,9 @@ namespace VnaApplication.ViewModel
         /// </summary>
         void VnaNotifyGuiStateDefaults()
         {
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Constants.NUMBER_OF_CHANNELS; i++)
             {
-                for (int j = 0; j < 16; j++)
+                for (int j = 0; j < Constants.NUMBER_OF_TRACES; j++)
                     PropertyUpdate("GuiState.Channel.Trace.Memorized", i, j, false, null, null);
             }
         }

@@ -166,11 +166,11 @@ namespace VnaApplication.ViewModel
 
             // Always reads 16 channels of 16 traces each, independent of how many channels or
             // traces are in use.
-            for (int channel = 0; channel < 16; channel++)
+            for (int channel = 0; channel < Constants.NUMBER_OF_CHANNELS; channel++)
             {
                 _LimitTestStatus.Add(new List<bool>());
 
-                for (int trace = 0; trace < 16; trace++)
+                for (int trace = 0; trace < Constants.NUMBER_OF_TRACES; trace++)
                 {
                     _LimitTestStatus[channel].Add((bool)_State.GetItem("state.Channel.Trace.TestFailed", channel, trace));
                 }

@@ -298,7 +298,7 @@ namespace VnaApplication.ViewModel
 
             // Sixteen graph windows are created up front with ids 0 to 15, and later code refers
             // to them by id.
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Constants.NUMBER_OF_GRAPH_WINDOWS; i++)
                 GraphWindows.Add(new GraphWindowViewModel(i));
 
             SplitToChannelsDisplayLayout = (DISPLAY_LAYOUT)locator.State.GetItem("state.SplitToChannelsDisplayLayout");

@@ -37,7 +37,7 @@ namespace VnaApplication.Model.Calibration
    
     public CalibrationState() {
       RecordStatus = new List<ChannelCalibrationState>();
-      for (int i = 0; i < 16; i++)
+      for (int i = 0; i < Constants.NUMBER_OF_CHANNELS; i++)
         RecordStatus.Add( new ChannelCalibrationState());
     }
 

@@ -457,7 +457,7 @@ namespace VnaApplication.ViewModel.Calibration
         {
             StandartsDict = new Dictionary<int, CalKitViewModel>();
             // Each kit is read as exactly 21 standards, indexes 0 to 20, shown as IDs 1 to 21.
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < Constants.NUMBER_OF_STANDARTS; i++)
             {
                 // Each standard is read by a state path built from the kit index and the standard
                 // index.

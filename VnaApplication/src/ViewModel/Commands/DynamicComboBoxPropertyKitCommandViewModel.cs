@@ -58,7 +58,7 @@ namespace VnaApplication.ViewModel.Commands {
     public override void SetInitParameters(XElement xelement, string typeKey, string propertyPath, string scpiCmd, string undoCmd, string commandName) {
       base.SetInitParameters(xelement, typeKey, propertyPath, scpiCmd, undoCmd, commandName);
       // Kit slots 0..19 map to item ids 1..20.
-      for (int i = 0; i < 20; ++i) {
+      for (int i = 0; i < Constants.NUMBER_OF_CAL_KITS; ++i) {
         string calLabelStr = "state.CalibrationKits[" + i + "].Label";
         string displayValue = (string)ViewModelLocator.Instance.State.GenericVectorsState.GetValue(calLabelStr);
         CalKitComboItem newItem = new CalKitComboItem(i + 1, displayValue);
@@ -73,7 +73,7 @@ namespace VnaApplication.ViewModel.Commands {
     }
 
     private void loadCalKitLabels() {
-      for (int i = 0; i < 20; ++i) {
+      for (int i = 0; i < Constants.NUMBER_OF_CAL_KITS; ++i) {
         string calLabelStr = "state.CalibrationKits[" + i + "].Label";
         string displayValue = (string)ViewModelLocator.Instance.State.GenericVectorsState.GetValue(calLabelStr);
         // The lookup assumes Items holds exactly the twenty entries added at setup, in order.

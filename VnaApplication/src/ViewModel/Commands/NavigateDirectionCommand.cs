@@ -50,7 +50,7 @@ namespace VnaApplication.ViewModel.Commands {
         case NavigationObject.Channel:
           if (_Direction == NavigationDirection.Allocate) {
             // Up to 16 channels can be allocated.
-            IsEnabled = _MultiWindowManager.NumberOfChannels < 16;
+            IsEnabled = _MultiWindowManager.NumberOfChannels < Constants.NUMBER_OF_CHANNELS;
           } else {
             // Maximize needs more than one window; stepping needs more than one channel.
             IsEnabled = _Direction == NavigationDirection.Max ? _MultiWindowManager.NumberOfWindows > 1 : _MultiWindowManager.NumberOfChannels > 1;
@@ -58,7 +58,7 @@ namespace VnaApplication.ViewModel.Commands {
           return true;
         case NavigationObject.Trace:
           if (_Direction == NavigationDirection.Allocate) {
-            IsEnabled = _MultiWindowManager.GetNumberOfTraces() < 16;
+            IsEnabled = _MultiWindowManager.GetNumberOfTraces() < Constants.NUMBER_OF_TRACES;
           } else {
             // Maximizing works with one trace, but stepping needs at least two.
             IsEnabled = _Direction == NavigationDirection.Max ? _MultiWindowManager.GetNumberOfTraces() >= 1 : _MultiWindowManager.GetNumberOfTraces() > 1;

@@ -670,7 +670,7 @@ namespace VnaApplication.ViewModel.GraphWindow
             this.GraphWindow = graphWindowVm;
             this.Markers = new RadObservableCollection<MarkerViewModel>();
             // Each trace always owns ten markers, indexed 0 to 9.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < Constants.NUMBER_OF_MARKERS; i++)
                 this.Markers.Add(new MarkerViewModel(this.GraphWindow, this.TraceNumber, i, this));
 
             this.ScaleViewModel = new ScaleViewModel(ChannelNumber, TraceNumber);

@@ -79,7 +79,7 @@ namespace VnaApplication.ViewModel.Commands.EnableExpressionHandler
             // Markers past index 9 are never looked at.
             if (Parameters.First() == "Any")
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < Constants.NUMBER_OF_MARKERS; i++)
                     if (IsMarkerEnabled(i))
                         return true;
             }
@@ -260,7 +260,7 @@ namespace VnaApplication.ViewModel.Commands.EnableExpressionHandler
                 case NavigationObject.Trace:
                     // Trace counts are watched for channels 0 to 15 only. A change on any other
                     // channel index raises nothing.
-                    for (int i = 0; i < 16; i++)
+                    for (int i = 0; i < Constants.NUMBER_OF_CHANNELS; i++)
                     {
                         MessengerInstance.Register<UpdatePropertyMessage>(this,
                             UpdatePropertyMessage.GenerateToken("state.Channel.NumberOfTraces", i),

@@ -133,7 +133,7 @@ namespace VnaApplication.ViewModel.GraphWindow.AllocateTraces
             Traces = new RadObservableCollection<AllocateTraceItemViewModel>();
             // Always builds 16 rows. Rows at or above the channel's trace count are shown as
             // unallocated.
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Constants.NUMBER_OF_TRACES; i++)
             {
                 Traces.Add(new AllocateTraceItemViewModel(this) { TraceIndex = i });
             }
