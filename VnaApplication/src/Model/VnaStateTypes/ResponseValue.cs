@@ -24,8 +24,7 @@ namespace VnaApplication.Model.VnaStateTypes
 
         public override string ToString()
         {
-            // The boxing casts match the object parameters of string.Format.
-            return string.Format("(PrimaryValue: {0}, SecondaryValue: {1})", (object) this.PrimaryValue, (object) this.SecondaryValue);
+            return string.Format("(PrimaryValue: {0}, SecondaryValue: {1})", this.PrimaryValue, this.SecondaryValue);
         }
     }
 }

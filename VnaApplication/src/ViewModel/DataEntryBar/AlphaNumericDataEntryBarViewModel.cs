@@ -45,7 +45,7 @@ namespace VnaApplication.ViewModel.DataEntryBar
                     // Only a FormatException is swallowed here, so unparsable text leaves the
                     // previous SendValueObj and OK state in place. Any other exception from the
                     // conversion reaches the caller.
-                    SendValueObj = (object)ConvertToSendValue(SendValueString);
+                    SendValueObj = ConvertToSendValue(SendValueString);
                     // set the OK button enabled here
                     UpdateIsOkEnabled();
                 }
@@ -166,7 +166,7 @@ namespace VnaApplication.ViewModel.DataEntryBar
         {
             // Sets the actual value when the control reports its data - see Extended.Windows.Controls
             DataReadyCommand = new RelayCommand<Extended.Windows.Controls.DataReadyEvetArgs>(e => {
-                SendValueObj = (object)ConvertToSendValue(e.Data);
+                SendValueObj = ConvertToSendValue(e.Data);
                 PropertyCmd.SendValue = SendValueObj;
                 PropertyCmd.SendScpiCommand();
             });

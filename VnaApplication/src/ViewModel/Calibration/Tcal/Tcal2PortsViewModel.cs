@@ -365,7 +365,7 @@ namespace VnaApplication.ViewModel.Calibration.Tcal
                 // In one-port mode the current VnaPortA replaces the port that was captured at
                 // Init, because it may have changed since.
                 if (!Is2Ports)
-                    _scpiCommand.SetParameter((object)VnaPortA);
+                    _scpiCommand.SetParameter(VnaPortA);
                 else
                     _scpiCommand = new ScpiCommand(_commandBase.ScpiCmd, VnaPortA, VnaPortB);
                 _scpiCommand.Send(true, true).Forget();
