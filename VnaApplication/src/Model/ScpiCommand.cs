@@ -365,8 +365,7 @@ namespace VnaApplication.Model
                     _scpiCommandsQueue.Add(sendTask);
                 } else {
                     sendTask.Start();
-                    ScpiCommandResult res = await sendTask.ConfigureAwait(false);
-                    return res;
+                    return await sendTask.ConfigureAwait(false);
                 }
             }
             else
@@ -374,8 +373,7 @@ namespace VnaApplication.Model
                 // With the worker disabled the send runs on the caller's thread before the await.
                 sendTask.RunSynchronously();
             }
-            ScpiCommandResult res2 = await sendTask.ConfigureAwait(false);
-            return res2;
+            return await sendTask.ConfigureAwait(false);
         }
         
         /// <summary>
