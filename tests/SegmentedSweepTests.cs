@@ -68,6 +68,25 @@ namespace VnaApplication.Tests
             Assert.False(dialog.ValidateSegements());
         }
 
+        // The segment table goes to the instrument as text, so a decimal-comma locale must not
+        // turn its decimal points into commas, which would split its parameter list.
+        [Fact]
+        public void Segment_table_text_keeps_the_decimal_point_under_a_decimal_comma_locale()
+        {
+            var row = Dialog(Segment(1e6 + 0.5, 1e9)).SweepSegments[0];
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("1000000.5,1000000000,11,",
+                    row.ToScpiParameter(new System.Text.StringBuilder(), new SegmentedSweepDescriptor()).ToString());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         // State.Update reports a change only when AreDiffrent says so, which asks CompareTo: an
         // equal descriptor sent again by the instrument must compare as 0.
         [Fact]

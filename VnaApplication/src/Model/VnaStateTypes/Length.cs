@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace VnaApplication.Model.VnaStateTypes
 {
@@ -57,7 +58,7 @@ namespace VnaApplication.Model.VnaStateTypes
         public override string ToScpiParameter() {
             // Converts to meters first, so a value of 150 CM is output as 1.5.
             ValueWithUnits vwu = GetAs(Units.M);
-            return string.Format("{0}", vwu.Value);
+            return string.Format(CultureInfo.InvariantCulture, "{0}", vwu.Value);
         }
         /// <summary>
         /// Copies DefaultUnit as well as the value and unit, so the clone formats the same way as

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using log4net;
 
 namespace VnaApplication.Model.VnaStateTypes
@@ -60,7 +61,7 @@ namespace VnaApplication.Model.VnaStateTypes
         public override string ToScpiParameter() {
             // Converts to seconds first, so 250 MS is output as 0.25.
             ValueWithUnits vwu = GetAs(Time.Units.SEC);
-            return string.Format("{0}", vwu.Value);
+            return string.Format(CultureInfo.InvariantCulture, "{0}", vwu.Value);
         }
         /// <summary>
         /// Copies DefaultUnit as well as the value and unit, so the clone formats the same way as

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using log4net;
 using System.Linq;
 using System.Reflection;
@@ -306,7 +307,7 @@ namespace VnaApplication.Model.VnaStateTypes
             // SCPI parameters are always sent in the default unit, which is the enum's first
             // value.
             double val = GetValueAsDefaultUnit();
-            return string.Format("{0}", val);
+            return string.Format(CultureInfo.InvariantCulture, "{0}", val);
         }
 
         public override bool Equals(object obj)
