@@ -84,20 +84,7 @@ namespace VnaApplication.Services.VnaApiWrapper
                 // A zero min or max pointer becomes null, not a default value.
                 object minValue = propertyMinValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMinValuePtr, propertyValueSize, propertyCsType);
                 object maxValue = propertyMaxValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMaxValuePtr, propertyValueSize, propertyCsType);
-                try
-                {
-                    SendPropertyUpdate(propertyPath, channel, trace, value, minValue, maxValue);
-                }
-                catch (Exception e)
-                {
-                    log.Error(string.Format("OnPropertyUpdateCallback: propertyPath={0}", propertyPath), e);
-                    // The exception is logged and not passed back to the native caller unless a
-                    // debugger is attached.
-                    if (Debugger.IsAttached)
-                    {
-                        throw;
-                    }
-                }
+                SendPropertyUpdate(propertyPath, channel, trace, value, minValue, maxValue);
             }
             else
             {
@@ -113,18 +100,7 @@ namespace VnaApplication.Services.VnaApiWrapper
                     object minValue = propertyMinValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMinValuePtr, propertyValueSize, propertyCsType);
                     object maxValue = propertyMaxValuePtr == IntPtr.Zero ? null : PtrReaders.ReadStruct(propertyMaxValuePtr, propertyValueSize, propertyCsType);
                     
-                    try
-                    {
-                        SendPropertyUpdate(propertyPath, channel, trace, values, minValue, maxValue);
-                    }
-                    catch (Exception e)
-                    {
-                        log.Error(string.Format("OnPropertyUpdateCallback: propertyPath={0}", propertyPath), e);
-                        if (Debugger.IsAttached)
-                        {
-                            throw;
-                        }
-                    }
+                    SendPropertyUpdate(propertyPath, channel, trace, values, minValue, maxValue);
                 }
                 else
                 {
@@ -135,20 +111,33 @@ namespace VnaApplication.Services.VnaApiWrapper
 
         private void SendPropertyUpdate(string propertyPath, Int32 channel, Int32 trace, object value, object minValue, object maxValue)
         {
-            // Marker paths carry the marker number in the path, so they go to a separate callback
-            // with the number split out.
-            if (IsMarkerPath(propertyPath))
+            try
             {
-                HandleMarkerPropertyUpdate(propertyPath, channel, trace, value, minValue, maxValue);
+                // Marker paths carry the marker number in the path, so they go to a separate callback
+                // with the number split out.
+                if (IsMarkerPath(propertyPath))
+                {
+                    HandleMarkerPropertyUpdate(propertyPath, channel, trace, value, minValue, maxValue);
+                }
+                else
+                {
+                    // A channel or trace of 255 reaches subscribers as null. Marker updates keep the
+                    // raw 255.
+                    _vnaApiCallbacks.PropertyUpdate(propertyPath, 
+                        channel == 255 ? (int?) null : channel,
+                        trace == 255 ? (int?)null : trace, 
+                        value, minValue, maxValue);
+                }
             }
-            else
+            catch (Exception e)
             {
-                // A channel or trace of 255 reaches subscribers as null. Marker updates keep the
-                // raw 255.
-                _vnaApiCallbacks.PropertyUpdate(propertyPath, 
-                    channel == 255 ? (int?) null : channel,
-                    trace == 255 ? (int?)null : trace, 
-                    value, minValue, maxValue);
+                log.Error(string.Format("OnPropertyUpdateCallback: propertyPath={0}", propertyPath), e);
+                // The exception is logged and not passed back to the native caller unless a
+                // debugger is attached.
+                if (Debugger.IsAttached)
+                {
+                    throw;
+                }
             }
         }
 
