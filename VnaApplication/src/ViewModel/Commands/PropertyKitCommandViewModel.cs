@@ -74,8 +74,6 @@ namespace VnaApplication.ViewModel.Commands
 
         protected override void SelectedKitIdChanged()
         {
-            // The active channel's kit can change without a KitNumber message (channel switch).
-            ScpiCommand.Kit = SelectedKitId - 1;
             UpdateDisplayValue();
         }
         
