@@ -10,7 +10,7 @@ namespace VnaApplication.ViewModel.Commands
     /// </summary>
     public class PropertyKitCommandViewModel : SelectedKitCommandViewModel
     {
-        private object _displayValueToken;
+        private string _displayValueToken;
         
 
         public override void SetInitParameters(XElement elelemt, string typeKey, string param1, string param2, string undoTemplate, string commandName)

@@ -131,16 +131,16 @@ namespace VnaApplication.ViewModel.Commands
             UpdateDisplayValue();
         }
 
-        private string _labelPath;
+        private string _labelToken;
 
         protected void UpdateDisplayValue()
         {
             // Each call replaces the label subscription of the previous path with one for the
             // current path.
-            if (_labelPath != null)
-                MessengerInstance.Unregister<Messages.UpdateGenericPropertyMessage>(this, Messages.UpdateGenericPropertyMessage.GenerateToken(_labelPath + ".Label"));
-            _labelPath = PropertyPath;
-            MessengerInstance.Register<Messages.UpdateGenericPropertyMessage>(this, Messages.UpdateGenericPropertyMessage.GenerateToken(PropertyPath + ".Label"),
+            if (_labelToken != null)
+                MessengerInstance.Unregister<Messages.UpdateGenericPropertyMessage>(this, _labelToken);
+            _labelToken = Messages.UpdateGenericPropertyMessage.GenerateToken(PropertyPath + ".Label");
+            MessengerInstance.Register<Messages.UpdateGenericPropertyMessage>(this, _labelToken,
             e =>
             {
                 Label = Convert.ToString(e.Value);
