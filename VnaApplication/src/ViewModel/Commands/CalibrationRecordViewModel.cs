@@ -201,11 +201,13 @@ namespace VnaApplication.ViewModel.Commands
                             ? OperationState.Completed
                             : OperationState.Failed;
 
+            bool isDone = OperationState != OperationState.Canceled && finalCalState == OperationState.Completed;
+
             //Update the state of the selected record
-            _CalibrationState.SetValue(MultiWindowManager.Instance.ActiveChannel, PortName, Title.ToString(), OperationState != OperationState.Canceled && finalCalState == OperationState.Completed);
+            _CalibrationState.SetValue(MultiWindowManager.Instance.ActiveChannel, PortName, Title.ToString(), isDone);
 
             // Update command status.
-            IsDone = (OperationState != OperationState.Canceled && finalCalState == OperationState.Completed);
+            IsDone = isDone;
             // Updating final state and notify for calibration completion.
             MessengerInstance.Send(new CalibrationOpMessage { Source = this, OperationState = finalCalState });
         });
