@@ -79,8 +79,12 @@ namespace VnaApplication.Design
                 data.Add( new ComplexPointStruct() { Imaginary = double.NaN, Real = -40 + _random.NextDouble() * 2 } );
             }
             // Only channel 0, trace 0 is fed, with points 0 to NumberOfPoints - 1, so 0 to 100 by
-            // default.
-            _IVnaApiCallback.PageUpdate( 0, 0, 0, NumberOfPoints - 1, data, DisplayDataType.DATA );
+            // default. After Unsubscribe the timer keeps ticking but nothing is sent.
+            lock( _callbackRegister )
+            {
+                if( _IVnaApiCallback != null )
+                    _IVnaApiCallback.PageUpdate( 0, 0, 0, NumberOfPoints - 1, data, DisplayDataType.DATA );
+            }
         }
 
         private void SetFrequecies()
