@@ -423,6 +423,8 @@ namespace Extended.Windows.Controls
                         newValue = Value;
                     }
                 }
+                else
+                    newValue = Math.Min(MaxValue, Math.Max(MinValue, newValue));
 
                 // Format is built from the old text before Value is set, so the decimal count is
                 // the longer of the old and new values.
