@@ -526,11 +526,15 @@ namespace Extended.Windows.Controls
             // The flags are refreshed first because StepUp and StepDown check them.
             base.OnPreviewKeyDown(e);
             UpdateStepEnables();
+            if (e.Key == Key.Up && IsStepUpEnabled || e.Key == Key.Down && IsStepDownEnabled)
+                _steppedByKey = true;
             if (e.Key == Key.Up)
                 this.StepUp();
             else if (e.Key == Key.Down)
                 this.StepDown();
         }
+
+        private bool _steppedByKey;
 
         private void UpdateStepEnables()
         {
@@ -543,9 +547,11 @@ namespace Extended.Windows.Controls
         {
             base.OnKeyUp(e);
             // A held arrow key repeats key-down but releases once, so DataReady fires once per
-            // release rather than once per step.
-            if (e.Key == Key.Up && IsStepUpEnabled || e.Key == Key.Down && IsStepDownEnabled)
+            // release rather than once per step. The flags may already be false here when the
+            // last step reached MinValue or MaxValue, so whether a step was taken is kept.
+            if ((e.Key == Key.Up || e.Key == Key.Down) && _steppedByKey)
             {
+                _steppedByKey = false;
                 NotifyChange();
             }
         }
