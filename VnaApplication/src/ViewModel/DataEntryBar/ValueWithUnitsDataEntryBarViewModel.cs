@@ -540,11 +540,11 @@ namespace VnaApplication.ViewModel.DataEntryBar
             if (SendValueObj != null)
             {
                 {
-                    // The command is sent before the controls are read back, so the last typed
-                    // text is copied into SendValueObj only after this send.
+                    // The controls are read back first, so the last typed text and the selected
+                    // unit are in SendValueObj when it is sent.
+                    UpdateSendValueByControls();
                     PropertyCmd.SendValue = SendValueObj;
                     PropertyCmd.SendScpiCommand();
-                    UpdateSendValueByControls();
                     IsHidden = true;
                 }
             }
