@@ -299,19 +299,18 @@ namespace VnaApplication.View.GraphWindow
             {
                 if (disposing)
                 {
-                }
+                    // Unhooking reads the chart's axes, which only the UI thread may do, so it
+                    // runs on the Dispose path and not on the finalizer thread.
+                    chartVMinDescriptor?.RemoveValueChanged(ChartElement.VerticalAxis, InvalidateVisualEventHandler);
+                    chartVMaxDescriptor?.RemoveValueChanged(ChartElement.VerticalAxis, InvalidateVisualEventHandler);
+                    chartHMinDescriptor?.RemoveValueChanged(ChartElement.HorizontalAxis, InvalidateVisualEventHandler);
+                    chartHMaxDescriptor?.RemoveValueChanged(ChartElement.HorizontalAxis, InvalidateVisualEventHandler);
+                    PropertyChangedEventManager.RemoveHandler(GraphWindowViewModel.ChartBackgroundColor, Vm_PropertyChanged, "Brush");
 
-                // Unhooking runs on both the Dispose and finalizer paths, because the disposing
-                // branch is empty.
-                chartVMinDescriptor?.RemoveValueChanged(ChartElement.VerticalAxis, InvalidateVisualEventHandler);
-                chartVMaxDescriptor?.RemoveValueChanged(ChartElement.VerticalAxis, InvalidateVisualEventHandler);
-                chartHMinDescriptor?.RemoveValueChanged(ChartElement.HorizontalAxis, InvalidateVisualEventHandler);
-                chartHMaxDescriptor?.RemoveValueChanged(ChartElement.HorizontalAxis, InvalidateVisualEventHandler);
-                PropertyChangedEventManager.RemoveHandler(GraphWindowViewModel.ChartBackgroundColor, Vm_PropertyChanged, "Brush");
-                
-                if (_Vm != null)
-                {
-                    PropertyChangedEventManager.RemoveHandler(_Vm, Vm_EnableFrequencyDisplayPropertyChanged, "EnableFrequencyDisplay");
+                    if (_Vm != null)
+                    {
+                        PropertyChangedEventManager.RemoveHandler(_Vm, Vm_EnableFrequencyDisplayPropertyChanged, "EnableFrequencyDisplay");
+                    }
                 }
 
                 InvalidateVisualEventHandler = null;
