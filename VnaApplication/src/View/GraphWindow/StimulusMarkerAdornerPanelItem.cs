@@ -57,11 +57,12 @@ namespace VnaApplication.View.GraphWindow
         {
             if (disposing)
             { 
+                // Unhooking touches the panel's grid, which only the UI thread may do, so it runs
+                // on the Dispose path and not on the finalizer thread. The descriptor is nulled
+                // afterwards, so a repeated Dispose reaches no handler.
+                panelBackgroundColorDescriptor?.RemoveValueChanged(MarkersPanel.PanelMainGrid, invalidateVisualEventHandler);
+                panelBackgroundColorDescriptor = null;
             }
-
-            // The descriptor is nulled afterwards, so a repeated Dispose reaches no handler.
-            panelBackgroundColorDescriptor?.RemoveValueChanged(MarkersPanel.PanelMainGrid, invalidateVisualEventHandler);
-            panelBackgroundColorDescriptor = null;
         }
         ~StimulusMarkerAdornerPanelItem()
         {
